@@ -1,0 +1,9 @@
+namespace LanreRix.UI.Pages.Workbook.Enums
+{
+    public enum WorkbookViews
+    {
+        IsWorkingShiftsDayView,
+        IsWorkingShiftsListView,
+        OffDutyEmployeesView
+    }
+}

@@ -1,0 +1,8 @@
+namespace LanreRix.UI.Pages.Workbook.Enums
+{
+    public enum WorkingShiftViewCellType
+    {
+        WorkingShift,
+        Column
+    }
+}

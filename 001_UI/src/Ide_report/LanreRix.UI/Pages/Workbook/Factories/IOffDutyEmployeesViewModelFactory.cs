@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+
+using LanreRix.UI.Pages.Workbook.ViewModels;
+
+using Galbemex.Wfm.LanreRix.Logic.Workbook.Models;
+using Galbemex.Wfm.Mvvm.Interfaces;
+
+namespace LanreRix.UI.Pages.Workbook.Factories
+{
+    public interface IOffDutyEmployeesViewModelFactory
+    {
+        IEnumerable<OffDutyEmployeeViewModel> Create(IOwnerContext ownerContext, IEnumerable<OffDutyEmployeeModel> offDutyEmployeeModels);
+    }
+}

@@ -1,0 +1,9 @@
+namespace LanreRix.UI.Windows
+{
+    public enum ConfirmButtons
+    {
+        OkCancel,
+        YesNo,
+        SettingsOrCancel
+    }
+}

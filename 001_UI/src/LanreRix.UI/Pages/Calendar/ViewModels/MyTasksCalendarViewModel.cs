@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Galbemex.Wfm.LanreRix.Core.Intervals;
+using Galbemex.Wfm.LanreRix.Logic.Calendar;
+using Galbemex.Wfm.LanreRix.Logic.Config;
+using Galbemex.Wfm.LanreRix.ServiceLayer.DeviceProviders;
+using Galbemex.Wfm.Mvvm.Interfaces;
+using LanreRix.Services.Availability;
+using LanreRix.Services.Settings;
+using LanreRix.UI.Pages.Calendar.DomainModels;
+using LanreRix.UI.Pages.Calendar.EventOperations;
+using LanreRix.UI.Pages.Calendar.Services.Navigation;
+using LanreRix.UI.Pages.Common.Models;
+
+namespace LanreRix.UI.Pages.Calendar.ViewModels
+{
+    public sealed class MyTasksCalendarViewModel : CalendarViewModelBase
+    {
+        public MyTasksCalendarViewModel(
+            IOwnerContext ownerContext,
+            ILocalizationProvider localizationProvider,
+            IAppSettingsService settingService,
+            IConfigService configService,
+            Galbemex.Wfm.LanreRix.Logic.Calendar.ICalendarService calendarService,
+            IPageAvailability pageAvailability,
+            IAbsenceDomainModelFactory absenceDomainModelFactory,
+            IExtraDomainModelFactory extraDomainModelFactory,
+            Services.Navigation.ICalendarNavigationService calendarNavigationService,
+            IListProperty<IEventViewModel> eventViewModels,
+            IProperty<Interval<DateTime>> visibleInterval,
+            DateTime maxDate,
+            Action<IEnumerable<CalendarEventOperation>> performedOperations,
+            Func<DateTime, bool, Task> fetchFutureEvents,
+            Func<bool, Task> refresh) : base(ownerContext, localizationProvider, settingService, configService, calendarService, pageAvailability, absenceDomainModelFactory, extraDomainModelFactory, calendarNavigationService, eventViewModels, visibleInterval, maxDate, performedOperations, fetchFutureEvents, refresh)
+        { }
+        protected override bool FetchAvailableShifts => false;
+
+        protected override Type PageType => typeof(TasksCalendarPage);
+
+        protected override bool ListViewFilter(IEventViewModel eventViewModel)
+        {
+            return eventViewModel is TaskAssignmentEventViewModel
+                || eventViewModel is HolidayEventViewModel;
+        }
+        protected override bool WorkHoursSectionFilter(IEventViewModel eventViewModel)
+        {
+            return eventViewModel is PlannedShiftEventViewModel
+                || eventViewModel is AbsenceRequestEventViewModel {IsActive: true}
+                || eventViewModel is AbsenceRequestEventViewModel { IsActive: true }
+                || eventViewModel is PlannedAbsenceEventViewModel
+                || eventViewModel is HolidayEventViewModel;
+        }
+
+        protected override bool TaskSectionFilter(IEventViewModel eventViewModel)
+        {
+            return eventViewModel is TaskAssignmentEventViewModel;
+        }
+    }
+}

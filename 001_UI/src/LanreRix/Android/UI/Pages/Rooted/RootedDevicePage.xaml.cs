@@ -1,0 +1,9 @@
+namespace LanreRix.UI.Pages.Rooted;
+
+public partial class RootedDevicePage
+{
+    public RootedDevicePage()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,10 @@
+namespace LanreRix.UI.Pages.Activation;
+
+public partial class AnonymousLoggingConsentPage
+{
+    public AnonymousLoggingConsentPage()
+        : base(null)
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,11 @@
+using LanreRix.UI.Pages.Colleagues.TemplateSelectors;
+
+namespace LanreRix.UI.Pages.Colleagues.Views;
+
+public partial class ColleaguesView : ContentView
+{
+	public ColleaguesView()
+	{
+		InitializeComponent();
+	}
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Globalization;
+using Microsoft.Maui.Controls;
+
+namespace LanreRix.UI.Converters
+{
+    /// <summary>
+    ///     Converts a <see cref="DateTime" /> into a display day. E.g. 1
+    /// </summary>
+    public sealed class DateTimeToDisplayDayConverter : IValueConverter
+    {
+        /// <inheritdoc />
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            if (!(value is DateTime dateTime)) return null;
+
+            return dateTime.Day.ToString();
+        }
+
+        /// <inheritdoc />
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

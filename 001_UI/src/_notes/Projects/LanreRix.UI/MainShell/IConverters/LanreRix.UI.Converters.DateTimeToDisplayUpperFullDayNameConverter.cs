@@ -1,0 +1,29 @@
+using System;
+using System.Globalization;
+using Microsoft.Maui.Controls;
+
+namespace LanreRix.UI.Converters
+{
+    /// <summary>
+    ///     Converts a <see cref="DateTime" /> into a display day name. E.g. Monday
+    /// </summary>
+    public sealed class DateTimeToDisplayUpperFullDayNameConverter : IValueConverter
+    {
+        /// <inheritdoc />
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            if (!(value is DateTime dateTime))
+            {
+                return null;
+            }
+
+            return dateTime.ToString("dddd", CultureInfo.CurrentCulture);
+        }
+
+        /// <inheritdoc />
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

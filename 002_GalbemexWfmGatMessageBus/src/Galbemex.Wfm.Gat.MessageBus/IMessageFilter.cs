@@ -1,0 +1,7 @@
+namespace Galbemex.Wfm.Gat.MessageBus
+{
+    public interface IMessageFilter
+    {
+        bool IsInteresting(object message);
+    }
+}

@@ -1,0 +1,12 @@
+using Galbemex.Wfm.LanreRix.Data.Common.Entities.V2;
+
+namespace Galbemex.Wfm.LanreRix.Data.Common.Demo.Scenarios;
+
+internal sealed class HolidayScenario : DemoScenarioBase
+{
+    public override IEnumerable<EventEntity> CreateScenario(DateTime dateTime)
+    {
+        var holiday = CreateHoliday(dateTime, dateTime);
+        yield return holiday;
+    }
+}

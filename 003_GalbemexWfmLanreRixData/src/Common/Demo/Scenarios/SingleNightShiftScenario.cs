@@ -1,0 +1,24 @@
+using Galbemex.Wfm.LanreRix.Data.Common.Entities;
+using Galbemex.Wfm.LanreRix.Data.Common.Entities.V2;
+
+namespace Galbemex.Wfm.LanreRix.Data.Common.Demo.Scenarios;
+
+internal sealed class SingleNightShiftScenario : DemoScenarioBase, IPlannedShiftScenario
+{
+    private readonly Department _Department;
+
+    public SingleNightShiftScenario(Department department)
+    {
+        _Department = department ?? throw new ArgumentNullException(nameof(department));
+    }
+
+    public override IEnumerable<EventEntity> CreateScenario(DateTime dateTime)
+    {
+        yield return CreateShift(_Department, dateTime);
+    }
+
+    public EventEntity CreateShift(Department department, DateTime dateTime)
+    {
+        return CreateNightShift(department, dateTime);
+    }
+}

@@ -1,0 +1,50 @@
+using Newtonsoft.Json;
+using Galbemex.Wfm.LanreRix.Data.Common.Entities;
+using Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities.V2;
+using Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities.V2._1;
+
+namespace Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities.V3
+{
+    public sealed class CalloutEntity
+    {
+        [JsonProperty("key")]
+        public string Key { get; set; }
+
+        [JsonProperty("start")]
+        public EventDateTime Start { get; set; }
+
+        [JsonProperty("end")]
+        public EventDateTime End { get; set; }
+
+        [JsonProperty("comment")]
+        public string Comment { get; set; }
+
+        [JsonProperty("selfServiceShift")]
+        public SelfServiceShift SelfServiceShift { get; set; }
+
+        [JsonProperty("selfServiceDepartment")]
+        public SelfServiceDepartment SelfServiceDepartment { get; set; }
+
+        [JsonProperty("workHours")]
+        public double WorkHours { get; set; }
+
+        [JsonProperty("status")]
+        public Status Status { get; set; }
+
+        [JsonProperty("reasonCode")]
+        public ReasonCodeEntity ReasonCode { get; set; }
+
+        [JsonProperty("allowedShiftCategory")]
+        public ShiftCategoryEntity ShiftCategory { get; set; }
+    }
+
+    public class ShiftCategoryEntity
+    {
+        [JsonProperty("key")]
+        public string Key { get; set; }
+        [JsonProperty("name")]
+        public string Name { get; set; }   
+        
+        public override string ToString() => Name;
+    }
+}

@@ -1,0 +1,9 @@
+namespace Galbemex.Wfm.LanreRix.Data.Messages
+{
+    /// <summary>
+    /// When sent, the service is reachable.
+    /// </summary>
+    public sealed class ServiceReachableMessage
+    {
+    }
+}

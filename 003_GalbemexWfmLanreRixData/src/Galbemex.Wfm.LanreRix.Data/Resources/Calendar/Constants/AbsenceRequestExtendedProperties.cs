@@ -1,0 +1,10 @@
+namespace Galbemex.Wfm.LanreRix.Data.Resources.Calendar.Constants;
+
+public sealed class AbsenceRequestExtendedProperties
+{
+    public const string SelfServiceStatus = "selfServiceStatus";
+    public const string SelfServiceProcessedBy = "selfServiceProcessedBy";
+    public const string SelfServiceLastProcessed = "selfServiceLastProcessed";
+    public const string SelfServiceComment = "selfServiceComment";
+    public const string SelfServiceProcessorComment = "selfServiceProcessorComment";
+}

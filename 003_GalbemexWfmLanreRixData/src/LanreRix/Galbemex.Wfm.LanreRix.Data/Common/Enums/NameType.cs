@@ -1,0 +1,8 @@
+namespace Galbemex.Wfm.LanreRix.Data.Common;
+
+public enum NameType
+{
+    FirstName,
+    MiddleName,
+    LastName
+}

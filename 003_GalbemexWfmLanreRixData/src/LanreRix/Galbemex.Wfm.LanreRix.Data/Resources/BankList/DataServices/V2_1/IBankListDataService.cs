@@ -1,0 +1,13 @@
+using LanguageExt.Common;
+using Galbemex.Wfm.LanreRix.Data.Resources.BankList.Entities.V2._1;
+
+namespace Galbemex.Wfm.LanreRix.Data.Resources.BankList.DataServices.V2._1
+{
+    public interface IBankListDataService
+    {
+        /// <summary>
+        /// Returns a list of banks.
+        /// </summary>
+        Task<Result<IEnumerable<BankEntity>?>> GetBankListAsync(CancellationToken cancellationToken);
+    }
+}

@@ -1,0 +1,15 @@
+using Galbemex.Wfm.LanreRix.Data.Common.Factories;
+using Galbemex.Wfm.LanreRix.Data.Resources.AvailableShifts.Entities.V2;
+
+namespace Galbemex.Wfm.LanreRix.Data.Resources.AvailableShifts.DataServices.V2._1
+{
+    public sealed class AvailableShiftsDataService : AvailableShiftsDataServiceBase<AvailableShiftEntity>, IAvailableShiftsDataService
+    {
+        public AvailableShiftsDataService(IAppDataServiceFactory dataServiceFactory)
+            : base(dataServiceFactory)
+        {
+        }
+
+        protected override string EndpointUrl => "api/v2.1/availableshifts";
+    }
+}

@@ -1,0 +1,10 @@
+using Galbemex.Wfm.LanreRix.ServiceLayer.Logic.Api;
+
+namespace Galbemex.Wfm.LanreRix.Logic.Services.ApiResources.Resources
+{
+    public sealed class AbsencesV5 : IApiResource
+    {
+        public string Key => "absences";
+        public string Version => "5.0";
+    }
+}

@@ -1,0 +1,9 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Messages
+{
+    public sealed class CalloutRequestDeletedMessage
+    {
+        public CalloutRequestDeletedMessage()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Messages
+{
+    public sealed class WorkbookAvailabilityChangedMessage
+    {
+        public WorkbookAvailabilityChangedMessage()
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Services.Settings;
+
+public interface IAccountSettingsService
+{
+    string Accounts { get; }
+    string SelectedAccountGuid { get; set; }
+}

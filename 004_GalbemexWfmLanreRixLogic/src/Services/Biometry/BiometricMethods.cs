@@ -1,0 +1,7 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Services.Biometry;
+
+public enum BiometricMethods
+{
+    Fingerprint = 1,
+    FaceRecognition = 2
+}

@@ -1,0 +1,6 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Services.Ping.Factory;
+
+public interface IPingServiceFactory
+{
+    IPingService Create();
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Galbemex.Wfm.LanreRix.Logic.Services.Utilities.PeriodExtension
+{
+    public interface IExtendedPeriodLocator
+    {
+        ExtendedPeriod GetExtendedPeriod(DateTime fromDate, DateTime toDate);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Globalization;
+
+namespace Galbemex.Wfm.LanreRix.ServiceLayer.DeviceProviders;
+
+public interface ILocalizationProvider
+{
+    CultureInfo GetCurrentCultureInfo();
+    void SetLocale(CultureInfo cultureInfo);
+}

@@ -1,0 +1,7 @@
+namespace Galbemex.Wfm.LanreRix.ServiceLayer.Enums;
+
+public enum AppExecutionStates
+{
+    Foreground,
+    Background
+}

@@ -1,0 +1,9 @@
+namespace Galbemex.Wfm.LanreRix.ServiceLayer.Enums;
+
+public enum VerificationResult
+{
+    None,
+    PinCode,
+    Fingerprint,
+    FaceRecognition
+}

@@ -1,0 +1,6 @@
+namespace Galbemex.Wfm.LanreRix.ServiceLayer.Logic.Api;
+public interface IApiResource
+{
+    string Key { get; }
+    string Version { get; }
+}

@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.Mvvm.Debugging {
+    public interface IDebuggerDisplay {
+        string GetDebuggerDisplay();
+    }
+}

@@ -1,0 +1,6 @@
+namespace Galbemex.Wfm.Mvvm
+{
+    internal class DelegateBasedEqualityComparer
+    {
+    }
+}

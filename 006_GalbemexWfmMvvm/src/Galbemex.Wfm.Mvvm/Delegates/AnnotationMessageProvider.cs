@@ -1,0 +1,3 @@
+namespace Galbemex.Wfm.Mvvm.Delegates {
+    public delegate string AnnotationMessageProvider();
+}

@@ -1,0 +1,7 @@
+namespace Galbemex.Wfm.Mvvm {
+    public enum DisposeState {
+        Undisposed,
+        Disposing,
+        Disposed,
+    }
+}

@@ -1,0 +1,7 @@
+using System;
+
+namespace Galbemex.Wfm.Mvvm {
+    internal interface IDisposeTracker {
+        IDisposable Track(object instance);
+    }
+}

@@ -1,0 +1,6 @@
+namespace Galbemex.Wfm.Mvvm.Interfaces {
+    public interface IActivityProperty {
+        bool PeekIsActive { get; }
+        bool IsActive { get; }
+    }
+}

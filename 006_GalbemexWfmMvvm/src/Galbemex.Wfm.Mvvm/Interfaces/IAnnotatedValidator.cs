@@ -1,0 +1,6 @@
+namespace Galbemex.Wfm.Mvvm.Interfaces {
+    public interface IAnnotatedValidator {
+        IValidator Validator { get; }
+        IAnnotator Annotator { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+using Galbemex.Wfm.Mvvm;
+
+namespace Galbemex.Wfm.Mvvm.Interfaces {
+    public interface IAnnotation {
+        AnnotationType Type { get; }
+        string Message { get; }
+    }
+}

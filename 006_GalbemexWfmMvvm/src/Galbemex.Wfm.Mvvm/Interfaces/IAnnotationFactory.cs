@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.Mvvm.Interfaces {
+    public interface IAnnotationFactory {
+        IAnnotation CreateAnnotation();
+    }
+}

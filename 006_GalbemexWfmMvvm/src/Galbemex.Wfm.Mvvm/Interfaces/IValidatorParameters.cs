@@ -1,0 +1,7 @@
+using System;
+
+namespace Galbemex.Wfm.Mvvm.Interfaces {
+    public interface IValidatorParameters {
+        Func<bool> Expression { get; }
+    }
+}

@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.Mvvm.Interfaces {
+    public interface IWritableProperty : IProperty {
+        object Value { set; }
+    }
+}

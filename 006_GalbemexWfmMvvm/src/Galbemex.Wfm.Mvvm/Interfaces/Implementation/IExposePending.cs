@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.Mvvm.Interfaces.Implementation {
+    internal interface IExposePending : IProperty {
+        bool IsPending { get; }
+    }
+}

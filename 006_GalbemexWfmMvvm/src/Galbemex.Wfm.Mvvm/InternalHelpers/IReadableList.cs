@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.Mvvm.InternalHelpers {
+    internal interface IReadableList {
+        object[] GetItems();
+    }
+}

@@ -1,0 +1,7 @@
+using System;
+
+namespace Galbemex.Wfm.Mvvm.PropertyObservation {
+    public interface IPropertyErrorObservable {
+        IDisposable SubscribeToErrors(IPropertyErrorObserver subscriber);
+    }
+}

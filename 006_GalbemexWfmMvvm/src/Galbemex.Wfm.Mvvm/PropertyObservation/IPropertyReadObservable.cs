@@ -1,0 +1,7 @@
+using System;
+
+namespace Galbemex.Wfm.Mvvm.PropertyObservation {
+    public interface IPropertyReadObservable {
+        IDisposable SubscribeToReads(IPropertyReadObserver subscriber);
+    }
+}
