@@ -44,7 +44,7 @@ namespace Galbemex.Wfm.Mvvm
 
         public void Dispose()
         {
-            if (_State != DisposeState.Alive)
+            if (_State != DisposeState.Undisposed)
                 return;
 
             lock (_StateLock)

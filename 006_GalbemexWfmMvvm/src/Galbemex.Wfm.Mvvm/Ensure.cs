@@ -23,4 +23,18 @@ namespace Galbemex.Wfm.Mvvm
         {
         }
     }
+
+    /// <summary>
+    /// Helper functions that allow assertion semantics in inline code
+    /// (i.e., that allow casting null values to not null)
+    /// </summary>
+    internal static class Ensure
+    {
+        public static T NotNull<T>(this T value)
+        {
+            if (value != null)
+                return value;
+            throw new ArgumentNullException(nameof(value));
+        }
+    }
 }

@@ -15,7 +15,8 @@ namespace Galbemex.Wfm.Mvvm.Constructs.Lists
 	/// <typeparam name="T">Type of element in the list</typeparam>
 	public class ListPropertyBase<T>
 		: PropertyBase,
-		IListProperty<T>
+		IListProperty<T>,
+		IBindingList
 	{
 		private readonly BindingList<T> _InternalList = new BindingList<T>();
 		private readonly List<T> _PreviousValues = new List<T>();

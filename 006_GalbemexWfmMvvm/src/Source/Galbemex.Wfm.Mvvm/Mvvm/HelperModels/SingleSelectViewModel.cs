@@ -14,7 +14,7 @@ namespace Galbemex.Wfm.Mvvm.HelperModels
 
         public SingleSelectViewModel(IOwnerContext ownerContext,
             IListProperty<T> listProperty, IProperty<T> selectedProperty,
-            IEqualityComparer<T> equalityComparer, Func<T> provideDefaultValue)
+            IEqualityComparer<T> equalityComparer = null, Func<T> provideDefaultValue = null)
             : base(ownerContext)
         {
             if (ownerContext == null) throw new ArgumentNullException(nameof(ownerContext));

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using Galbemex.Wfm.Mvvm.Interfaces;
 using Galbemex.Wfm.Mvvm.PropertyObservation;
 
 namespace Galbemex.Wfm.Mvvm.InternalHelpers

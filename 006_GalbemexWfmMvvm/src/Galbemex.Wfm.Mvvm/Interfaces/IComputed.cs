@@ -1,0 +1,4 @@
+namespace Galbemex.Wfm.Mvvm.Interfaces {
+    public interface IComputed {
+    }
+}

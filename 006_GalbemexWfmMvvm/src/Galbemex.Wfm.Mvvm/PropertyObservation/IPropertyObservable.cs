@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.Mvvm.PropertyObservation {
+    public interface IPropertyObservable : IPropertyReadObservable, IPropertyWriteObservable,
+        IPropertyErrorObservable, IPropertyPendingObservable {
+    }
+}
