@@ -10,7 +10,14 @@ public enum AppState
     Offline,
     Online,
     Unauthorized,
-    Authorized
+    Authorized,
+    Stopped,
+    StartedDeveloperMode,
+    ExistingSession,
+    Activated,
+    ActivationProcess,
+    Cloud,
+    OnPremise
 }
 
 public interface IAppStates

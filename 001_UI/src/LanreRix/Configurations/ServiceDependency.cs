@@ -131,7 +131,7 @@ static partial class ServiceDependency
   {
     container.AddSingleton<IAppStates, AppStates>();
     container.AddSingleton<IDebugBus>(new DebugBus(Bus.Default));
-    container.AddSingleton<IBus>(r => r.GetService<IAppStates>().NotNull().CurrentState == AppState.Demonstration ? r.GetService<IDebugBus>().NotNull() : Bus.Default);
+    container.AddSingleton<IBus>(r => r.GetService<IAppStates>().NotNull().CurrentState == AppState.Demo ? r.GetService<IDebugBus>().NotNull() : Bus.Default);
   }
 
   private static void RegisterSingletons(IServiceCollection container)

@@ -6,7 +6,6 @@ using Galbemex.Wfm.LanreRix.Core.Clients.Rest;
 using Galbemex.Wfm.LanreRix.Core.Clients.Rest.Enums;
 using Galbemex.Wfm.LanreRix.Core.Clients.Rest.Exceptions;
 using Galbemex.Wfm.LanreRix.Data.Common.ErrorHandling;
-using Galbemex.Wfm.LanreRix.Data.Common.Exceptions;
 using Galbemex.Wfm.LanreRix.Data.Common.Interfaces;
 using Galbemex.Wfm.LanreRix.Data.Common.Models;
 using Galbemex.Wfm.LanreRix.Data.Messages;

@@ -8,10 +8,10 @@ internal sealed class SingleDayShiftScenario : DemoScenarioBase, IPlannedShiftSc
     private readonly bool _AddTasks;
     private readonly Department _Department;
 
-    public SingleDayShiftScenario(Department department, bool addTasks = false)
+    public SingleDayShiftScenario(Department department, bool showWholeDayAsShift = true)
     {
         _Department = department ?? throw new ArgumentNullException(nameof(department));
-        _AddTasks = addTasks;
+        _AddTasks = !showWholeDayAsShift;
     }
 
     public override IEnumerable<EventEntity> CreateScenario(DateTime dateTime)

@@ -61,8 +61,8 @@ namespace Galbemex.Wfm.LanreRix.Data.Common {
         /// <param name="queryStringObject">The optional query string object</param>
         /// <param name="executeOnUnreachableService">Specifies whether to execute on unreachable service</param>
         /// <returns>A task with the Result object from the request</returns>
-        protected Task<Result<T>> GetAsync<T>(string resourceUrl, CancellationToken cancellationToken, object queryStringObject = null, bool executeOnUnreachableService = false) {
-            return this.GetAsync<T>(_Configuration.BaseUrl, resourceUrl, cancellationToken, queryStringObject, executeOnUnreachableService);
+        protected Task<Result<T>> GetAsync<T>(string resourceUrl, CancellationToken cancellationToken, object queryStringObject = null, bool executeOnUnreachableService = false, object queryParameters = null, object jsonRequestObject = null) {
+            return this.GetAsync<T>(_Configuration.BaseUrl, resourceUrl, cancellationToken, queryStringObject ?? queryParameters ?? jsonRequestObject, executeOnUnreachableService);
         }
 
         /// <summary>
@@ -75,7 +75,7 @@ namespace Galbemex.Wfm.LanreRix.Data.Common {
         /// <param name="queryStringObject">The optional query string object</param>
         /// <param name="executeOnUnreachableService">Specifies whether to execute on unreachable service</param>
         /// <returns>A task with the Result object from the request</returns>
-        protected async Task<Result<T>> GetAsync<T>(string baseUrl, string resourceUrl, CancellationToken cancellationToken, object queryStringObject = null, bool executeOnUnreachableService = false) {
+        protected async Task<Result<T>> GetAsync<T>(string baseUrl, string resourceUrl, CancellationToken cancellationToken, object queryStringObject = null, bool executeOnUnreachableService = false, bool anonymous = false) {
             if (string.IsNullOrEmpty(baseUrl) && !_TokenHandler.HasAccount) {
                 return default;
             }
@@ -94,7 +94,7 @@ namespace Galbemex.Wfm.LanreRix.Data.Common {
                 return default;
             }
  
-            var httpClientOptions = await this.GetHttpClientOptions(queryStringObject).ConfigureAwait(false);
+            var httpClientOptions = await this.GetHttpClientOptions(queryStringObject, anonymous).ConfigureAwait(false);
             return await _RestClient.GetAsync<T>(baseUrl, resourceUrl, httpClientOptions, cancellationToken).ConfigureAwait(false);
         }
 
@@ -119,7 +119,7 @@ namespace Galbemex.Wfm.LanreRix.Data.Common {
         /// <param name="executeOnUnreachableService">Specifies whether to execute on unreachable service</param>
         /// <typeparam name="T">The expected return type.</typeparam>
         /// <returns>Http request response object</returns>
-        protected async Task<Result<T>> PostAsync<T>(string resourceUrl, CancellationToken cancellationToken, object postObject, bool executeOnUnreachableService = false) {
+        protected async Task<Result<T>> PostAsync<T>(string resourceUrl, CancellationToken cancellationToken, object postObject = null, bool executeOnUnreachableService = false) {
             if (string.IsNullOrWhiteSpace(resourceUrl)) {
                 throw new ArgumentNullException(nameof(resourceUrl));
             }
@@ -144,7 +144,7 @@ namespace Galbemex.Wfm.LanreRix.Data.Common {
         /// <param name="postObject">The object to post</param>
         /// <param name="executeOnUnreachableService">Specifies whether to execute on unreachable service</param>
         /// <returns>Result<string>JsonResult object</returns>
-        protected Task<Result<string>> PostAsync(string resourceUrl, CancellationToken cancellationToken, object postObject, bool executeOnUnreachableService = false) {
+        protected Task<Result<string>> PostAsync(string resourceUrl, CancellationToken cancellationToken, object postObject = null, bool executeOnUnreachableService = false) {
             return this.PostAsync<string>(resourceUrl, cancellationToken, postObject, executeOnUnreachableService);
         }
 
@@ -157,7 +157,7 @@ namespace Galbemex.Wfm.LanreRix.Data.Common {
         /// <param name="executeOnUnreachableService">Specifies whether to execute on unreachable service</param>
         /// <typeparam name="T">The expected return type.</typeparam>
         /// <returns>Http request response object</returns>
-        protected async Task<Result<T>> DeleteAsync<T>(string resourceUrl, CancellationToken cancellationToken, object postObject, bool executeOnUnreachableService = false) {
+        protected async Task<Result<T>> DeleteAsync<T>(string resourceUrl, CancellationToken cancellationToken, object postObject = null, bool executeOnUnreachableService = false, bool isAnonymous = false) {
             if (string.IsNullOrWhiteSpace(resourceUrl)) {
                 throw new ArgumentNullException(nameof(resourceUrl));
             }
@@ -170,7 +170,7 @@ namespace Galbemex.Wfm.LanreRix.Data.Common {
                 return await Task.FromResult(default(T));
             }
 
-            var httpClientOptions = await this.GetHttpClientOptions(postObject).ConfigureAwait(false);
+            var httpClientOptions = await this.GetHttpClientOptions(postObject, isAnonymous).ConfigureAwait(false);
             return await _RestClient.DeleteAsync<T>(_Configuration.BaseUrl, resourceUrl, httpClientOptions, cancellationToken).ConfigureAwait(false);
         }
 
@@ -217,13 +217,13 @@ namespace Galbemex.Wfm.LanreRix.Data.Common {
         /// </summary>
         /// <param name="bodyItem">The query body item for post requests</param>
         /// <returns>A task returning the options</returns>
-        private async Task<HttpClientOptions> GetHttpClientOptions(object bodyItem) {
+        private async Task<HttpClientOptions> GetHttpClientOptions(object bodyItem, bool anonymous = false) {
             var httpClientOptions = new HttpClientOptions {
                 RequestObject = bodyItem,
                 RoutingId = _Configuration.RoutingId,
                 ClientId = _Configuration.ClientId,
-                AccessToken = _TokenHandler.GetAccessToken(),
-                RefreshToken = await _TokenHandler.GetRefreshTokenAsync().ConfigureAwait(false),
+                AccessToken = anonymous ? null : _TokenHandler.GetAccessToken(),
+                RefreshToken = anonymous ? null : await _TokenHandler.GetRefreshTokenAsync().ConfigureAwait(false),
                 AccountGuid = _TokenHandler.AccountGuid
             };
             httpClientOptions.HeaderLookup.Add("gma-app-version", _Configuration.AppVersion);

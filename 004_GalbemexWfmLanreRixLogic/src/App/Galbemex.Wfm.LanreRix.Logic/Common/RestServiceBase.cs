@@ -9,13 +9,13 @@ namespace Galbemex.Wfm.LanreRix.Logic.Common
     /// </summary>
     public class RestServiceBase
     {
-        protected TResult HandleResult<TResult>(Result<TResult> result, TResult fallbackValue)
+        protected TResult HandleResult<TResult>(Result<TResult> result, TResult fallbackValue = default!)
             => HandleResult(result, value => value, fallbackValue);
 
         protected TModel HandleResult<TResult, TModel>(
             Result<TResult> result,
             Func<TResult, TModel> modelConstructionFunc,
-            TModel fallbackValue)
+            TModel fallbackValue = default!)
         {
             return result.Match(
                modelConstructionFunc,

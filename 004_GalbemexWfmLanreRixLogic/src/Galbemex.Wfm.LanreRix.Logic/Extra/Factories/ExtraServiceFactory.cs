@@ -40,7 +40,7 @@ public sealed class ExtraServiceFactory : IExtraServiceFactory
     /// <returns>A task that represent the work queued to execute. If the resource is not available, return a task with a null value.</returns>
     public async Task<IExtraService?> Create(CancellationToken cancellationToken)
     {
-        if (_AppStates.CurrentState == AppState.DemoMode)
+        if (_AppStates.CurrentState == AppState.Demo)
             return _Demo;
 
         if (await _ApiResourceService.IsResourceAvailable<ExtraV1>(cancellationToken))

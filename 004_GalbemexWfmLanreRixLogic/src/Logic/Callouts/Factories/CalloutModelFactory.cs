@@ -167,7 +167,7 @@ public sealed class CalloutModelFactory : IModelFactory<CalloutEntity, CalloutRe
 
         var calendarEventMappings = new List<UniqueKey>
         {
-            new UniqueKey(entity.SelfServiceShift.Key, CalendarEventTypes.Shift.ToString())
+            new UniqueKey(entity.SelfServiceShift.Key, CalendarEventTypes.PlannedShifts.ToString())
         };
 
         return new CalloutRequestEventModelBase(

@@ -5,9 +5,9 @@ public sealed class AccountingData
     public AccountingData(string costTypeName,
         string costTypeCode,
         int amount,
-        string sign1,
-        string sign2,
-        string comment,
+        string sign1 = null,
+        string sign2 = null,
+        string comment = null,
         bool? overrideExported = null)
     {
         CostTypeName = costTypeName;

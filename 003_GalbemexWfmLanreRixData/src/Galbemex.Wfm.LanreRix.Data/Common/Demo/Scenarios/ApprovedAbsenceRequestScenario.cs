@@ -20,7 +20,7 @@ namespace Galbemex.Wfm.LanreRix.Data.Common.Demo.Scenarios
         {
             var start = dateTime.AddHours(8); // 08:00
             var end = dateTime.AddHours(12); // 12:00
-            yield return CreateApprovedAbsenceRequest(_Department, _AbsenceCode, new EventDateTime { DateTime = start }, new EventDateTime { DateTime = end }, shiftKey: null);
+            yield return CreateApprovedAbsenceRequest(_Department, _AbsenceCode, new EventDateTime { DateTime = start }, new EventDateTime { DateTime = end }, shift: null);
         }
     }
 }

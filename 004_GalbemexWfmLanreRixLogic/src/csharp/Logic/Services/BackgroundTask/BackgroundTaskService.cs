@@ -139,7 +139,7 @@ namespace Galbemex.Wfm.LanreRix.Logic.Services.BackgroundTask
         private bool HasValidExecutionState()
         {
             var backgroundDenied = !_BackgroundTask.ExecuteInBackground &&
-                                   _AppStates.ExecutionState == AppExecutionStates.BackgroundApplicationState;
+                                   _AppStates.ExecutionState == AppExecutionStates.Background;
 
             if (backgroundDenied)
             {
@@ -147,7 +147,7 @@ namespace Galbemex.Wfm.LanreRix.Logic.Services.BackgroundTask
             }
 
             return _BackgroundTask.ExecuteInForeground &&
-                   _AppStates.ExecutionState == AppExecutionStates.NormalAppState;
+                   _AppStates.ExecutionState == AppExecutionStates.Foreground;
         }
     }
 }

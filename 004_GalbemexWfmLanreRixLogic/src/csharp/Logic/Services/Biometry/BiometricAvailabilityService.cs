@@ -97,7 +97,7 @@ namespace Galbemex.Wfm.LanreRix.Logic.Services.Biometry
             var companyAllowsFaceRecognition = featureSettings.AllowFaceRecognition;
             _AccountService.UpdateSelectedAccountInformation(account => account.CompanyAllowsFaceRecognition = companyAllowsFaceRecognition);
 
-            return _AppStates.CurrentState == AppState.StartedDemoMode || companyAllowsFaceRecognition;
+            return _AppStates.CurrentState == AppState.Demo || companyAllowsFaceRecognition;
         }
     }
 }

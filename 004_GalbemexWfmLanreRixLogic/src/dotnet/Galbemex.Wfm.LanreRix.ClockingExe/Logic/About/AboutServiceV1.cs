@@ -28,7 +28,7 @@ public sealed class AboutService
         => _AboutDataService.GetAboutAsync();
 
     protected override Task<Result<string>> InternalGetCompanyNameAsync(CancellationToken cancellationToken)
-        => Task.FromResult(new Result<string>(null!));
+        => Task.FromResult(new Result<string>((string)null!));
 
     protected override Task<Result<AboutResourceEntity>> InternalGetResourceVersionsAsync(string resourceName)
         => _AboutDataService.GetResourceVersionsAsync(resourceName);

@@ -13,5 +13,6 @@ public enum CalendarEventTypes
     Holidays = 1 << 7,
     CallOutSelfServices = 1 << 8,
     AbsenceRequest = 1 << 9,
-    ExtraRequest = 1 << 10
+    ExtraRequest = 1 << 10,
+    Shift = PlannedShifts
 }

@@ -10,6 +10,7 @@ using Galbemex.Wfm.LanreRix.Data.Common.ExtensionMethods;
 using Galbemex.Wfm.LanreRix.Data.Resources.AvailableShifts.Entities;
 using Galbemex.Wfm.LanreRix.Data.Resources.AvailableShifts.Entities.V3;
 using V3_1 = Galbemex.Wfm.LanreRix.Data.Resources.AvailableShifts.DataServices.V3._1;
+using Department = Galbemex.Wfm.LanreRix.Data.Resources.AvailableShifts.Entities.Department;
 
 namespace Galbemex.Wfm.LanreRix.Data.Resources.AvailableShifts.DataServices.Demo;
 

@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 
-namespace Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities
+namespace Galbemex.Wfm.LanreRix.Data.Common.Entities
 {
     public sealed class SelfServiceDepartment
     {

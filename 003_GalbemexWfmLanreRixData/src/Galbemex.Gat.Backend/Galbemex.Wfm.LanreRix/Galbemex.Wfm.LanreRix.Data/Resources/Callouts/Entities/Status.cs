@@ -1,7 +1,7 @@
 using System;
 using Newtonsoft.Json;
 
-namespace Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities
+namespace Galbemex.Wfm.LanreRix.Data.Common.Entities
 {
     public sealed class Status
     {

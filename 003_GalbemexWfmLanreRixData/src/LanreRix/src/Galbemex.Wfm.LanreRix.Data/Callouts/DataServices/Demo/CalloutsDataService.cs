@@ -11,6 +11,7 @@ using Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities.V2;
 using Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities.V3;
 using Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities.V2._1;
 using CalloutsV3 = Galbemex.Wfm.LanreRix.Data.Resources.Callouts.DataServices.V3;
+using CalloutEntity = Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities.V3.CalloutEntity;
 
 namespace Galbemex.Wfm.LanreRix.Data.Resources.Callouts.DataServices.Demo;
 

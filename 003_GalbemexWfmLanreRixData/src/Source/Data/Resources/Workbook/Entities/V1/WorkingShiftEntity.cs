@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Galbemex.Wfm.LanreRix.Data.Common.Entities;
 using Galbemex.Wfm.LanreRix.Data.Resources.HourList.Entities;
 using Galbemex.Wfm.LanreRix.Data.Resources.AvailableShifts.Entities;
+using Department = Galbemex.Wfm.LanreRix.Data.Common.Entities.Department;
 
 namespace Galbemex.Wfm.LanreRix.Data.Resources.Workbook.Entities.V1;
 

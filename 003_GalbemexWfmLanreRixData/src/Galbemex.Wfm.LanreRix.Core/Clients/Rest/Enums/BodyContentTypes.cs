@@ -1,0 +1,6 @@
+namespace Galbemex.Wfm.LanreRix.Core.Clients.Rest.Enums;
+
+public enum BodyContentTypes
+{
+    Json
+}

@@ -1,0 +1,15 @@
+using Newtonsoft.Json;
+
+namespace Galbemex.Wfm.LanreRix.Data.Common.Entities;
+
+/// <summary>
+/// A point in time of an event: whole-day events carry only <see cref="Date"/>, others <see cref="DateTime"/>.
+/// </summary>
+public sealed class EventDateTime
+{
+    [JsonProperty("date")]
+    public DateTime? Date { get; set; }
+
+    [JsonProperty("dateTime")]
+    public DateTime? DateTime { get; set; }
+}

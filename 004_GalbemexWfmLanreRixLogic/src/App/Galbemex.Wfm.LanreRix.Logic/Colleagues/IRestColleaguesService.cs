@@ -1,0 +1,6 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Colleagues
+{
+    public interface IRestColleaguesService : IColleaguesService
+    {
+    }
+}

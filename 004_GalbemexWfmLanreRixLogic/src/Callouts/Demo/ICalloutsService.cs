@@ -1,0 +1,6 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Callouts.Demo
+{
+    public interface ICalloutsService : Callouts.ICalloutsService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Absence
+{
+    public interface IRestAbsenceService : IAbsenceService
+    {
+    }
+}

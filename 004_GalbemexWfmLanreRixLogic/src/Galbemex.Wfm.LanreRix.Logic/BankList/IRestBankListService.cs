@@ -1,0 +1,6 @@
+namespace Galbemex.Wfm.LanreRix.Logic.BankList
+{
+    public interface IRestBankListService : IBankListService
+    {
+    }
+}

@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.LanreRix.Logic.BankList.V2;
+
+public interface IBankListService : BankList.IBankListService
+{
+}

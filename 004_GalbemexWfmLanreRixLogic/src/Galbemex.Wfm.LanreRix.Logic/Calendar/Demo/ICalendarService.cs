@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Calendar.Demo;
+
+public interface ICalendarService : Calendar.ICalendarService
+{
+}

@@ -1,0 +1,12 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Calendar.Models
+{
+    /// <summary>
+    /// The processing status of a self service request.
+    /// </summary>
+    public enum RequestStatus
+    {
+        Unprocessed,
+        Approved,
+        Returned
+    }
+}

@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Calendar.V1;
+
+public interface ICalendarService : Calendar.ICalendarService
+{
+}

@@ -1,0 +1,7 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Config.Factories
+{
+    public interface IConfigServiceFactory
+    {
+        Task<IConfigService> Create(CancellationToken cancellationToken);
+    }
+}

@@ -1,0 +1,6 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Config
+{
+    public interface IRestConfigService : IConfigService
+    {
+    }
+}

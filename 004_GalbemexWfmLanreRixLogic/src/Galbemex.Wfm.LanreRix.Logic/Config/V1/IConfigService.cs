@@ -1,0 +1,6 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Config.V1
+{
+    public interface IConfigService : Config.IConfigService
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Enums;
+
+public enum BiometricOptions
+{
+    None,
+    Off,
+    Fingerprint,
+    FaceRecognition
+}

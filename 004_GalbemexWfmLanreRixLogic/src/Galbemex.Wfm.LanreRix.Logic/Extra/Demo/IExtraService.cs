@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Extra.Demo;
+
+public interface IExtraService : Extra.IExtraService
+{
+}

@@ -1,0 +1,8 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Extra.Enums;
+
+public enum ProjectVisibility
+{
+    NotUsed,
+    Optional,
+    Mandatory
+}

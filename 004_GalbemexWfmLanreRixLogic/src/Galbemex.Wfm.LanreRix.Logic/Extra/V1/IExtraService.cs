@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Extra.V1;
+
+public interface IExtraService : Extra.IExtraService
+{
+}

@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.LanreRix.Logic.AvailableShifts.Demo;
+
+public interface IAvailableShiftsService : AvailableShifts.IAvailableShiftsService
+{
+}

@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.LanreRix.Logic.AvailableShifts.V3._1;
+
+public interface IAvailableShiftsService : AvailableShifts.IAvailableShiftsService
+{
+}

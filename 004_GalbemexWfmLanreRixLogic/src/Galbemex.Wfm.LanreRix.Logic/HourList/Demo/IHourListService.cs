@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.LanreRix.Logic.HourList.Demo;
+
+public interface IHourListService : HourList.IHourListService
+{
+}

@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.LanreRix.Logic.HourList.V1._1;
+
+public interface IHourListService : HourList.IHourListService
+{
+}

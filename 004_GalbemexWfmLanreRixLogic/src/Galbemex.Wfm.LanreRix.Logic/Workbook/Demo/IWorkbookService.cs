@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Workbook.Demo;
+
+public interface IWorkbookService : Workbook.IWorkbookService
+{
+}

@@ -1,0 +1,6 @@
+namespace Galbemex.Wfm.LanreRix.Logic.HourList.V1
+{
+    public interface IHourListService : HourList.IHourListService
+    {
+    }
+}

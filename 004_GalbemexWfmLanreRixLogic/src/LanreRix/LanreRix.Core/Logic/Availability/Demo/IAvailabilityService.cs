@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Availability.Demo;
+
+public interface IAvailabilityService : Availability.IAvailabilityService
+{
+}

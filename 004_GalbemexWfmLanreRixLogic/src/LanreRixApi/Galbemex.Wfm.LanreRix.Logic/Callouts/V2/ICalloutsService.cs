@@ -1,0 +1,6 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Callouts.V2
+{
+    public interface ICalloutsService : Callouts.ICalloutsService
+    {
+    }
+}

@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.LanreRix.Logic.AvailableShifts;
+
+public interface IRestAvailableShiftsService : IAvailableShiftsService
+{
+}

@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.LanreRix.Logic.BankList.Demo;
+
+public interface IBankListService : BankList.IBankListService
+{
+}

@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.LanreRix.Logic.BankList.V2._1;
+
+public interface IBankListService : BankList.IBankListService
+{
+}

@@ -1,0 +1,6 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Calendar
+{
+    public interface IRestCalendarService : ICalendarService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Flexitime.Demo
+{
+	public interface IFlexitimeService : Flexitime.IFlexitimeService
+	{
+	}
+}

@@ -1,0 +1,7 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Flexitime
+{
+	public interface IFlexitimeServiceFactory
+	{
+		Task<IFlexitimeService?> Create(CancellationToken cancellationToken);
+	}
+}

@@ -1,0 +1,6 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Flexitime.V1
+{
+	public interface IFlexitimeService : Flexitime.IFlexitimeService
+	{
+	}
+}

@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Requests.Demo;
+
+public interface IRequestsService : Requests.IRequestsService
+{
+}

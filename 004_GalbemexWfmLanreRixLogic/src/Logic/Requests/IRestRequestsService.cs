@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Requests;
+
+public interface IRestRequestsService : IRequestsService
+{
+}

@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Requests.V1;
+
+public interface IRequestsService : Requests.IRequestsService
+{
+}

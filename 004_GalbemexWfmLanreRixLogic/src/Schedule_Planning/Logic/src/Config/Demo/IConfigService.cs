@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Config.Demo;
+
+public interface IConfigService : Config.IConfigService
+{
+}

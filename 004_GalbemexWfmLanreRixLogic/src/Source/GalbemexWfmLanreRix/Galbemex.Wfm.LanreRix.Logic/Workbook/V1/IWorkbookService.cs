@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Workbook.V1;
+
+public interface IWorkbookService : Workbook.IWorkbookService
+{
+}

@@ -1,0 +1,6 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Availability.Factories;
+
+public interface IAvailabilityServiceFactory
+{
+    Task<IAvailabilityService> Create(CancellationToken cancellationToken);
+}

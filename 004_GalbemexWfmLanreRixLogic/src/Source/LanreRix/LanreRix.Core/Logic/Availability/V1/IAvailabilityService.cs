@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Availability.V1;
+
+public interface IAvailabilityService : Availability.IAvailabilityService
+{
+}

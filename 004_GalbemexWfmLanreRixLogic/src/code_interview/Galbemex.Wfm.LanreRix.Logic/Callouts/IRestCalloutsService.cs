@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Callouts;
+
+public interface IRestCalloutsService : ICalloutsService
+{
+}

@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Colleagues.Demo;
+
+public interface IColleaguesService : Colleagues.IColleaguesService
+{
+}

@@ -1,0 +1,6 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Services.Ping.Demo
+{
+    public interface IPingService : Ping.IPingService
+    {
+    }
+}

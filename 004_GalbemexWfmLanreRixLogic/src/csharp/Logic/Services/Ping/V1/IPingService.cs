@@ -1,0 +1,6 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Services.Ping.V1
+{
+    public interface IPingService : Ping.IPingService
+    {
+    }
+}

@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.LanreRix.Logic.About.Demo;
+
+public interface IAboutService : About.IAboutService
+{
+}

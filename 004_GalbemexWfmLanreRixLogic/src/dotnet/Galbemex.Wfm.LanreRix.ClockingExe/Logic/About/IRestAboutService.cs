@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.LanreRix.Logic.About;
+
+public interface IRestAboutService : IAboutService
+{
+}

@@ -1,0 +1,5 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Absence.Demo;
+
+public interface IAbsenceService : Absence.IAbsenceService
+{
+}

@@ -1,0 +1,6 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Absence.V5
+{
+    public interface IAbsenceService : Absence.IAbsenceService
+    {
+    }
+}

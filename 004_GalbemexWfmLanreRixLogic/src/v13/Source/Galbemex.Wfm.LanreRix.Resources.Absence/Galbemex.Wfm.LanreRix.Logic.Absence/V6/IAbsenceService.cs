@@ -1,0 +1,6 @@
+namespace Galbemex.Wfm.LanreRix.Logic.Absence.V6
+{
+    public interface IAbsenceService : Absence.IAbsenceService
+    {
+    }
+}
