@@ -1,0 +1,115 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using LanreRix.Constants;
+using Microsoft.Maui.ApplicationModel;
+using Microsoft.Maui.Graphics;
+using Galbemex.Wfm.Gat.MessageBus;
+using Galbemex.Wfm.LanreRix.Data.Messages;
+using Galbemex.Wfm.LanreRix.Logic.Messages;
+using Galbemex.Wfm.Mvvm;
+using Galbemex.Wfm.Mvvm.Interfaces;
+
+namespace LanreRix.UI.BaseClasses.ComponentModel;
+
+/// <summary>
+///     Base of the view models that a page binds to: its progress state, calls on the main thread, the page's
+///     appearing and assignment, and the data refresh requests that the app's messages raise.
+/// </summary>
+public abstract class AppPageViewModel : ViewModelBase
+{
+    public enum RefreshRequestReason
+    {
+        AccountChanged,
+        AppResumed,
+        FeatureSettingsUpdated,
+        AbsenceRequestUpdated,
+        ApprovalUpdated,
+        FlexTimeUpdated
+    }
+
+    private readonly IProperty<bool> _IsWorking;
+    private int _WorkCount;
+
+    protected AppPageViewModel(IOwnerContext ownerContext = null)
+        : base(ownerContext)
+    {
+        _IsWorking = Property(nameof(IsWorking), false);
+
+        Disposables.Register(Bus.Default.AutoSubscribe(this));
+        Disposables.Register(Bus.Default.Subscribe<SelectedAccountChangedMessage>(_ => OnDataRefreshRequest(RefreshRequestReason.AccountChanged)));
+        Disposables.Register(Bus.Default.Subscribe<ApplicationResumedMessage>(_ => OnDataRefreshRequest(RefreshRequestReason.AppResumed)));
+        Disposables.Register(Bus.Default.Subscribe<FeatureSettingsUpdatedMessage>(_ => OnDataRefreshRequest(RefreshRequestReason.FeatureSettingsUpdated)));
+        Disposables.Register(Bus.Default.Subscribe<AbsenceRequestCreatedMessage>(_ => OnDataRefreshRequest(RefreshRequestReason.AbsenceRequestUpdated)));
+        Disposables.Register(Bus.Default.Subscribe<AbsenceRequestUpdatedMessage>(_ => OnDataRefreshRequest(RefreshRequestReason.AbsenceRequestUpdated)));
+        Disposables.Register(Bus.Default.Subscribe<AbsenceRequestDeletedMessage>(_ => OnDataRefreshRequest(RefreshRequestReason.AbsenceRequestUpdated)));
+        Disposables.Register(Bus.Default.Subscribe<FlexBalanceUpdatedMessage>(_ => OnDataRefreshRequest(RefreshRequestReason.FlexTimeUpdated)));
+        Disposables.Register(Bus.Default.Subscribe<FlexClockStatusUpdatedMessage>(_ => OnDataRefreshRequest(RefreshRequestReason.FlexTimeUpdated)));
+    }
+
+    public bool IsWorking => _IsWorking.Value;
+
+    public virtual Color StatusBarColor => GalbemexColors.GalbemexOceanBlue;
+
+    /// <summary>
+    ///     Called when the view model has become the binding context of its page.
+    /// </summary>
+    public virtual Task OnViewModelAssigned() => Task.CompletedTask;
+
+    /// <summary>
+    ///     Called each time the page of the view model appears.
+    /// </summary>
+    public virtual void OnPageAppearing()
+    {
+    }
+
+    protected virtual void OnDataRefreshRequest(RefreshRequestReason refreshRequestReason)
+    {
+    }
+
+    protected void ProgressScope(Action action)
+    {
+        BeginWork();
+        try
+        {
+            action();
+        }
+        finally
+        {
+            EndWork();
+        }
+    }
+
+    protected async Task ProgressScopeAsync(Func<Task> action)
+    {
+        BeginWork();
+        try
+        {
+            await action();
+        }
+        finally
+        {
+            EndWork();
+        }
+    }
+
+    protected void InvokeOnMainThread(Action action) => MainThread.BeginInvokeOnMainThread(action);
+
+    protected Task InvokeOnMainThreadAsync(Func<Task> action) => MainThread.InvokeOnMainThreadAsync(action);
+
+    private void BeginWork()
+    {
+        if (Interlocked.Increment(ref _WorkCount) == 1)
+        {
+            _IsWorking.Value = true;
+        }
+    }
+
+    private void EndWork()
+    {
+        if (Interlocked.Decrement(ref _WorkCount) == 0)
+        {
+            _IsWorking.Value = false;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace LanreRix.UI.MainShell.Factories
+{
+    public interface IAppShellFactory
+    {
+        AppShell Create();
+    }
+}

@@ -1,0 +1,46 @@
+// Stands in for MAUI's dispatcher (Microsoft.Maui.Core is not served here): there is no UI thread on the host, so work
+// runs inline and timers tick on the thread pool.
+namespace Microsoft.Maui.Dispatching;
+
+public interface IDispatcher
+{
+    bool IsDispatchRequired { get; }
+    bool Dispatch(Action action);
+    bool DispatchDelayed(TimeSpan delay, Action action);
+}
+
+sealed class InlineDispatcher : IDispatcher
+{
+    public static readonly InlineDispatcher Instance = new();
+
+    public bool IsDispatchRequired => false;
+
+    public bool Dispatch(Action action)
+    {
+        action();
+        return true;
+    }
+
+    public bool DispatchDelayed(TimeSpan delay, Action action)
+    {
+        Task.Delay(delay).ContinueWith(_ => action(), TaskScheduler.Default);
+        return true;
+    }
+}
+
+public static class DispatcherExtensions
+{
+    // Calls the callback every interval until it returns false.
+    public static void StartTimer(this IDispatcher dispatcher, TimeSpan interval, Func<bool> callback)
+    {
+        ArgumentNullException.ThrowIfNull(callback);
+        Timer? timer = null;
+        timer = new Timer(_ =>
+        {
+            if (!callback())
+            {
+                timer!.Dispose();
+            }
+        }, null, interval, interval);
+    }
+}

@@ -1,0 +1,62 @@
+// Stands in for MAUI Essentials' application model (the served Microsoft.Maui.Essentials only throws on plain .NET):
+// the main thread is the caller's, and what the app opens goes to the stand-in phone, which records it.
+using System.Reflection;
+using Microsoft.Maui.StandIn;
+
+namespace Microsoft.Maui.ApplicationModel;
+
+public static class MainThread
+{
+    public static bool IsMainThread => true;
+
+    public static void BeginInvokeOnMainThread(Action action) => action();
+
+    public static Task InvokeOnMainThreadAsync(Action action)
+    {
+        action();
+        return Task.CompletedTask;
+    }
+
+    public static Task<T> InvokeOnMainThreadAsync<T>(Func<T> func) => Task.FromResult(func());
+
+    public static Task InvokeOnMainThreadAsync(Func<Task> funcTask) => funcTask();
+
+    public static Task<T> InvokeOnMainThreadAsync<T>(Func<Task<T>> funcTask) => funcTask();
+}
+
+public static class Launcher
+{
+    public static Task<bool> OpenAsync(Uri uri) => Phone.Open(uri);
+
+    public static Task<bool> OpenAsync(string uri) => Phone.Open(new Uri(uri));
+}
+
+public interface IBrowser
+{
+    Task<bool> OpenAsync(Uri uri);
+}
+
+public static class Browser
+{
+    public static IBrowser Default { get; } = new PhoneBrowser();
+
+    public static Task<bool> OpenAsync(Uri uri) => Default.OpenAsync(uri);
+
+    sealed class PhoneBrowser : IBrowser
+    {
+        public Task<bool> OpenAsync(Uri uri) => Phone.Open(uri);
+    }
+}
+
+public static class AppInfo
+{
+    static Assembly App => Controls.Application.Current?.GetType().Assembly ?? Assembly.GetEntryAssembly() ?? typeof(AppInfo).Assembly;
+
+    public static string Name => App.GetName().Name ?? string.Empty;
+
+    public static string PackageName => Name;
+
+    public static string VersionString => App.GetName().Version?.ToString(3) ?? "1.0.0";
+
+    public static string BuildString => App.GetName().Version?.Revision.ToString() ?? "0";
+}

@@ -1,0 +1,139 @@
+using Backend;
+using Galbemex.Wfm.Gat.MessageBus;
+using Galbemex.Wfm.LanreRix.Data.Common;
+using Galbemex.Wfm.LanreRix.Data.Common.Demo;
+using Galbemex.Wfm.LanreRix.Data.Common.Entities;
+using Galbemex.Wfm.LanreRix.Data.Common.Factories;
+using Galbemex.Wfm.LanreRix.Data.Common.Interfaces;
+using Galbemex.Wfm.LanreRix.Data.Common.Models;
+using Galbemex.Wfm.LanreRix.Data.Resources.Activation.DataServices;
+using Galbemex.Wfm.LanreRix.Logic.AvailableShifts.Factories;
+using Galbemex.Wfm.LanreRix.Logic.AvailableShifts.Models;
+using Galbemex.Wfm.LanreRix.Logic.BankList.Factories;
+using Galbemex.Wfm.LanreRix.Logic.BankList.Models;
+using Galbemex.Wfm.LanreRix.Logic.Calendar.Models;
+using Galbemex.Wfm.LanreRix.Logic.Callouts.Factories;
+using Galbemex.Wfm.LanreRix.Logic.Colleagues.Factories;
+using Galbemex.Wfm.LanreRix.Logic.Colleagues.Models;
+using Galbemex.Wfm.LanreRix.Logic.Common.Models;
+using Galbemex.Wfm.LanreRix.Logic.Config.Factories;
+using Galbemex.Wfm.LanreRix.Logic.Configuration;
+using Galbemex.Wfm.LanreRix.Logic.Configurations;
+using Galbemex.Wfm.LanreRix.Logic.Constants;
+using Galbemex.Wfm.LanreRix.Logic.Repositories;
+using Galbemex.Wfm.LanreRix.Logic.Services.AccountStore;
+using Galbemex.Wfm.LanreRix.Logic.Services.ApiResources;
+using Galbemex.Wfm.LanreRix.Logic.Services.Settings;
+using Galbemex.Wfm.LanreRix.ServiceLayer;
+using Galbemex.Wfm.LanreRix.ServiceLayer.Data.Authentication;
+using Galbemex.Wfm.LanreRix.ServiceLayer.DeviceProviders;
+using Galbemex.Wfm.LanreRix.ServiceLayer.Logic;
+using Galbemex.Wfm.LanreRix.ServiceLayer.Logic.Api;
+using Galbemex.Wfm.LanreRix.ServiceLayer.Logic.Connection;
+using Galbemex.Wfm.LanreRix.ServiceLayer.Storage;
+using LanreRix.Configurations;
+using LanreRix.Tests.Logic;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.DependencyInjection;
+using L = Galbemex.Wfm.LanreRix.Logic;
+
+namespace LanreRix.Tests.Backend;
+
+/// <summary>
+/// The stub server on a free loopback port, and the app's Logic and Data registrations with the HTTP clients and
+/// data-service configuration as the app registers them; the account is activated through the device-code flow.
+/// The app's platform services (settings, secure storage, connectivity, device information) are small fakes.
+/// </summary>
+public sealed class BackendFixture : IAsyncLifetime
+{
+    private WebApplication? _Server;
+    private ServiceProvider _Services = null!;
+
+    public AccountRepository Accounts { get; private set; } = null!;
+
+    public T Get<T>() where T : notnull => _Services.GetRequiredService<T>();
+
+    public async Task InitializeAsync()
+    {
+        _Server = BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+        var baseUrl = _Server.BaseAddress();
+
+        var services = new ServiceCollection();
+        ServiceDependency.Register(services);
+        DataServiceDependency.Register(services);
+
+        services.AddHttpClient<IAppHttpClient, OnPremiseAppHttpClient>(client => client.Timeout = TimeSpan.FromMinutes(2));
+        services.AddHttpClient<IOauthHttpClient, OnPremiseOauthHttpClient>(client => client.Timeout = TimeSpan.FromSeconds(15));
+        services.AddHttpClient<IPingHttpClient, PingHttpClient>(client => client.Timeout = TimeSpan.FromSeconds(15));
+        services.AddTransient<IDataServiceConfiguration, DataServiceConfiguration>();
+        services.AddTransient<IAppDataServiceFactory, AppDataServiceFactory>();
+        services.AddSingleton<IAppStates>(new AppStates { CurrentState = AppState.OnPremise });
+        services.AddSingleton<IBus>(new Bus());
+        services.AddSingleton<IAccountStoreService, AccountStore>();
+        services.AddSingleton<AccountRepository>();
+        services.AddSingleton(r => Fake.Of<IAccountService>(m => m.Name == nameof(IAccountService.GetSelectedAccount)
+            ? r.GetRequiredService<AccountRepository>().GetSelectedAccount() : null));
+        services.AddSingleton(Fake.Of<IAccountSettingsService>(_ => null));
+        services.AddSingleton(Fake.Of<IAppVersionProvider>(m => m.Name == "get_AppVersion" ? "1.0.0" : null));
+        services.AddSingleton(Fake.Of<IDeviceMetadataFactory>(_ => new DeviceMetadata { Model = "Test", PlatformName = "Test" }));
+        services.AddSingleton(Fake.Of<IConnectionService>(m => m.Name == "get_HasInternetConnection" ? true : null));
+
+        services.AddSingleton<IDemoDataService, DemoDataService>();
+        services.AddSingleton<IApiResourceService, ApiResourceService>();
+        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Common.Entities.V1.EventEntity, EventModelBase>, L.Calendar.Factories.V1.EventModelFactory>();
+        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Common.Entities.V2.EventEntity, EventModelBase>, L.Calendar.Factories.V2.EventModelFactory>();
+        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.AvailableShifts.Entities.V1.AvailableShiftEntity, AvailableShiftEventModelBase>, AvailableShiftModelFactory>();
+        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.AvailableShifts.Entities.V2.AvailableShiftEntity, AvailableShiftEventModelBase>, AvailableShiftModelFactory>();
+        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.AvailableShifts.Entities.V3.AvailableShiftEntity, AvailableShiftEventModelBase>, AvailableShiftModelFactory>();
+        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.BankList.Entities.V1.BankEntity, BankModel>, BankModelFactory>();
+        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.BankList.Entities.V2.BankEntity, BankModel>, BankModelFactory>();
+        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.BankList.Entities.V2._1.BankEntity, BankModel>, BankModelFactory>();
+        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.Colleagues.Entities.V1._1.ColleaguesEntity, ColleagueModel>, ColleaguesModelFactory>();
+        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities.V1.CalloutEntity, CalloutRequestEventModelBase>, CalloutModelFactory>();
+        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities.V2.CalloutEntity, CalloutRequestEventModelBase>, CalloutModelFactory>();
+        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities.V2._1.CalloutEntity, CalloutRequestEventModelBase>, CalloutModelFactory>();
+        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities.V3.CalloutEntity, CalloutRequestEventModelBase>, CalloutModelFactory>();
+        services.AddSingleton<IModelFactory<Department, DepartmentModel>, DepartmentModelFactory>();
+        _Services = services.BuildServiceProvider();
+
+        var activation = Get<IActivationDataService>();
+        var instructions = (await activation.GetDeviceCodeInstructionsAsync(baseUrl, AppConstants.ClientId, AppConstants.Scope, null, CancellationToken.None))
+            .Match(i => i, e => throw e);
+        var token = (await activation.GetAccessTokensIsGrantedAsync(baseUrl, instructions.DeviceCode, AppConstants.GrantType, null, AppConstants.ClientId))
+            .Match(t => t, e => throw e);
+        Accounts = Get<AccountRepository>();
+        await Accounts.SetSelectedAccountAsync(Accounts.CreateAccount("Sunnvik Hospital", baseUrl, token.AccessToken, token.RefreshToken));
+    }
+
+    public async Task DisposeAsync()
+    {
+        await _Services.DisposeAsync();
+        if (_Server is not null)
+        {
+            await _Server.DisposeAsync();
+        }
+    }
+
+    private sealed class AppDataServiceFactory(IDataServiceConfiguration configuration, IAppHttpClient restClient, ITokenHandler tokenHandler,
+        IConnectionService connectionService, IBus bus, IAppStates appStates) : IAppDataServiceFactory
+    {
+        public IDataServiceConfiguration Configuration => configuration;
+        public IAppHttpClient RestClient => restClient;
+        public ITokenHandler TokenHandler => tokenHandler;
+        public IConnectionService ConnectionService => connectionService;
+        public IBus Bus => bus;
+        public IAppStates AppStates => appStates;
+    }
+
+    /// <summary>The phone's secure storage, in memory.</summary>
+    private sealed class AccountStore : IAccountStoreService
+    {
+        private readonly Dictionary<string, IDictionary<string, string>> _Credentials = new();
+
+        public Task<IDictionary<string, string>> GetAccountSecureStorageLookupAsync(string accountGuid) => Task.FromResult(_Credentials.GetValueOrDefault(accountGuid)!);
+        public Task SaveCredentials(string accountGuid, IDictionary<string, string> valueLookup) => Task.FromResult(_Credentials[accountGuid] = valueLookup);
+        public Task SaveRefreshToken(string accountGuid, string refreshToken) => Task.FromResult(_Credentials[accountGuid][CredentialStorageKeys.RefreshToken] = refreshToken);
+        public void DeleteCredentials(string accountGuid) => _Credentials.Remove(accountGuid);
+        public Task RemoveUnusedAccountsFromSecureStorage(IEnumerable<string> existingAccountGuids) => Task.CompletedTask;
+    }
+}
