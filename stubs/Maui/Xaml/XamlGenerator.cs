@@ -1,7 +1,8 @@
 // Stands in for MAUI's XAML build step (Microsoft.Maui.Controls.SourceGen and XamlC, not served here). For each
 // MauiXaml file it emits the partial class of x:Class with a field for each x:Name and an InitializeComponent() that
-// creates those named elements; and, as XamlC does for compiled bindings, it fails the build where a {Binding Path}
-// inside an x:DataType scope names no public member of that type. The rest of the XAML is not interpreted.
+// creates those named elements (for the App, also the plain entries of its resources); and, as XamlC does for compiled
+// bindings, it fails the build where a {Binding Path} inside an x:DataType scope names no public member of that type.
+// The rest of the XAML is not interpreted.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -96,6 +97,11 @@ namespace Microsoft.Maui.Controls.Xaml.StandIn
                 }
             }
 
+            if (root.Name.LocalName == "Application")
+            {
+                file.AddApplicationResources(root, creations);
+            }
+
             var lastDot = className.LastIndexOf('.');
             var modifier = XAttr(root, "ClassModifier")?.Value?.ToLowerInvariant() is string classModifier && classModifier != "public" ? "internal" : "public";
             var namespaceName = lastDot > 0 ? className.Substring(0, lastDot) : null;
@@ -137,6 +143,44 @@ namespace Microsoft.Maui.Controls.Xaml.StandIn
                 _Output = output;
                 _Path = path;
                 _Compilation = compilation;
+            }
+
+            // The app-wide resources that code reads by key (Application.Current.Resources[...]): the plain entries of
+            // <Application.Resources> (Color, x:Double, x:String, and Style by its TargetType, as nothing is drawn here).
+            public void AddApplicationResources(XElement root, StringBuilder creations)
+            {
+                var resources = root.Elements().FirstOrDefault(e => e.Name.LocalName == "Application.Resources");
+                var entries = resources?.Elements().FirstOrDefault(e => e.Name.LocalName == "ResourceDictionary")?.Elements() ?? resources?.Elements();
+                foreach (var entry in entries ?? Enumerable.Empty<XElement>())
+                {
+                    var key = XAttr(entry, "Key")?.Value;
+                    var text = entry.Value.Trim();
+                    string value;
+                    switch (entry.Name.LocalName)
+                    {
+                        case "Color":
+                            value = $"global::Microsoft.Maui.Graphics.Color.FromArgb(\"{text}\")";
+                            break;
+                        case "Double":
+                            value = $"{double.Parse(text, System.Globalization.CultureInfo.InvariantCulture).ToString("R", System.Globalization.CultureInfo.InvariantCulture)}d";
+                            break;
+                        case "String":
+                            value = "\"" + text.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
+                            break;
+                        case "Style":
+                            var targetType = entry.Attribute("TargetType") is XAttribute target ? ResolveTypeReference(entry, target) : null;
+                            value = targetType == null ? null : $"new global::Microsoft.Maui.Controls.Style(typeof({targetType.ToDisplayString(SymbolDisplayFormat.FullyQualifiedFormat)}))";
+                            break;
+                        default:
+                            _Output.ReportDiagnostic(Diagnostic.Create(InvalidXaml, At(_Path, entry), $"Resource {entry.Name.LocalName} is not read by the stand-in's XAML step"));
+                            continue;
+                    }
+
+                    if (key != null && value != null)
+                    {
+                        creations.AppendLine($"        Resources[\"{key}\"] = {value};");
+                    }
+                }
             }
 
             public INamedTypeSymbol ResolveElementType(XElement element)

@@ -16,7 +16,7 @@ namespace LanreRix.UI.BaseClasses.ComponentModel;
 ///     Base of the view models that a page binds to: its progress state, calls on the main thread, the page's
 ///     appearing and assignment, and the data refresh requests that the app's messages raise.
 /// </summary>
-public abstract class AppPageViewModel : ViewModelBase
+public abstract class AppPageViewModel : AppViewModelBase
 {
     public enum RefreshRequestReason
     {

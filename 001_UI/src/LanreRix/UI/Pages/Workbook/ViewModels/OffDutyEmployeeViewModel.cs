@@ -4,7 +4,6 @@ using Galbemex.Wfm.Mvvm.Interfaces;
 using LanreRix.UI.BaseClasses.ComponentModel;
 
 using Galbemex.Wfm.Mvvm;
-using Galbemex.Wfm.Mvvm.ComponentModel;
 
 namespace LanreRix.UI.Pages.Workbook.ViewModels
 {
