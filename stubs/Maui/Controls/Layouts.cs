@@ -68,6 +68,11 @@ namespace Microsoft.Maui.Controls
 
         public FlexJustify JustifyContent { get => (FlexJustify)GetValue(JustifyContentProperty)!; set => SetValue(JustifyContentProperty, value); }
     }
+
+    // The calendar pages name theirs (x:Name) to hold the floating menu over the calendar; children keep no bounds here.
+    public class AbsoluteLayout : Layout
+    {
+    }
 }
 
 namespace Microsoft.Maui.Controls.Compatibility
