@@ -19,6 +19,15 @@ static class Screen
         }
 
         Console.WriteLine($"page: {page.GetType().Name} \"{page.Title}\"");
+        if (page is Shell shell)
+        {
+            // The shell's menu: its entries, each with its route and whether the user sees it.
+            foreach (var item in shell.Items)
+            {
+                Console.WriteLine($"  entry {item.Route} \"{item.Title}\": {(item.IsVisible ? "visible" : "hidden")}");
+            }
+        }
+
         if (page.BindingContext is not { } context)
         {
             return;

@@ -1,26 +1,85 @@
 using System;
 using LanreRix.Configurations;
+using LanreRix.ExtensionMethods;
+using LanreRix.Services.Navigation;
+using LanreRix.Services.Settings;
 using LanreRix.UI.MainShell;
 using LanreRix.UI.MainShell.Factories;
 using Microsoft.Extensions.DependencyInjection;
 using Galbemex.Wfm.Gat.MessageBus;
 using Galbemex.Wfm.LanreRix.Data.Messages;
 using Galbemex.Wfm.LanreRix.Logic.Messages;
+using Galbemex.Wfm.LanreRix.Logic.Services.AccountStore;
+using Galbemex.Wfm.LanreRix.Logic.Services.PinCode;
+using Galbemex.Wfm.LanreRix.ServiceLayer;
 
 namespace LanreRix;
 
 public partial class App : Application
 {
+    private const string WelcomePageRoute = "WelcomePage";
+    private const string PinCodeVerificationPageRoute = "PinCodeVerificationPage";
+
+    private readonly IServiceProvider _ServiceProvider;
     private DateTime _SuspendedDateTime;
 
     public App(IServiceProvider serviceProvider)
     {
         ArgumentNullException.ThrowIfNull(serviceProvider);
+        _ServiceProvider = serviceProvider;
 
         InitializeComponent();
 
         MessageHandlers.Initialize(serviceProvider);
+        // The UI registrations (LanreRix/Configurations/ServiceDependency.cs) are not in the build yet: until then the shell stands alone.
         MainPage = serviceProvider.GetService<IAppShellFactory>()?.Create() ?? new AppShell();
+    }
+
+    protected override async void OnStart()
+    {
+        if (_ServiceProvider.GetService<IAppStates>() is not { } appStates)
+        {
+            return;
+        }
+
+        await StartAsync(appStates);
+    }
+
+    // The first page by the app's state: the demo employer, else the selected account; without either the welcome
+    // page (activation), with a PIN code its verification, else the main content.
+    private async Task StartAsync(IAppStates appStates)
+    {
+        var accountService = _ServiceProvider.GetRequiredService<IAccountService>();
+        await accountService.Initialize();
+
+        var isDemo = _ServiceProvider.GetRequiredService<IDemoAccountService>().IsDemoAccountSelected;
+        var hasAccount = accountService.GetSelectedAccount() != null;
+        appStates.CurrentState = isDemo ? AppState.Demo : hasAccount ? AppState.Startup : AppState.Registration;
+
+        if (!isDemo && !hasAccount)
+        {
+            await GoToRouteIfRegisteredAsync(WelcomePageRoute);
+        }
+        else if (!isDemo && _ServiceProvider.GetService<IPinCodeSettings>()?.GetPinCodeIsCreated() == true)
+        {
+            await GoToRouteIfRegisteredAsync(PinCodeVerificationPageRoute);
+        }
+        else
+        {
+            await _ServiceProvider.GetRequiredService<IAppNavigationFlowService>().GoToMainContentPageAsync();
+        }
+    }
+
+    // Pages of later work: until the page is registered for its route, the app stays on the shell.
+    private static async Task GoToRouteIfRegisteredAsync(string route)
+    {
+        try
+        {
+            await Shell.Current!.GoToAsync(route);
+        }
+        catch (ArgumentException)
+        {
+        }
     }
 
     protected override void OnSleep()

@@ -94,12 +94,17 @@ public class ShellContent : BaseShellItem
     public DataTemplate? ContentTemplate { get; set; }
     public object? Content { get; set; }
 
-    internal Page GetOrCreatePage()
+    // Its page: Content, ContentTemplate, else the page registered for its route; none (an empty content) without them.
+    internal Page? GetOrCreatePage()
     {
         if (_Page is null)
         {
-            _Page = Content as Page ?? ContentTemplate?.CreateContent() as Page
-                ?? throw new InvalidOperationException($"ShellContent '{Route}' has no page.");
+            _Page = Content as Page ?? ContentTemplate?.CreateContent() as Page ?? Routing.CreatePage(Route);
+            if (_Page is null)
+            {
+                return null;
+            }
+
             _Page.Route = Route;
             AddLogicalChild(_Page);
         }
@@ -324,7 +329,7 @@ sealed class ShellNavigation : INavigation
     internal Page? Root => _Stack.FirstOrDefault();
     internal Page? Top => _Modal.LastOrDefault() ?? _Stack.LastOrDefault();
 
-    internal void Reset(Page root)
+    internal void Reset(Page? root)
     {
         foreach (var page in _Stack.Skip(1).Concat(_Modal))
         {
@@ -333,7 +338,10 @@ sealed class ShellNavigation : INavigation
 
         _Stack.Clear();
         _Modal.Clear();
-        _Stack.Add(root);
+        if (root is not null)
+        {
+            _Stack.Add(root);
+        }
     }
 
     internal void Push(Page page, bool modal = false)

@@ -1,7 +1,8 @@
 // Stands in for MAUI's XAML build step (Microsoft.Maui.Controls.SourceGen and XamlC, not served here). For each
 // MauiXaml file it emits the partial class of x:Class with a field for each x:Name and an InitializeComponent() that
 // creates those named elements; and, as XamlC does for compiled bindings, it fails the build where a {Binding Path}
-// inside an x:DataType scope names no public member of that type. The rest of the XAML is not interpreted.
+// inside an x:DataType scope names no public member of that type. A Shell's items (FlyoutItem/ShellContent with Title,
+// Route, IsVisible and ContentTemplate) are created too, as the app's menu. The rest of the XAML is not interpreted.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -93,6 +94,15 @@ namespace Microsoft.Maui.Controls.Xaml.StandIn
                     var typeName = type.ToDisplayString(SymbolDisplayFormat.FullyQualifiedFormat);
                     fields.AppendLine($"    private {typeName} {name};");
                     creations.AppendLine($"        {name} = new {typeName}();");
+                }
+            }
+
+            var shellItems = 0;
+            foreach (var child in root.Elements())
+            {
+                if (file.CreateShellItem(child, creations, ref shellItems) is string item)
+                {
+                    creations.AppendLine($"        Items.Add({item});");
                 }
             }
 
@@ -193,6 +203,67 @@ namespace Microsoft.Maui.Controls.Xaml.StandIn
                 {
                     CheckBindings(child, dataType);
                 }
+            }
+
+            // A shell item element (FlyoutItem, ShellContent ...) and its children, created into a local; null for other elements.
+            public string CreateShellItem(XElement element, StringBuilder code, ref int count)
+            {
+                if (element.Name.LocalName.Contains(".") || (element.Name.LocalName != "FlyoutItem" && element.Name.LocalName != "ShellContent"
+                    && element.Name.LocalName != "ShellItem" && element.Name.LocalName != "ShellSection" && element.Name.LocalName != "Tab"))
+                {
+                    return null;
+                }
+
+                var type = ResolveElementType(element);
+                var baseType = type;
+                while (baseType != null && baseType.ToDisplayString() != "Microsoft.Maui.Controls.BaseShellItem")
+                {
+                    baseType = baseType.BaseType;
+                }
+
+                if (baseType == null)
+                {
+                    return null;
+                }
+
+                var name = "shellItem" + count++;
+                code.AppendLine($"        var {name} = new {type.ToDisplayString(SymbolDisplayFormat.FullyQualifiedFormat)}();");
+                foreach (var attribute in element.Attributes().Where(a => a.Name.Namespace == XNamespace.None))
+                {
+                    var value = attribute.Value.Trim();
+                    var path = BindingPath(value);
+                    switch (attribute.Name.LocalName)
+                    {
+                        case "Title":
+                        case "Route":
+                            code.AppendLine($"        {name}.{attribute.Name.LocalName} = \"{value.Replace("\\", "\\\\").Replace("\"", "\\\"")}\";");
+                            break;
+                        case "IsVisible" when path != null:
+                            code.AppendLine($"        {name}.SetBinding(global::Microsoft.Maui.Controls.BaseShellItem.IsVisibleProperty, new global::Microsoft.Maui.Controls.Binding(\"{path}\"));");
+                            break;
+                        case "IsVisible":
+                            code.AppendLine($"        {name}.IsVisible = {(bool.TryParse(value, out var visible) && visible ? "true" : "false")};");
+                            break;
+                        case "ContentTemplate" when value.StartsWith("{DataTemplate", StringComparison.Ordinal):
+                            var page = ResolveTypeReference(element, new XAttribute(attribute.Name, "{" + value.Substring("{DataTemplate".Length).TrimStart()));
+                            if (page != null)
+                            {
+                                code.AppendLine($"        {name}.ContentTemplate = new global::Microsoft.Maui.Controls.DataTemplate(typeof({page.ToDisplayString(SymbolDisplayFormat.FullyQualifiedFormat)}));");
+                            }
+
+                            break;
+                    }
+                }
+
+                foreach (var child in element.Elements())
+                {
+                    if (CreateShellItem(child, code, ref count) is string item)
+                    {
+                        code.AppendLine($"        {name}.Items.Add({item});");
+                    }
+                }
+
+                return name;
             }
 
             ITypeSymbol ResolveTypeReference(XElement element, XAttribute attribute)

@@ -44,7 +44,7 @@ namespace LanreRix.Tests.Backend;
 /// data-service configuration as the app registers them; the account is activated through the device-code flow.
 /// The app's platform services (settings, secure storage, connectivity, device information) are small fakes.
 /// </summary>
-public sealed class BackendFixture : IAsyncLifetime
+public class BackendFixture : IAsyncLifetime
 {
     private WebApplication? _Server;
     private ServiceProvider _Services = null!;
@@ -53,9 +53,12 @@ public sealed class BackendFixture : IAsyncLifetime
 
     public T Get<T>() where T : notnull => _Services.GetRequiredService<T>();
 
+    /// <summary>The seed the server starts with.</summary>
+    protected virtual string SeedPath => Path.Combine(AppContext.BaseDirectory, "seed.json");
+
     public async Task InitializeAsync()
     {
-        _Server = BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+        _Server = BackendServer.Start(SeedPath);
         var baseUrl = _Server.BaseAddress();
 
         var services = new ServiceCollection();

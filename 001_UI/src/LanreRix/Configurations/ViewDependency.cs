@@ -1,0 +1,22 @@
+using LanreRix.UI.Pages.Rooted;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace LanreRix.Configurations;
+
+/// <summary>
+///     The pages and their view models; each page is reachable by its route, the page's class name.
+/// </summary>
+public static class ViewDependency
+{
+    public static void Register(IServiceCollection container)
+    {
+        RegisterPage<RootedDevicePage>(container);
+    }
+
+    private static void RegisterPage<TPage>(IServiceCollection container)
+        where TPage : Page
+    {
+        container.AddTransient<TPage>();
+        Routing.RegisterRoute(typeof(TPage).Name, typeof(TPage));
+    }
+}

@@ -1,0 +1,9 @@
+namespace LanreRix.MessageBus.Handlers.Errors.Callout;
+
+public sealed class CalloutStartsOutsideShiftErrorMessageHandler : ErrorCodeMessageHandlerBase
+{
+    public CalloutStartsOutsideShiftErrorMessageHandler()
+        : base("callout_starts_outside_shift", "Utrykningen starter utenfor vakten.")
+    {
+    }
+}

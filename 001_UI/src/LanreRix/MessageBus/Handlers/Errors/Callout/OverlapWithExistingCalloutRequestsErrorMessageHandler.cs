@@ -1,0 +1,9 @@
+namespace LanreRix.MessageBus.Handlers.Errors.Callout;
+
+public sealed class OverlapWithExistingCalloutRequestsErrorMessageHandler : ErrorCodeMessageHandlerBase
+{
+    public OverlapWithExistingCalloutRequestsErrorMessageHandler()
+        : base("overlap_with_existing_callout_requests", "Utrykningen overlapper med en utrykningsforespørsel du allerede har sendt.")
+    {
+    }
+}

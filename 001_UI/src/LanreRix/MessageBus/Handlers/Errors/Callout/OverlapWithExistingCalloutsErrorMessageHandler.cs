@@ -1,0 +1,9 @@
+namespace LanreRix.MessageBus.Handlers.Errors.Callout;
+
+public sealed class OverlapWithExistingCalloutsErrorMessageHandler : ErrorCodeMessageHandlerBase
+{
+    public OverlapWithExistingCalloutsErrorMessageHandler()
+        : base("overlap_with_existing_callouts", "Utrykningen overlapper med en registrert utrykning.")
+    {
+    }
+}

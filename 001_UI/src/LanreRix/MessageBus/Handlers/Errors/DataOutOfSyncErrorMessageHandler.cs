@@ -1,0 +1,23 @@
+using Galbemex.Wfm.Gat.MessageBus;
+using Galbemex.Wfm.LanreRix.Logic.Messages;
+
+namespace LanreRix.MessageBus.Handlers.Errors;
+
+/// <summary>
+///     The data the request was based on has changed on the server: tells the user and has the cached data refreshed.
+/// </summary>
+public sealed class DataOutOfSyncErrorMessageHandler : ErrorCodeMessageHandlerBase
+{
+    private readonly IBus _Bus;
+
+    public DataOutOfSyncErrorMessageHandler(IBus bus)
+        : base("data_out_of_sync", "Dataene er endret siden de ble hentet. De hentes på nytt.")
+    {
+        _Bus = bus ?? throw new ArgumentNullException(nameof(bus));
+    }
+
+    protected override void OnHandle(string? errorCode)
+    {
+        _Bus.Publish(new DataOutOfSyncMessage());
+    }
+}

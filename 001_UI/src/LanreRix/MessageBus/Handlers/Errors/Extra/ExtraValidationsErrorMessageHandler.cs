@@ -1,0 +1,14 @@
+namespace LanreRix.MessageBus.Handlers.Errors.Extra;
+
+/// <summary>
+///     The server refused an extra request (create, change or delete).
+/// </summary>
+public sealed class ExtraValidationsErrorMessageHandler : ResourceValidationsErrorMessageHandlerBase
+{
+    public ExtraValidationsErrorMessageHandler()
+        : base("extra")
+    {
+    }
+
+    protected override string Title => "Ekstravakt";
+}

@@ -1,0 +1,128 @@
+using Galbemex.Wfm.Gat.MessageBus;
+using Galbemex.Wfm.LanreRix.Logic.Absence.Factories;
+using Galbemex.Wfm.LanreRix.Logic.Config;
+using Galbemex.Wfm.LanreRix.ServiceLayer;
+using Galbemex.Wfm.Mvvm.Debugging;
+using LanreRix.MessageBus.Handlers;
+using LanreRix.MessageBus.Handlers.Errors;
+using LanreRix.MessageBus.Handlers.Errors.Absence;
+using LanreRix.MessageBus.Handlers.Errors.Callout;
+using LanreRix.Services.Availability;
+using LanreRix.Tests.Backend;
+using LanreRix.Tests.Start;
+using LanreRix.UI.MainShell;
+using LanreRix.UI.MainShell.Factories;
+using LanreRix.UI.MainShell.ViewModels;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.StandIn;
+
+namespace LanreRix.Tests.ShellMenu;
+
+/// <summary>The shell's menu entries follow the features of the demo and of the server; a refused request reaches the user.</summary>
+[Collection(AppCollection.Name)]
+public class ShellTests
+{
+    private static async Task<AppShell> CreateShellAsync(BackendFixture app)
+    {
+        // PageAvailability is internal to the app, as the app's registrations create it.
+        var pageAvailability = (IPageAvailability)ActivatorUtilities.CreateInstance(app.Get<IServiceProvider>(),
+            typeof(IPageAvailability).Assembly.GetType("LanreRix.Services.Availability.PageAvailability")!);
+        // The shell's view model lives on the UI thread: its work runs there, pumped until the menu is updated.
+        var uiThread = new QueueBasedSynchronizationContext();
+        var previous = SynchronizationContext.Current;
+        SynchronizationContext.SetSynchronizationContext(uiThread);
+        try
+        {
+            var shell = new AppShellFactory(app.Get<IConfigService>(), pageAvailability).Create();
+            var update = ((AppShellViewModel)shell.BindingContext).UpdateVisibilityAsync();
+            while (!update.IsCompleted)
+            {
+                uiThread.Run(20);
+            }
+
+            await update;
+            return shell;
+        }
+        finally
+        {
+            SynchronizationContext.SetSynchronizationContext(previous);
+        }
+    }
+
+    private static string[] Visible(AppShell shell) => shell.Items.Where(i => i.IsVisible).Select(i => i.Route).ToArray();
+
+    public sealed class Demo : IClassFixture<BackendFixture>
+    {
+        private readonly BackendFixture _App;
+
+        public Demo(BackendFixture app) => _App = app;
+
+        [Fact]
+        public async Task The_demo_state_shows_the_entries_of_the_demos_features()
+        {
+            _App.Get<IAppStates>().CurrentState = AppState.Demo;
+
+            var shell = await CreateShellAsync(_App);
+
+            Assert.Equal(["MyShiftsCalendarPage", "TasksCalendarPage", "AvailableShiftsPage", "AvailabilityCalendarPage", "BankListPage",
+                "RequestsPage", "PhoneListPage", "HourListPage", "CustomizedFlexPage", "WorkbookPage", "UserSettingsPage"], Visible(shell));
+            var menu = (AppShellViewModel)shell.BindingContext;
+            Assert.True(menu.IsCalendarVisible && menu.IsTaskVisible && menu.IsBankVisible && menu.IsWorkbookVisible && menu.IsFlexVisible);
+        }
+    }
+
+    public sealed class Server : IClassFixture<Server.BanksOffFixture>
+    {
+        private readonly BanksOffFixture _App;
+
+        public Server(BanksOffFixture app) => _App = app;
+
+        [Fact]
+        public async Task An_entry_hides_when_its_feature_is_off_on_the_server()
+        {
+            var shell = await CreateShellAsync(_App);
+
+            Assert.DoesNotContain("BankListPage", Visible(shell));
+            Assert.Contains("PhoneListPage", Visible(shell));
+            Assert.Contains("MyShiftsCalendarPage", Visible(shell));
+        }
+
+        [Fact]
+        public async Task A_refused_request_reaches_the_user_as_the_error_handlers_alert()
+        {
+            StartTests.StartApp();
+            var alerts = new List<PhoneDialog>();
+            Phone.DialogShown += alerts.Add;
+            using var handler = new ValidationErrorMessageHandler(_App.Get<IBus>(),
+                [new OverlapWithExistingCalloutsErrorMessageHandler(), new AbsenceValidationsErrorMessageHandler()]);
+            handler.Initialize();
+            try
+            {
+                var absences = await _App.Get<IAbsenceServiceFactory>().Create(CancellationToken.None);
+                await absences!.DeleteAbsenceRequestAsync("no-such-request", CancellationToken.None);
+            }
+            finally
+            {
+                Phone.DialogShown -= alerts.Add;
+            }
+
+            var alert = Assert.Single(alerts);
+            Assert.Equal("Fravær", alert.Title);
+            Assert.Contains("not_found", alert.Message);
+        }
+
+        public sealed class BanksOffFixture : BackendFixture
+        {
+            protected override string SeedPath
+            {
+                get
+                {
+                    var path = Path.Combine(Path.GetTempPath(), $"seed-banks-off-{Guid.NewGuid():N}.json");
+                    File.WriteAllText(path, File.ReadAllText(base.SeedPath).Replace("\"banks\": true", "\"banks\": false"));
+                    return path;
+                }
+            }
+        }
+    }
+}
