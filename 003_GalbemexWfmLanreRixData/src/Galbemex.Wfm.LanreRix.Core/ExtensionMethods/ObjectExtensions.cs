@@ -14,4 +14,12 @@ public static class ObjectExtensions
 
         return value;
     }
+
+    /// <summary>
+    /// Returns the text, or <see cref="string.Empty"/> when it is null.
+    /// </summary>
+    public static string NotNull(this string? value)
+    {
+        return value ?? string.Empty;
+    }
 }
