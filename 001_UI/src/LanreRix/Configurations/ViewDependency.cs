@@ -1,3 +1,9 @@
+using LanreRix.UI.Pages.BankList;
+using LanreRix.UI.Pages.BankList.ViewModels;
+using LanreRix.UI.Pages.Colleagues;
+using LanreRix.UI.Pages.Colleagues.ViewModels;
+using LanreRix.UI.Pages.Requests;
+using LanreRix.UI.Pages.Requests.ViewModels;
 using LanreRix.UI.Pages.Rooted;
 using Microsoft.Extensions.DependencyInjection;
 
@@ -11,6 +17,14 @@ public static class ViewDependency
     public static void Register(IServiceCollection container)
     {
         RegisterPage<RootedDevicePage>(container);
+        RegisterPage<BankListPage>(container);
+        container.AddTransient<BankListViewModel>();
+        RegisterPage<RequestsPage>(container);
+        RegisterPage<RequestDetailPage>(container);
+        container.AddTransient<RequestsViewModel>();
+        RegisterPage<PhoneListPage>(container);
+        RegisterPage<ColleagueDetailPage>(container);
+        container.AddTransient<ColleaguesViewModel>();
     }
 
     private static void RegisterPage<TPage>(IServiceCollection container)

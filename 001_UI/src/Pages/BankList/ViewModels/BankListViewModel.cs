@@ -48,7 +48,7 @@ namespace LanreRix.UI.Pages.BankList.ViewModels
 
       await ProgressScopeAsync(async () => 
       {
-        var fetchBanksResult = await _BankListService.GetBankListAsync();
+        var fetchBanksResult = await _BankListService.GetBankListAsync(CancellationToken.None);
 
         _Banks.Clear();
         

@@ -3,7 +3,6 @@
 using System.Runtime.CompilerServices;
 using LanreRix.UI.BaseClasses.Pages;
 using Microsoft.Maui.Controls.Xaml;
-using LanreRix.Core;
 using LanreRix.UI.Converters;
 using LanreRix.UI.Pages.Colleagues.ViewModels;
 

@@ -137,7 +137,7 @@ public sealed class ColleaguesViewModel : AppPageViewModel
 
             _FilteredPhoneListItems.Clear();
 
-            var colleagues = await _ColleaguesService.GetColleaguesAsync();
+            var colleagues = await _ColleaguesService.GetColleaguesAsync(CancellationToken.None);
 
             var filteredItems = (colleagues ?? Array.Empty<ColleagueModel>())
                 .Where(colleague => colleague.MobilePhoneNumber != string.Empty || colleague.WorkPhoneNumber != string.Empty)
