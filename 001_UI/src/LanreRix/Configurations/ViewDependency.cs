@@ -1,3 +1,7 @@
+using LanreRix.UI.Pages.Availability.ViewModels;
+using LanreRix.UI.Pages.Availability.Views;
+using LanreRix.UI.Pages.Flex;
+using LanreRix.UI.Pages.Flex.ViewModels;
 using LanreRix.UI.Pages.Rooted;
 using Microsoft.Extensions.DependencyInjection;
 
@@ -11,6 +15,10 @@ public static class ViewDependency
     public static void Register(IServiceCollection container)
     {
         RegisterPage<RootedDevicePage>(container);
+        RegisterPage<AvailabilityCalendarPage>(container);
+        container.AddTransient<AvailabilityCalendarViewModel>();
+        RegisterPage<CustomizedFlexPage>(container);
+        container.AddTransient<CustomizedFlexViewModel>();
     }
 
     private static void RegisterPage<TPage>(IServiceCollection container)

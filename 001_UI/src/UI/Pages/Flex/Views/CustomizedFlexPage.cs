@@ -1,5 +1,6 @@
 using LanreRix.Resources;
 using LanreRix.UI.Converters;
+using LanreRix.UI.Pages.Flex.ViewModels;
 using LanreRix.UI.Pages.Flex.TemplateSelectors;
 using LanreRix.UI.Views;
 using Microsoft.Maui;
@@ -11,6 +12,12 @@ namespace LanreRix.UI.Pages.Flex;
 
 public partial class CustomizedFlexPage : LanreRix.UI.BaseClasses.Pages.AppContentPage
 {
+    public CustomizedFlexPage(CustomizedFlexViewModel viewModel)
+        : base(viewModel)
+    {
+        InitializeComponent();
+    }
+
     [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.Maui.Controls.SourceGen", "1.0.0.0")]
     private void InitializeComponent()
     {
