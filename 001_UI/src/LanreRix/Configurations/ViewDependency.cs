@@ -4,6 +4,10 @@ using LanreRix.UI.Pages.Colleagues;
 using LanreRix.UI.Pages.Colleagues.ViewModels;
 using LanreRix.UI.Pages.Requests;
 using LanreRix.UI.Pages.Requests.ViewModels;
+using LanreRix.UI.Pages.Availability.ViewModels;
+using LanreRix.UI.Pages.Availability.Views;
+using LanreRix.UI.Pages.Flex;
+using LanreRix.UI.Pages.Flex.ViewModels;
 using LanreRix.UI.Pages.Rooted;
 using Microsoft.Extensions.DependencyInjection;
 
@@ -25,6 +29,10 @@ public static class ViewDependency
         RegisterPage<PhoneListPage>(container);
         RegisterPage<ColleagueDetailPage>(container);
         container.AddTransient<ColleaguesViewModel>();
+        RegisterPage<AvailabilityCalendarPage>(container);
+        container.AddTransient<AvailabilityCalendarViewModel>();
+        RegisterPage<CustomizedFlexPage>(container);
+        container.AddTransient<CustomizedFlexViewModel>();
     }
 
     private static void RegisterPage<TPage>(IServiceCollection container)
