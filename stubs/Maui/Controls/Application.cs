@@ -27,7 +27,11 @@ namespace Microsoft.Maui.Controls
         readonly List<Window> _Windows = new();
         Page? _MainPage;
 
-        public Application() => Current = this;
+        public Application()
+        {
+            Current = this;
+            Microsoft.Maui.ApplicationModel.MainThread.Context = SynchronizationContext.Current;
+        }
 
         public static Application? Current { get; set; }
 

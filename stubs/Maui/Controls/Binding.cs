@@ -63,6 +63,32 @@ public static class BindableObjectExtensions
     public static void SetBinding(this BindableObject self, BindableProperty targetProperty, string path, BindingMode mode = BindingMode.Default,
         IValueConverter? converter = null, string? stringFormat = null)
         => self.SetBinding(targetProperty, new Binding(path, mode, converter, stringFormat: stringFormat));
+
+    // A compiled binding given as a getter: read on the BindingContext, again when it or one of its properties changes.
+    public static void SetBinding<TSource, TProperty>(this BindableObject self, BindableProperty targetProperty, Func<TSource, TProperty> getter)
+    {
+        INotifyPropertyChanged? observed = null;
+        void Update(object? sender, EventArgs e)
+            => self.SetValue(targetProperty, self.BindingContext is TSource source ? getter(source) : self.BindingContext is null ? getter(default!) : null);
+        void Attach(object? sender, EventArgs e)
+        {
+            if (observed is not null)
+            {
+                observed.PropertyChanged -= Update;
+            }
+
+            observed = self.BindingContext as INotifyPropertyChanged;
+            if (observed is not null)
+            {
+                observed.PropertyChanged += Update;
+            }
+
+            Update(sender, e);
+        }
+
+        self.BindingContextChanged += Attach;
+        Attach(null, EventArgs.Empty);
+    }
 }
 
 sealed class BindingExpression

@@ -1,5 +1,6 @@
 // Stands in for MAUI Essentials' application model (the served Microsoft.Maui.Essentials only throws on plain .NET):
-// the main thread is the caller's, and what the app opens goes to the stand-in phone, which records it.
+// the main thread is the one the app was created on (work from other threads is posted to its context, where it has
+// one, else runs on the caller's), and what the app opens goes to the stand-in phone, which records it.
 using System.Reflection;
 using Microsoft.Maui.StandIn;
 
@@ -7,9 +8,22 @@ namespace Microsoft.Maui.ApplicationModel;
 
 public static class MainThread
 {
-    public static bool IsMainThread => true;
+    // The context of the thread the app was created on (the phone's main loop), when it has one.
+    internal static SynchronizationContext? Context;
 
-    public static void BeginInvokeOnMainThread(Action action) => action();
+    public static bool IsMainThread => Context is null || SynchronizationContext.Current == Context;
+
+    public static void BeginInvokeOnMainThread(Action action)
+    {
+        if (IsMainThread)
+        {
+            action();
+        }
+        else
+        {
+            Context!.Post(_ => action(), null);
+        }
+    }
 
     public static Task InvokeOnMainThreadAsync(Action action)
     {

@@ -1,4 +1,8 @@
+using LanreRix.UI.Pages.HourList;
+using LanreRix.UI.Pages.HourList.ViewModels;
 using LanreRix.UI.Pages.Rooted;
+using LanreRix.UI.Pages.Workbook.ViewModels;
+using LanreRix.UI.Pages.Workbook.Views;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace LanreRix.Configurations;
@@ -11,6 +15,12 @@ public static class ViewDependency
     public static void Register(IServiceCollection container)
     {
         RegisterPage<RootedDevicePage>(container);
+
+        container.AddTransient<HourListViewModel>();
+        RegisterPage<HourListPage>(container);
+        RegisterPage<AccountingItemPage>(container);
+        container.AddTransient<WorkbookViewModel>();
+        RegisterPage<WorkbookPage>(container);
     }
 
     private static void RegisterPage<TPage>(IServiceCollection container)

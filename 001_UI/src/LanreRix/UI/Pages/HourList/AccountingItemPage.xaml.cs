@@ -1,12 +1,11 @@
 using LanreRix.Resources;
 using LanreRix.UI.BaseClasses.Pages;
-using Galbemex.Wfm.LanreRix.Data.Models.Kiosk.AccountingItem;
 
 namespace LanreRix.UI.Pages.HourList;
 
 public partial class AccountingItemPage : AppContentPage
 {
-	public AccountingItemPage()
+	public AccountingItemPage() : base(null)
 	{
 		InitializeComponent();
     }

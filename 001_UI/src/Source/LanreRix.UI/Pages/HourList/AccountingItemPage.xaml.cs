@@ -1,12 +1,8 @@
-using LanreRix.UI.BaseClasses.Abstract;
 using LanreRix.UI.BaseClasses.Pages;
 using LanreRix.UI.Controls;
-using LanreRix.UI.Extensions;
 using LanreRix.UI.Pages.HourList.ViewModels;
-using LanreRix.UI.Services.Abstract;
-using LanreRix.UI.Services.PopupActions;
-using LanreRix.UI.Services.PopupActions.Args;
 using Galbemex.Wfm.Mvvm.Interfaces;
+using StackBase = LanreRix.UI.Controls.StackBase;
 
 namespace LanreRix.UI.Pages.HourList;
 

@@ -1,0 +1,18 @@
+namespace LanreRix.UI.Controls;
+
+/// <summary>
+///     An approval mark with the comment that goes with it.
+/// </summary>
+public class ApprovedCheckBoxWithComment : ContentView
+{
+    public static readonly BindableProperty CommentProperty = BindableProperty.Create(
+        nameof(Comment),
+        typeof(string),
+        typeof(ApprovedCheckBoxWithComment));
+
+    public string Comment
+    {
+        get => (string)GetValue(CommentProperty);
+        set => SetValue(CommentProperty, value);
+    }
+}
