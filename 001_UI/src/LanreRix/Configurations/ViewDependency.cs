@@ -8,7 +8,11 @@ using LanreRix.UI.Pages.Availability.ViewModels;
 using LanreRix.UI.Pages.Availability.Views;
 using LanreRix.UI.Pages.Flex;
 using LanreRix.UI.Pages.Flex.ViewModels;
+using LanreRix.UI.Pages.HourList;
+using LanreRix.UI.Pages.HourList.ViewModels;
 using LanreRix.UI.Pages.Rooted;
+using LanreRix.UI.Pages.Workbook.ViewModels;
+using LanreRix.UI.Pages.Workbook.Views;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace LanreRix.Configurations;
@@ -33,6 +37,12 @@ public static class ViewDependency
         container.AddTransient<AvailabilityCalendarViewModel>();
         RegisterPage<CustomizedFlexPage>(container);
         container.AddTransient<CustomizedFlexViewModel>();
+
+        container.AddTransient<HourListViewModel>();
+        RegisterPage<HourListPage>(container);
+        RegisterPage<AccountingItemPage>(container);
+        container.AddTransient<WorkbookViewModel>();
+        RegisterPage<WorkbookPage>(container);
     }
 
     private static void RegisterPage<TPage>(IServiceCollection container)
