@@ -30,16 +30,30 @@ sealed class InlineDispatcher : IDispatcher
 
 public static class DispatcherExtensions
 {
-    // Calls the callback every interval until it returns false.
+    // Calls the callback every interval until it returns false; on the starting thread's synchronization context (the
+    // UI thread's loop) where there is one, as MAUI's timers tick on the UI thread.
     public static void StartTimer(this IDispatcher dispatcher, TimeSpan interval, Func<bool> callback)
     {
         ArgumentNullException.ThrowIfNull(callback);
+        var context = SynchronizationContext.Current;
         Timer? timer = null;
-        timer = new Timer(_ =>
+        void Tick()
         {
             if (!callback())
             {
                 timer!.Dispose();
+            }
+        }
+
+        timer = new Timer(_ =>
+        {
+            if (context != null)
+            {
+                context.Post(_ => Tick(), null);
+            }
+            else
+            {
+                Tick();
             }
         }, null, interval, interval);
     }

@@ -1149,5 +1149,212 @@ namespace LanreRix.Resources {
                 return ResourceManager.GetString("Workbook_Tooltip", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Enter a new PIN code.
+        /// </summary>
+        public static string PinCode_EnterNewPinCode {
+            get {
+                return ResourceManager.GetString("PinCode_EnterNewPinCode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Enter the PIN code again.
+        /// </summary>
+        public static string PinCode_ConfirmPinCode {
+            get {
+                return ResourceManager.GetString("PinCode_ConfirmPinCode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The PIN codes do not match. Try again..
+        /// </summary>
+        public static string PinCode_PinCodesDoNotMatch {
+            get {
+                return ResourceManager.GetString("PinCode_PinCodesDoNotMatch", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Forgotten PIN code.
+        /// </summary>
+        public static string ForgottenPinCodePage_Title {
+            get {
+                return ResourceManager.GetString("ForgottenPinCodePage_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The PIN code can&#x27;t be recovered. Remove the app&#x27;s data (or r.
+        /// </summary>
+        public static string ForgottenPinCodePage_Message {
+            get {
+                return ResourceManager.GetString("ForgottenPinCodePage_Message", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The app could not be activated. Check the address and try ag.
+        /// </summary>
+        public static string Activation_Failed {
+            get {
+                return ResourceManager.GetString("Activation_Failed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Activation.
+        /// </summary>
+        public static string Activation_Title {
+            get {
+                return ResourceManager.GetString("Activation_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to What is this app?.
+        /// </summary>
+        public static string HelpPage_WhatIsMinGatHeader {
+            get {
+                return ResourceManager.GetString("HelpPage_WhatIsMinGatHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The app shows your shifts, absences, requests and balances f.
+        /// </summary>
+        public static string HelpPage_WhatIsMinGatContent {
+            get {
+                return ResourceManager.GetString("HelpPage_WhatIsMinGatContent", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Why must the app be coupled?.
+        /// </summary>
+        public static string HelpPage_WhyCoupleHeader {
+            get {
+                return ResourceManager.GetString("HelpPage_WhyCoupleHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The app is coupled to your employer&#x27;s system so that it only.
+        /// </summary>
+        public static string HelpPage_WhyCoupleContent {
+            get {
+                return ResourceManager.GetString("HelpPage_WhyCoupleContent", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to I don&#x27;t have a QR code.
+        /// </summary>
+        public static string HelpPage_MissingQrCodeHeader {
+            get {
+                return ResourceManager.GetString("HelpPage_MissingQrCodeHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Ask your employer for the activation QR code, or connect man.
+        /// </summary>
+        public static string HelpPage_MissingQrCodeContent {
+            get {
+                return ResourceManager.GetString("HelpPage_MissingQrCodeContent", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Verification code.
+        /// </summary>
+        public static string HelpPage_VerificationCodeHeader {
+            get {
+                return ResourceManager.GetString("HelpPage_VerificationCodeHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to During activation you confirm the code shown by the app in y.
+        /// </summary>
+        public static string HelpPage_VerificationCodeContent {
+            get {
+                return ResourceManager.GetString("HelpPage_VerificationCodeContent", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Access to the camera.
+        /// </summary>
+        public static string HelpPage_AccessToCameraHeader {
+            get {
+                return ResourceManager.GetString("HelpPage_AccessToCameraHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The camera is only used to read the activation QR code..
+        /// </summary>
+        public static string HelpPage_AccessToCameraContent {
+            get {
+                return ResourceManager.GetString("HelpPage_AccessToCameraContent", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The QR code is not recognised.
+        /// </summary>
+        public static string HelpPage_DoNotRecognizeQrCodeHeader {
+            get {
+                return ResourceManager.GetString("HelpPage_DoNotRecognizeQrCodeHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Make sure the whole code is visible and well lit, or connect.
+        /// </summary>
+        public static string HelpPage_DoNotRecognizeQrCodeContent {
+            get {
+                return ResourceManager.GetString("HelpPage_DoNotRecognizeQrCodeContent", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Information is missing.
+        /// </summary>
+        public static string HelpPage_MissingInformationInMinGatHeader {
+            get {
+                return ResourceManager.GetString("HelpPage_MissingInformationInMinGatHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to What the app shows depends on what your employer has made av.
+        /// </summary>
+        public static string HelpPage_MissingInformationInMinGatContent {
+            get {
+                return ResourceManager.GetString("HelpPage_MissingInformationInMinGatContent", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Demo mode.
+        /// </summary>
+        public static string HelpPage_DemoModeHeader {
+            get {
+                return ResourceManager.GetString("HelpPage_DemoModeHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Demo mode shows the app with example data of a demo employer.
+        /// </summary>
+        public static string HelpPage_DemoModeContent {
+            get {
+                return ResourceManager.GetString("HelpPage_DemoModeContent", resourceCulture);
+            }
+        }
     }
 }

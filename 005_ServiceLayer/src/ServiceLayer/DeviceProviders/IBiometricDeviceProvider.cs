@@ -22,5 +22,11 @@ public enum VerificationResults
     AccessToBiometricsPreviouslyDenied,
     Canceled,
     BiometricUnavailable,
-    NotAllowed = 7
+    NotAllowed = 7,
+    HardwareUnavailable,
+    ConfigurationUnavailable,
+    CannotCheck,
+    Success = Verified,
+    NotAvailable = BiometricUnavailable,
+    Unimplemented = AccessToBiometricsPreviouslyDenied
 }

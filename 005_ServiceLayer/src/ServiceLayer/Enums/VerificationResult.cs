@@ -5,5 +5,8 @@ public enum VerificationResult
     None,
     PinCode,
     Fingerprint,
-    FaceRecognition
+    FaceRecognition,
+    Cancelled,
+    Manual = PinCode,
+    Facelock = FaceRecognition
 }

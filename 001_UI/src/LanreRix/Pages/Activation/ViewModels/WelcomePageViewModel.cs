@@ -4,10 +4,10 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using CommunityToolkit.Mvvm.Input;
 using LanreRix.ExtensionMethods;
-using LanreRix.Resources.Localization;
 using LanreRix.Services.Navigation;
 using LanreRix.Services.Settings;
 using LanreRix.UI.Mvvm;
+using Microsoft.Extensions.DependencyInjection;
 using Galbemex.Wfm.Gat.MessageBus;
 using Galbemex.Wfm.LanreRix.Logic.Messages;
 using Galbemex.Wfm.LanreRix.ServiceLayer;
@@ -34,6 +34,14 @@ public sealed class WelcomePageViewModel : AppObservablePage
         GoToMainPageCommand = new AsyncRelayCommand(GoToMainPageCommandActivation);
         GoToActivationWizardCommand = new AsyncRelayCommand(GoToActivationWizardCommandAction);
         ClearSettingsCommand = new RelayCommand(appSettings.ClearAllSettings);
+        GoToDemoModeCommand = new AsyncRelayCommand(GoToDemoModeCommandAction);
+    }
+
+    private async Task GoToDemoModeCommandAction()
+    {
+        await _ServiceProvider.GetRequiredService<IDemoAccountService>().SelectDemoAccountAsync();
+        await _ApiResourceService.RefreshAsync(CancellationToken.None);
+        await _NavigationFlowService.GoToMainContentPageAsync();
     }
 
     private async Task GoToMainPageCommandActivation()
@@ -70,4 +78,6 @@ public sealed class WelcomePageViewModel : AppObservablePage
     public ICommand GoToActivationWizardCommand { get; }
 
     public ICommand ClearSettingsCommand { get; }
+
+    public ICommand GoToDemoModeCommand { get; }
 }

@@ -5,7 +5,6 @@ using Galbemex.Wfm.Mvvm.Interfaces;
 using LanreRix.Resources;
 using LanreRix.UI.Windows;
 using LanreRix.UI.Pages.PinCode.DomainModels;
-using LanreRix.UI.Utilities.PermissionsPrompt;
 using Galbemex.Wfm.LanreRix.Logic.Enums;
 using Galbemex.Wfm.LanreRix.Logic.Services.Biometry;
 using Galbemex.Wfm.LanreRix.ServiceLayer.DeviceProviders;

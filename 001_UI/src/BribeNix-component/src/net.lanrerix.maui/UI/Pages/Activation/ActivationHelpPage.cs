@@ -1,6 +1,5 @@
 using LanreRix.Resources;
 using LanreRix.UI.Pages.Activation.ViewModels;
-using Galbemex.Wfm.LanreRix.Logic.Theming.Entities;
 
 namespace LanreRix.UI.Pages.Activation;
 

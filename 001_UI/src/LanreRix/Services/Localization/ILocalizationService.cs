@@ -1,0 +1,8 @@
+using System.Globalization;
+
+namespace LanreRix.Services.Localization;
+
+public interface ILocalizationService
+{
+    void ApplySelectedCulture();
+}

@@ -1,0 +1,6 @@
+namespace LanreRix.Services.Notification;
+
+public interface INotificationService
+{
+    void Show(string title, string message);
+}
