@@ -8,13 +8,13 @@ namespace Galbemex.Wfm.LanreRix.Logic.Config
 {
     public interface IConfigService
     {
-        Task<DefaultValueModel?> GetDefaultValuesAsync(CancellationToken cancellationToken);
+        Task<DefaultValueModel?> GetDefaultValuesAsync(CancellationToken cancellationToken = default);
 
         Task<IEnumerable<DepartmentModel>?> GetAccessibleDepartmentsAsync(CancellationToken cancellationToken);
 
         Task<Dictionary<string, object>?> GetFeaturesAsync(CancellationToken cancellationToken);
 
-        Task<FeatureSettings> GetFeatureSettingsAsync(CancellationToken cancellationToken);
+        Task<FeatureSettings> GetFeatureSettingsAsync(CancellationToken cancellationToken = default);
 
         Task<FeatureSettings> GetUpdatedFeatureSettingsAsync(CancellationToken cancellationToken);
 

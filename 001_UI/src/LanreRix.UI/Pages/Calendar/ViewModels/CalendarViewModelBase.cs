@@ -14,7 +14,6 @@ using LanreRix.UI.Pages.Calendar.Models;
 using LanreRix.UI.Pages.Calendar.Services.Navigation;
 using LanreRix.UI.Pages.CalendarDetails.ViewModels;
 using LanreRix.UI.Pages.Common.Models;
-using LanreRix.UI.Shell;
 using LanreRix.UI.Windows;
 
 using Microsoft.Maui.Controls;
@@ -25,13 +24,11 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 
 using Galbemex.Wfm.LanreRix.Core.Intervals;
-using Galbemex.Wfm.LanreRix.Core.Utils;
 using Galbemex.Wfm.LanreRix.Logic.Calendar;
 using Galbemex.Wfm.LanreRix.Logic.Calendar.Models;
 using Galbemex.Wfm.LanreRix.Logic.Config;
 using Galbemex.Wfm.LanreRix.Logic.Config.Models;
 using Galbemex.Wfm.LanreRix.Logic.ExtensionMethods;
-using Galbemex.Wfm.LanreRix.Logic.FlexTime.Models;
 using Galbemex.Wfm.LanreRix.Logic.Messages;
 using Galbemex.Wfm.LanreRix.ServiceLayer.DeviceProviders;
 using Galbemex.Wfm.Gat.MessageBus;

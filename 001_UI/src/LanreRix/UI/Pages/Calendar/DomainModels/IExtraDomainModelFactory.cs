@@ -1,0 +1,6 @@
+namespace LanreRix.UI.Pages.Calendar.DomainModels;
+
+public interface IExtraDomainModelFactory
+{
+    CreateExtraRequestDomainModel Create();
+}

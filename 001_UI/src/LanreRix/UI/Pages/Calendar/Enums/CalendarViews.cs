@@ -1,0 +1,7 @@
+namespace LanreRix.UI.Pages.Calendar.Enums;
+
+public enum CalendarViews
+{
+    DayView,
+    ListView
+}
