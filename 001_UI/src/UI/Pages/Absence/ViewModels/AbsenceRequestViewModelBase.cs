@@ -168,19 +168,15 @@ namespace LanreRix.UI.Pages.Absence.ViewModels
         }
 
         /// <summary>
-        ///     Tells the calendar of the saved request and goes back.
+        ///     Tells the calendar of the replaced request and goes back; the saved request reaches the calendar through
+        ///     the absence request message, on which the calendar refreshes.
         /// </summary>
-        protected async Task CompleteAsync(string? requestKey, UniqueKey? replacedKey)
+        protected async Task CompleteAsync(UniqueKey? replacedKey)
         {
             var operations = new List<CalendarEventOperation>();
             if (replacedKey is not null)
             {
                 operations.Add(CalendarEventOperation.Delete(replacedKey));
-            }
-
-            if (requestKey is not null && await DomainModel.GetAbsenceRequestEvent(requestKey) is { } eventModel)
-            {
-                operations.Add(CalendarEventOperation.Add(eventModel));
             }
 
             PerformedOperations(operations);

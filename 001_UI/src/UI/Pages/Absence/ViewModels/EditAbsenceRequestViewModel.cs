@@ -86,7 +86,7 @@ namespace LanreRix.UI.Pages.Absence.ViewModels
 
                 if (request is not null)
                 {
-                    await CompleteAsync(request.Key, _AbsenceRequest.UniqueKey);
+                    await CompleteAsync(_AbsenceRequest.UniqueKey);
                 }
             });
         }

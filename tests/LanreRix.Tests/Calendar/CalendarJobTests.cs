@@ -1,0 +1,187 @@
+using Galbemex.Wfm.LanreRix.Logic.Calendar.Models;
+using LanreRix.Tests.Start;
+using LanreRix.UI.Pages.Absence.ViewModels;
+using LanreRix.UI.Pages.Calendar.ViewModels;
+using LanreRix.UI.Pages.CalendarDetails.ViewModels;
+using LanreRix.UI.Pages.Callouts.ViewModels;
+using LanreRix.UI.Pages.Common.Models;
+using LanreRix.UI.Pages.Extra.ViewModels;
+using LanreRix.UI.Pages.YesPlease.ViewModels;
+
+namespace LanreRix.Tests.Calendar;
+
+/// <summary>The calendar jobs in demo mode, as the user does them from the shell's calendar pages.</summary>
+[Collection(AppCollection.Name)]
+public class CalendarJobTests
+{
+    private const string Skip = "needs RegisterServices";
+
+    private static T Open<T>(CalendarApp app, CalendarViewModelBase calendar) where T : class
+        => Open<T>(app, calendar, calendar.ListViewEvents.First(MatchesPage<T>));
+
+    private static bool MatchesPage<T>(IEventViewModel eventViewModel) => typeof(T).Name switch
+    {
+        nameof(PlannedShiftViewModel) => eventViewModel is PlannedShiftEventViewModel,
+        nameof(AbsenceRequestDetailViewModel) => eventViewModel is AbsenceRequestEventViewModel,
+        nameof(PlannedAbsenceDetailViewModel) => eventViewModel is PlannedAbsenceEventViewModel,
+        nameof(ExtraRequestDetailViewModel) => eventViewModel is ExtraRequestEventViewModel,
+        nameof(CalloutRequestDetailViewModel) => eventViewModel is CalloutRequestEventViewModel,
+        nameof(PlannedCalloutDetailViewModel) => eventViewModel is PlannedCalloutEventViewModel,
+        nameof(CreateYesPleaseRequestViewModel) => eventViewModel is AvailableShiftEventViewModel { YesPlease: false },
+        _ => false
+    };
+
+    private static T Open<T>(CalendarApp app, CalendarViewModelBase calendar, IEventViewModel eventViewModel) where T : class
+    {
+        calendar.GoToEventDetailsPageCommand.Execute(eventViewModel);
+        app.Until(() => app.Shell.CurrentPage!.BindingContext is T);
+        return app.Page<T>();
+    }
+
+    private static MyShiftsCalendarViewModel MyShifts(CalendarApp app)
+    {
+        var calendar = app.GoTo<MyShiftsCalendarViewModel>("//MyShiftsCalendarPage");
+        app.Until(() => calendar.ListViewEvents.OfType<PlannedShiftEventViewModel>().Any());
+        return calendar;
+    }
+
+    [Fact(Skip = Skip)]
+    public void My_shifts_show_the_demo_days_scenarios_and_move_by_day()
+    {
+        using var app = new CalendarApp();
+        var calendar = MyShifts(app);
+
+        Assert.Contains(calendar.ListViewEvents, p => p is PlannedAbsenceEventViewModel);
+        Assert.Contains(calendar.ListViewEvents, p => p is AbsenceRequestEventViewModel);
+        Assert.Contains(calendar.ListViewEvents, p => p is ExtraRequestEventViewModel);
+        Assert.DoesNotContain(calendar.ListViewEvents, p => p is AvailableShiftEventViewModel);
+
+        if (!calendar.IsDayViewVisible)
+        {
+            calendar.ToggleViewCommand.Execute();
+        }
+
+        calendar.NextDayCommand.Execute();
+        Assert.Equal(DateTime.Today.AddDays(1), calendar.SelectedDate);
+        app.Until(() => calendar.DayViewEvents.All(p => p.DisplayDate.Date == DateTime.Today.AddDays(1)));
+        calendar.GoToTodayCommand.Execute();
+        Assert.Equal(DateTime.Today, calendar.SelectedDate);
+    }
+
+    [Fact(Skip = Skip)]
+    public void Tasks_available_and_all_shifts_show_their_events()
+    {
+        using var app = new CalendarApp();
+
+        var tasks = app.GoTo<MyTasksCalendarViewModel>("//TasksCalendarPage");
+        app.Until(() => !tasks.IsWorking && tasks.ListViewEvents.Any());
+        Assert.DoesNotContain(tasks.ListViewEvents, p => p is PlannedShiftEventViewModel);
+
+        var available = app.GoTo<AvailableShiftsCalendarViewModel>("//AvailableShiftsPage");
+        app.Until(() => available.ListViewEvents.OfType<AvailableShiftEventViewModel>().Any());
+
+        var all = app.GoTo<AllShiftsCalendarViewModel>("AllShiftsPage");
+        app.Until(() => all.ListViewEvents.OfType<AvailableShiftEventViewModel>().Any() && all.ListViewEvents.OfType<PlannedShiftEventViewModel>().Any());
+    }
+
+    [Fact(Skip = Skip)]
+    public void A_tapped_event_opens_its_details()
+    {
+        using var app = new CalendarApp();
+        var calendar = MyShifts(app);
+
+        var shift = Open<PlannedShiftViewModel>(app, calendar);
+        Assert.False(string.IsNullOrEmpty(shift.Title));
+        app.Run(() => app.Shell.GoToAsync(".."));
+
+        var absence = Open<PlannedAbsenceDetailViewModel>(app, calendar);
+        Assert.False(string.IsNullOrEmpty(absence.AbsenceGroupType80PxIcon));
+    }
+
+    [Fact(Skip = Skip)]
+    public void An_absence_request_is_created_shown_edited_and_deleted()
+    {
+        using var app = new CalendarApp();
+        var calendar = MyShifts(app);
+        var date = DateTime.Today.AddDays(3);
+        int Requests() => calendar.ListViewEvents.OfType<AbsenceRequestEventViewModel>().Count(p => p.DisplayDate == date);
+        var before = Requests();
+
+        calendar.NavigateToAbsencePageCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage!.BindingContext is CreateAbsenceRequestViewModel { AbsenceCodes.Count: > 0 });
+        var create = app.Page<CreateAbsenceRequestViewModel>();
+        create.FromDate = date;
+        create.SelectedAbsenceCode = create.AbsenceCodes.First(p => p.ChildRequirement is null && !p.AbsenceProperties.Any(a => a.IsRequired));
+        create.Comment = "dentist";
+        create.CreateRequestCommand.Execute();
+        app.Until(() => Requests() == before + 1);
+
+        var detail = Open<AbsenceRequestDetailViewModel>(app, calendar, calendar.ListViewEvents.OfType<AbsenceRequestEventViewModel>().Last(p => p.DisplayDate == date));
+        Assert.Equal(RequestStatus.Unprocessed, detail.Status);
+        detail.EditAbsenceRequestCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage!.BindingContext is EditAbsenceRequestViewModel { SelectedAbsenceCode: not null });
+        var edit = app.Page<EditAbsenceRequestViewModel>();
+        edit.Comment = "dentist, moved";
+        edit.EditRequestCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage!.BindingContext is AbsenceRequestDetailViewModel);
+
+        app.Page<AbsenceRequestDetailViewModel>().DeleteAbsenceRequestCommand.Execute();
+        app.Until(() => Requests() == before);
+    }
+
+    [Fact(Skip = Skip)]
+    public void An_extra_request_is_created_and_shown()
+    {
+        using var app = new CalendarApp();
+        var calendar = MyShifts(app);
+        var before = calendar.ListViewEvents.OfType<ExtraRequestEventViewModel>().Count();
+
+        calendar.NavigateToExtraPageCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage!.BindingContext is CreateExtraRequestViewModel { ReasonCodes.Count: > 0 });
+        var create = app.Page<CreateExtraRequestViewModel>();
+        create.Date = DateTime.Today.AddDays(2);
+        create.SelectedReasonCode = create.ReasonCodes[0];
+        create.FromTime = TimeSpan.FromHours(8);
+        create.ToTime = TimeSpan.FromHours(12);
+        create.CreateRequestCommand.Execute();
+
+        app.Until(() => calendar.ListViewEvents.OfType<ExtraRequestEventViewModel>().Count() == before + 1);
+    }
+
+    [Fact(Skip = Skip)]
+    public void A_callout_request_is_registered_on_the_on_call_shift()
+    {
+        using var app = new CalendarApp();
+        var calendar = MyShifts(app);
+        var onCall = calendar.ListViewEvents.OfType<PlannedShiftEventViewModel>().First(p => p.IsCalloutAvailable);
+        var before = calendar.ListViewEvents.OfType<CalloutRequestEventViewModel>().Count();
+
+        var shift = Open<PlannedShiftViewModel>(app, calendar, onCall);
+        app.Until(() => shift.IsCalloutRegistrationAvailable);
+        shift.RegisterCalloutCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage!.BindingContext is CalloutRequestCreationViewModel { IsWorking: false });
+        var create = app.Page<CalloutRequestCreationViewModel>();
+        create.Comment = "called in";
+        create.SendRequestCommand.Execute();
+
+        app.Until(() => calendar.ListViewEvents.OfType<CalloutRequestEventViewModel>().Count() == before + 1);
+    }
+
+    [Fact(Skip = Skip)]
+    public void Yes_please_is_given_to_a_vacant_shift_and_withdrawn()
+    {
+        using var app = new CalendarApp();
+        var calendar = app.GoTo<AvailableShiftsCalendarViewModel>("//AvailableShiftsPage");
+        app.Until(() => calendar.ListViewEvents.OfType<AvailableShiftEventViewModel>().Any(p => !p.YesPlease));
+        var shift = calendar.ListViewEvents.OfType<AvailableShiftEventViewModel>().First(p => !p.YesPlease);
+
+        var create = Open<CreateYesPleaseRequestViewModel>(app, calendar, shift);
+        create.Comment = "I can take it";
+        create.SendRequestCommand.Execute();
+        app.Until(() => calendar.ListViewEvents.OfType<AvailableShiftEventViewModel>().Any(p => p.UniqueKey.Equals(shift.UniqueKey) && p.YesPlease));
+
+        var details = Open<YesPleaseRequestDetailsViewModel>(app, calendar, calendar.ListViewEvents.OfType<AvailableShiftEventViewModel>().First(p => p.UniqueKey.Equals(shift.UniqueKey)));
+        details.DeleteRequestCommand.Execute();
+        app.Until(() => calendar.ListViewEvents.OfType<AvailableShiftEventViewModel>().Any(p => p.UniqueKey.Equals(shift.UniqueKey) && !p.YesPlease));
+    }
+}
