@@ -36,7 +36,7 @@ public abstract class AppPageViewModel : AppViewModelBase
     {
         _IsWorking = Property(nameof(IsWorking), false);
 
-        Disposables.Register(Bus.Default.AutoSubscribe(this));
+        Disposables.RegisterPossibleDisposable(Bus.Default.AutoSubscribe(this));
         Disposables.Register(Bus.Default.Subscribe<SelectedAccountChangedMessage>(_ => OnDataRefreshRequest(RefreshRequestReason.AccountChanged)));
         Disposables.Register(Bus.Default.Subscribe<ApplicationResumedMessage>(_ => OnDataRefreshRequest(RefreshRequestReason.AppResumed)));
         Disposables.Register(Bus.Default.Subscribe<FeatureSettingsUpdatedMessage>(_ => OnDataRefreshRequest(RefreshRequestReason.FeatureSettingsUpdated)));

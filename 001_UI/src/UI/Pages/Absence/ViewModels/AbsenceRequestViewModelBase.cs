@@ -168,16 +168,19 @@ namespace LanreRix.UI.Pages.Absence.ViewModels
         }
 
         /// <summary>
-        ///     Tells the calendar of the replaced request and goes back; the saved request reaches the calendar through
-        ///     the absence request message, on which the calendar refreshes.
+        ///     Tells the calendar of the saved request (the absence requests of its period, as the calendar now has
+        ///     them) and of the request it replaced, and goes back.
         /// </summary>
-        protected async Task CompleteAsync(UniqueKey? replacedKey)
+        protected async Task CompleteAsync(Interval<DateTime> interval, UniqueKey? replacedKey)
         {
             var operations = new List<CalendarEventOperation>();
             if (replacedKey is not null)
             {
                 operations.Add(CalendarEventOperation.Delete(replacedKey));
             }
+
+            var requests = await DomainModel.GetAbsenceRequestEvents(interval.Start.Date, interval.End.Date.AddDays(1));
+            operations.AddRange(requests.Select(CalendarEventOperation.Update));
 
             PerformedOperations(operations);
             await Shell.Current.GoBackAsync();

@@ -56,7 +56,7 @@ namespace LanreRix.UI.Pages.Absence.ViewModels
 
                 if (request is not null)
                 {
-                    await CompleteAsync(null);
+                    await CompleteAsync(interval, null);
                 }
             });
         }

@@ -86,7 +86,7 @@ namespace LanreRix.UI.Pages.Absence.ViewModels
 
                 if (request is not null)
                 {
-                    await CompleteAsync(_AbsenceRequest.UniqueKey);
+                    await CompleteAsync(interval, _AbsenceRequest.UniqueKey);
                 }
             });
         }

@@ -34,11 +34,11 @@ public sealed class AbsenceDomainModel
     public async Task<IEnumerable<PlannedShiftEventModelBase>> GetPlannedShiftModels(DateTime fromDate, DateTime toDate, CancellationToken cancellationToken = default)
         => await _CalendarService.GetPlannedShiftsAsync(fromDate, toDate, cancellationToken) ?? [];
 
+    public async Task<IEnumerable<AbsenceRequestEventModel>> GetAbsenceRequestEvents(DateTime fromDate, DateTime toDate, CancellationToken cancellationToken = default)
+        => (await _CalendarService.GetEventsAsync(fromDate, toDate, cancellationToken) ?? []).OfType<AbsenceRequestEventModel>();
+
     public Task<AbsenceRequestModel?> GetAbsenceRequest(string key, CancellationToken cancellationToken = default)
         => _AbsenceService.GetAbsenceRequestAsync(key, cancellationToken);
-
-    public Task<AbsenceRequestEventModel> GetAbsenceRequestEvent(string key, CancellationToken cancellationToken = default)
-        => _CalendarService.GetAbsenceRequestByKeyAsync(key, cancellationToken);
 
     public Task<AbsenceRequestModel?> CreateAbsenceRequest(Interval<DateTime> interval, bool isAllDayEvent, int numberOfAbsenceDays, string? absenceCode, string? departmentCode, string? shiftKey, string? comment, string? childKey, IEnumerable<AbsencePropertyValueModel> absenceProperties, CancellationToken cancellationToken = default)
         => _AbsenceService.CreateAbsenceRequestAsync(interval, isAllDayEvent, numberOfAbsenceDays, absenceCode, departmentCode, shiftKey, comment, childKey, absenceProperties, cancellationToken);
