@@ -19,6 +19,14 @@ using LanreRix.UI.Pages.PinCode.DomainModels;
 using LanreRix.UI.Pages.Rooted;
 using LanreRix.UI.Pages.Workbook.ViewModels;
 using LanreRix.UI.Pages.Workbook.Views;
+using LanreRix.UI.Pages.Calendar;
+using LanreRix.UI.Pages.CalendarDetails;
+using LanreRix.UI.Pages.Absence.Views;
+using LanreRix.UI.Pages.Callouts.Views;
+using LanreRix.UI.Pages.Extra.Views;
+using LanreRix.UI.Pages.Extra.Pages;
+using LanreRix.UI.Pages.YesPlease.Views;
+using LanreRix.UI.Pages.Availability.Views;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace LanreRix.Configurations;
@@ -68,6 +76,25 @@ public static class ViewDependency
         RegisterPage<PinCodeVerificationPage>(container);
         container.AddTransient<PinCodeVerificationDomainModel>();
         RegisterPage<ForgottenPinCodePage>(container);
+        RegisterPage<MyShiftsCalendarPage>(container);
+        RegisterPage<TasksCalendarPage>(container);
+        RegisterPage<AvailableShiftsPage>(container);
+        RegisterPage<AllShiftsPage>(container);
+        RegisterPage<PlannedShiftDetailPage>(container);
+        RegisterPage<CreateAbsenceRequestPage>(container);
+        RegisterPage<AbsenceRequestDetailPage>(container);
+        RegisterPage<EditAbsenceRequestPage>(container);
+        RegisterPage<PlannedAbsenceDetailPage>(container);
+        RegisterPage<PlannedCalloutDetailPage>(container);
+        RegisterPage<CalloutRequestCreationPage>(container);
+        RegisterPage<CalloutRequestDetailPage>(container);
+        RegisterPage<CalloutRequestEditPage>(container);
+        RegisterPage<CreateExtraRequestPage>(container);
+        RegisterPage<EditExtraRequestPage>(container);
+        RegisterPage<ExtraRequestDetailPage>(container);
+        RegisterPage<CreateYesPleaseRequestPage>(container);
+        RegisterPage<YesPleaseRequestDetailsPage>(container);
+        RegisterPage<CreateAvailabilityPage>(container);
     }
 
     private static void RegisterPage<TPage>(IServiceCollection container)
