@@ -31,18 +31,12 @@ public partial class App : Application
         InitializeComponent();
 
         MessageHandlers.Initialize(serviceProvider);
-        // The UI registrations (LanreRix/Configurations/ServiceDependency.cs) are not in the build yet: until then the shell stands alone.
-        MainPage = serviceProvider.GetService<IAppShellFactory>()?.Create() ?? new AppShell();
+        MainPage = serviceProvider.GetRequiredService<IAppShellFactory>().Create();
     }
 
     protected override async void OnStart()
     {
-        if (_ServiceProvider.GetService<IAppStates>() is not { } appStates)
-        {
-            return;
-        }
-
-        await StartAsync(appStates);
+        await StartAsync(_ServiceProvider.GetRequiredService<IAppStates>());
     }
 
     // The first page by the app's state: the demo employer, else the selected account; without either the welcome

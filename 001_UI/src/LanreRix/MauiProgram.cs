@@ -1,3 +1,5 @@
+using LanreRix.ExtensionMethods;
+
 namespace LanreRix;
 
 public static class MauiProgram
@@ -6,6 +8,7 @@ public static class MauiProgram
     {
         var builder = MauiApp.CreateBuilder();
         builder.UseMauiApp<App>();
+        builder.RegisterServices();
 
         return builder.Build();
     }

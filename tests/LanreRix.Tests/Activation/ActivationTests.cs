@@ -58,7 +58,7 @@ public class ActivationTests
 
     private static T ViewModelOf<T>(Shell shell) => Assert.IsType<T>(shell.CurrentPage!.BindingContext);
 
-    [Fact(Skip = "needs RegisterServices")]
+    [Fact]
     public async Task Demo_mode_is_entered_from_the_welcome_page()
     {
         Preferences.Clear();
@@ -71,7 +71,7 @@ public class ActivationTests
         Assert.Equal("MyShiftsCalendarPage", shell.CurrentPage!.GetType().Name);
     }
 
-    [Fact(Skip = "needs RegisterServices")]
+    [Fact]
     public async Task Manual_connection_to_the_server_creates_the_account()
     {
         Preferences.Clear();

@@ -42,7 +42,7 @@ public class AvailabilityCalendarTests : IClassFixture<BackendFixture>
         await Until(() => night.Availability == AvailabilityStatus.Available);
     }
 
-    [Fact(Skip = "needs RegisterServices")]
+    [Fact]
     public async Task The_availability_calendar_page_shows_and_registers_my_availability_in_demo_mode()
     {
         var services = MauiProgram.CreateMauiApp().Services;

@@ -14,7 +14,6 @@ namespace LanreRix.Tests.Calendar;
 [Collection(AppCollection.Name)]
 public class CalendarJobTests
 {
-    private const string Skip = "needs RegisterServices";
 
     private static T Open<T>(CalendarApp app, CalendarViewModelBase calendar) where T : class
         => Open<T>(app, calendar, calendar.ListViewEvents.First(MatchesPage<T>));
@@ -45,7 +44,7 @@ public class CalendarJobTests
         return calendar;
     }
 
-    [Fact(Skip = Skip)]
+    [Fact]
     public void My_shifts_show_the_demo_days_scenarios_and_move_by_day()
     {
         using var app = new CalendarApp();
@@ -68,7 +67,7 @@ public class CalendarJobTests
         Assert.Equal(DateTime.Today, calendar.SelectedDate);
     }
 
-    [Fact(Skip = Skip)]
+    [Fact]
     public void Tasks_available_and_all_shifts_show_their_events()
     {
         using var app = new CalendarApp();
@@ -84,7 +83,7 @@ public class CalendarJobTests
         app.Until(() => all.ListViewEvents.OfType<AvailableShiftEventViewModel>().Any() && all.ListViewEvents.OfType<PlannedShiftEventViewModel>().Any());
     }
 
-    [Fact(Skip = Skip)]
+    [Fact]
     public void A_tapped_event_opens_its_details()
     {
         using var app = new CalendarApp();
@@ -98,7 +97,7 @@ public class CalendarJobTests
         Assert.False(string.IsNullOrEmpty(absence.AbsenceGroupType80PxIcon));
     }
 
-    [Fact(Skip = Skip)]
+    [Fact]
     public void An_absence_request_is_created_shown_edited_and_deleted()
     {
         using var app = new CalendarApp();
@@ -129,7 +128,7 @@ public class CalendarJobTests
         app.Until(() => Requests() == before);
     }
 
-    [Fact(Skip = Skip)]
+    [Fact]
     public void An_extra_request_is_filled_in_from_the_calendar()
     {
         // The demo's extra data service takes no requests (it answers none), so the request is filled in, not shown.
@@ -149,7 +148,7 @@ public class CalendarJobTests
         Assert.True(create.IsSaveButtonEnabled);
     }
 
-    [Fact(Skip = Skip)]
+    [Fact]
     public void A_callout_request_is_registered_on_the_on_call_shift()
     {
         using var app = new CalendarApp();
@@ -166,7 +165,7 @@ public class CalendarJobTests
         app.Until(() => app.Shell.CurrentPage!.BindingContext is PlannedShiftViewModel);
     }
 
-    [Fact(Skip = Skip)]
+    [Fact]
     public void Yes_please_is_given_to_a_vacant_shift_and_withdrawn()
     {
         using var app = new CalendarApp();

@@ -41,7 +41,7 @@ public class FlexTests : IClassFixture<BackendFixture>
         Assert.True(backgroundTasks.HasExistingTask<FlexPollBackgroundTask>());
     }
 
-    [Fact(Skip = "needs RegisterServices")]
+    [Fact]
     public async Task The_flex_page_shows_balance_and_history_and_clocks_in_in_demo_mode()
     {
         var services = MauiProgram.CreateMauiApp().Services;

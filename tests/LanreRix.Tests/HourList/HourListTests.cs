@@ -51,7 +51,7 @@ public class HourListTests
         return hourList;
     }
 
-    [Fact(Skip = "needs RegisterServices")]
+    [Fact]
     public void My_hour_list_shows_the_items_to_sign()
     {
         using var ui = new UiThread();
@@ -60,7 +60,7 @@ public class HourListTests
         Assert.Contains(hourList.AccountingItems, item => item.CanApprove);
     }
 
-    [Fact(Skip = "needs RegisterServices")]
+    [Fact]
     public void An_item_opens_on_its_detail_page()
     {
         using var ui = new UiThread();
@@ -73,7 +73,7 @@ public class HourListTests
         Assert.NotEmpty(item.AccountingItemDetails);
     }
 
-    [Fact(Skip = "needs RegisterServices")]
+    [Fact]
     public void Signing_on_the_detail_page_returns_to_the_list_signed()
     {
         using var ui = new UiThread();
@@ -87,7 +87,7 @@ public class HourListTests
         Assert.True(item.SignedByEmployee);
     }
 
-    [Fact(Skip = "needs RegisterServices")]
+    [Fact]
     public void Unsigning_on_the_detail_page_returns_to_the_list_unsigned()
     {
         using var ui = new UiThread();

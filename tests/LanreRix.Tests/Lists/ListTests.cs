@@ -35,7 +35,7 @@ public class ListTests
         return (shell, Assert.IsType<T>(shell.CurrentPage.BindingContext));
     }
 
-    [Fact(Skip = "needs RegisterServices")]
+    [Fact]
     public async Task Bank_balances_show_in_their_units()
     {
         var (_, banks) = await OpenDemoAsync<BankListViewModel>("BankListPage");
@@ -44,7 +44,7 @@ public class ListTests
         Assert.Contains(banks.Banks, b => b.Name == "Egendefinert bank (uker)" && b.Balance == "6" && !b.IsLocalBank);
     }
 
-    [Fact(Skip = "needs RegisterServices")]
+    [Fact]
     public async Task My_requests_follow_the_period_and_a_request_opens_with_its_messages_marked_as_read()
     {
         var (shell, requests) = await OpenDemoAsync<RequestsViewModel>("RequestsPage");
@@ -60,7 +60,7 @@ public class ListTests
         Assert.False(request.IsUnread);
     }
 
-    [Fact(Skip = "needs RegisterServices")]
+    [Fact]
     public async Task A_colleague_is_found_and_called_or_texted()
     {
         var (shell, colleagues) = await OpenDemoAsync<ColleaguesViewModel>("PhoneListPage");

@@ -46,14 +46,14 @@ public class WorkbookTests
         Assert.False(workbook.IsOffDutyEmployeesViewVisible);
     }
 
-    [Fact(Skip = "needs RegisterServices")]
+    [Fact]
     public void The_workbook_shows_who_works_on_the_chosen_day()
     {
         using var ui = new UiThread();
         ShowsWhoWorksOnTheChosenDay(ui, Loaded(ui, (WorkbookViewModel)StartInDemoAt<WorkbookPage>(nameof(WorkbookPage)).BindingContext));
     }
 
-    [Fact(Skip = "needs RegisterServices")]
+    [Fact]
     public void The_workbook_shows_who_is_off_duty()
     {
         using var ui = new UiThread();
