@@ -244,7 +244,7 @@ public class Shell : Page
     public override void SendAppearing()
     {
         _HasAppeared = true;
-        if (CurrentContent is null && Items.SelectMany(i => i.Items).SelectMany(s => s.Items).FirstOrDefault(c => c.IsVisible) is { } first)
+        if (CurrentContent is null && Items.Where(i => i.IsVisible).SelectMany(i => i.Items.Where(s => s.IsVisible)).SelectMany(s => s.Items).FirstOrDefault(c => c.IsVisible) is { } first)
         {
             SwitchTo(first);
         }

@@ -16,8 +16,6 @@ using LanreRix.UI.Pages.Activation.ViewModels;
 using LanreRix.UI.Pages.PinCode.DomainModels;
 using LanreRix.UI.Pages.PinCode.ViewModels;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Maui;
-using Microsoft.Maui.Controls;
 using Microsoft.Maui.Storage;
 
 namespace LanreRix.Tests.Activation;
@@ -38,14 +36,6 @@ public class ActivationTests
         Assert.True(condition());
     }
 
-    // Starts the program as StartTests.StartApp does, keeping its services.
-    private static (Shell Shell, IServiceProvider Services) Start()
-    {
-        var app = MauiProgram.CreateMauiApp();
-        app.Services.GetRequiredService<IApplication>().CreateWindow(null).Created();
-        return (Assert.IsAssignableFrom<Shell>(Application.Current!.MainPage), app.Services);
-    }
-
     // Types the PIN code digit by digit, as the user does, each digit handled before the next.
     private static void Type(QueueBasedSynchronizationContext uiThread, PinCodeBaseViewModel viewModel, string pinCode)
     {
@@ -56,38 +46,31 @@ public class ActivationTests
         }
     }
 
-    private static T ViewModelOf<T>(Shell shell) => Assert.IsType<T>(shell.CurrentPage!.BindingContext);
-
     [Fact]
-    public async Task Demo_mode_is_entered_from_the_welcome_page()
+    public void Demo_mode_is_entered_from_the_welcome_page()
     {
-        Preferences.Clear();
-        var (shell, services) = Start();
-        await shell.GoToAsync("WelcomePage");
+        using var app = new TestApp(demo: false);
+        var welcome = app.GoTo<WelcomePageViewModel>("WelcomePage");
 
-        await ((IAsyncRelayCommand)ViewModelOf<WelcomePageViewModel>(shell).GoToDemoModeCommand).ExecuteAsync(null);
+        app.Run(() => ((IAsyncRelayCommand)welcome.GoToDemoModeCommand).ExecuteAsync(null));
 
-        Assert.Equal(AppState.Demo, services.GetRequiredService<IAppStates>().CurrentState);
-        Assert.Equal("MyShiftsCalendarPage", shell.CurrentPage!.GetType().Name);
+        Assert.Equal(AppState.Demo, app.Services.GetRequiredService<IAppStates>().CurrentState);
+        Assert.Equal("MyShiftsCalendarPage", app.Shell.CurrentPage!.GetType().Name);
     }
 
     [Fact]
     public async Task Manual_connection_to_the_server_creates_the_account()
     {
-        Preferences.Clear();
         await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
-        var (shell, services) = Start();
-        await shell.GoToAsync("ManualConnectionPage");
-        var uiThread = new QueueBasedSynchronizationContext();
-        SynchronizationContext.SetSynchronizationContext(uiThread);
-        var connection = ViewModelOf<ManualConnectionViewModel>(shell);
+        using var app = new TestApp(demo: false);
+        var connection = app.GoTo<ManualConnectionViewModel>("ManualConnectionPage");
 
         connection.ManualUrl = global::Backend.BackendServer.BaseAddress(server);
-        RunUntil(uiThread, () => connection.ConnectCommand.CanExecute);
+        app.Until(() => connection.ConnectCommand.CanExecute);
         connection.ConnectCommand.Execute();
 
-        var accounts = services.GetRequiredService<IAccountService>();
-        RunUntil(uiThread, () => accounts.GetSelectedAccount() != null);
+        var accounts = app.Services.GetRequiredService<IAccountService>();
+        app.Until(() => accounts.GetSelectedAccount() != null);
         Assert.Equal(new Uri(global::Backend.BackendServer.BaseAddress(server)).Host, accounts.GetSelectedAccount()!.CompanyName);
     }
 

@@ -1,11 +1,5 @@
-using Galbemex.Wfm.LanreRix.Logic.BankList;
 using Galbemex.Wfm.LanreRix.Logic.Colleagues;
 using Galbemex.Wfm.LanreRix.Logic.Colleagues.Models;
-using Galbemex.Wfm.LanreRix.Logic.Requests;
-using Galbemex.Wfm.LanreRix.ServiceLayer;
-using Galbemex.Wfm.Mvvm.Debugging;
-using LanreRix.Services.Settings;
-using LanreRix.Tests.Backend;
 using LanreRix.Tests.Logic;
 using LanreRix.Tests.Start;
 using LanreRix.UI.Pages.BankList.ViewModels;
@@ -13,9 +7,6 @@ using LanreRix.UI.Pages.Colleagues;
 using LanreRix.UI.Pages.Colleagues.ViewModels;
 using LanreRix.UI.Pages.Requests;
 using LanreRix.UI.Pages.Requests.ViewModels;
-using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Maui;
-using Microsoft.Maui.Controls;
 using Microsoft.Maui.StandIn;
 
 namespace LanreRix.Tests.Lists;
@@ -24,144 +15,58 @@ namespace LanreRix.Tests.Lists;
 [Collection(AppCollection.Name)]
 public class ListTests
 {
-    // The program as the phone starts it, with the demo employer chosen; then the page of the menu entry ROUTE.
-    private static async Task<(Shell Shell, T ViewModel)> OpenDemoAsync<T>(string route)
-    {
-        var app = MauiProgram.CreateMauiApp();
-        await app.Services.GetRequiredService<IDemoAccountService>().SelectDemoAccountAsync();
-        app.Services.GetRequiredService<IApplication>().CreateWindow(null).Created();
-        var shell = Shell.Current;
-        await shell.GoToAsync($"//{route}");
-        return (shell, Assert.IsType<T>(shell.CurrentPage.BindingContext));
-    }
-
     [Fact]
-    public async Task Bank_balances_show_in_their_units()
+    public void Bank_balances_show_in_their_units()
     {
-        var (_, banks) = await OpenDemoAsync<BankListViewModel>("BankListPage");
+        using var app = new TestApp();
+        var banks = app.GoTo<BankListViewModel>("//BankListPage");
+        app.Until(() => banks.Banks.Count > 0);
 
         Assert.Contains(banks.Banks, b => b.Name == "Avspasering" && b.Balance == "15h 33m" && b.Department == "1000 - Avdeling 1000");
+        Assert.Contains(banks.Banks, b => b.Name == "Avspasering" && b.Balance == "-4h 12m");
         Assert.Contains(banks.Banks, b => b.Name == "Egendefinert bank (uker)" && b.Balance == "6" && !b.IsLocalBank);
+        Assert.Contains(banks.Banks, b => b.Name == "Ferie 6 dgr/uke" && b.Balance == "13 days");
     }
 
     [Fact]
-    public async Task My_requests_follow_the_period_and_a_request_opens_with_its_messages_marked_as_read()
+    public void My_requests_follow_the_period_and_a_request_opens_with_its_messages_marked_as_read()
     {
-        var (shell, requests) = await OpenDemoAsync<RequestsViewModel>("RequestsPage");
-        var count = requests.Requests.Count;
+        using var app = new TestApp();
+        var requests = app.GoTo<RequestsViewModel>("//RequestsPage");
+        var substitute = $"Ferievikar ({DateTime.Today.AddDays(-40):dd.MM.yyyy})";
+        app.Until(() => !requests.IsWorking && requests.Requests.Count > 0);
+        Assert.DoesNotContain(requests.Requests, r => r.Title.StartsWith(substitute));
+
         requests.SelectedDateInterval = requests.DateIntervals[1];
-        Assert.True(requests.Requests.Count > count);
+        app.Until(() => !requests.IsWorking && requests.Requests.Any(r => r.Title.StartsWith(substitute)));
 
         var request = requests.Requests.First(r => r.Title == "Ferie dag");
         requests.GoToDetailsCommand.Execute(request);
+        app.Until(() => request.Messages.Count > 0 && !request.IsUnread);
 
-        Assert.IsType<RequestDetailPage>(shell.CurrentPage);
+        Assert.IsType<RequestDetailPage>(app.Shell.CurrentPage);
         Assert.Equal(["Ingen kommentar", "God tur"], request.Messages.Select(m => m.Message));
-        Assert.False(request.IsUnread);
+        Assert.Equal("Berg, Ola", request.Messages[1].Signature);
     }
 
     [Fact]
-    public async Task A_colleague_is_found_and_called_or_texted()
+    public void A_colleague_is_found_and_called_or_texted()
     {
-        var (shell, colleagues) = await OpenDemoAsync<ColleaguesViewModel>("PhoneListPage");
+        using var app = new TestApp();
+        var colleagues = app.GoTo<ColleaguesViewModel>("//PhoneListPage");
+        app.Until(() => colleagues.FilteredPhoneListItems.OfType<ColleagueEntryViewModel>().Any());
         var colleague = colleagues.FilteredPhoneListItems.OfType<ColleagueEntryViewModel>().First();
         colleagues.SearchText = colleague.DisplayName.Split(',')[0];
         colleagues.SearchCommand.Execute();
         Assert.All(colleagues.FilteredPhoneListItems.OfType<ColleagueEntryViewModel>(), c => Assert.StartsWith(colleague.LastName, c.DisplayName));
 
         colleagues.GoToDetailsCommand.Execute(colleague);
-        Assert.IsType<ColleagueDetailPage>(shell.CurrentPage);
+        Assert.IsType<ColleagueDetailPage>(app.Shell.CurrentPage);
         colleague.PhoneNumbers[0].StartSmsCommand.Execute(null);
         colleague.PhoneNumbers[1].StartPhoneDialerCommand.Execute(null);
 
         Assert.Equal(["sms:+4790000000", "tel:+4740000000"], Phone.Opened.TakeLast(2));
-    }
-
-    // The view models live on the UI thread: the body runs there, pumped until it ends.
-    private static void OnUiThread(Func<Task> body)
-    {
-        var uiThread = new QueueBasedSynchronizationContext();
-        var previous = SynchronizationContext.Current;
-        SynchronizationContext.SetSynchronizationContext(uiThread);
-        try
-        {
-            var run = body();
-            while (!run.IsCompleted)
-            {
-                uiThread.Run(20);
-            }
-
-            run.GetAwaiter().GetResult();
-        }
-        finally
-        {
-            SynchronizationContext.SetSynchronizationContext(previous);
-        }
-    }
-
-    /// <summary>The same jobs on the view models, with the demo's services as the app registers them.</summary>
-    public sealed class Demo : IClassFixture<BackendFixture>
-    {
-        private readonly BackendFixture _App;
-
-        public Demo(BackendFixture app)
-        {
-            _App = app;
-            _App.Get<IAppStates>().CurrentState = AppState.Demo;
-        }
-
-        [Fact]
-        public async Task Bank_balances_show_in_their_units()
-        {
-            var banks = new BankListViewModel(_App.Get<IBankListService>());
-            await banks.OnViewModelAssigned();
-
-            Assert.Contains(banks.Banks, b => b.Name == "Avspasering" && b.Balance == "15h 33m" && b.Department == "1000 - Avdeling 1000");
-            Assert.Contains(banks.Banks, b => b.Name == "Avspasering" && b.Balance == "-4h 12m");
-            Assert.Contains(banks.Banks, b => b.Name == "Egendefinert bank (uker)" && b.Balance == "6" && !b.IsLocalBank);
-            Assert.Contains(banks.Banks, b => b.Name == "Ferie 6 dgr/uke" && b.Balance == "13 days");
-        }
-
-        [Fact]
-        public void My_requests_follow_the_period_and_a_request_opens_with_its_messages_marked_as_read() => OnUiThread(async () =>
-        {
-            var service = _App.Get<IRequestsService>();
-            var requests = new RequestsViewModel(service);
-            await requests.OnViewModelAssigned();
-            Assert.DoesNotContain(requests.Requests, r => r.Title.StartsWith($"Ferievikar ({DateTime.Today.AddDays(-40):dd.MM.yyyy})"));
-
-            requests.SelectedDateInterval = requests.DateIntervals[1];
-            while (requests.IsWorking)
-            {
-                await Task.Delay(10);
-            }
-
-            Assert.Contains(requests.Requests, r => r.Title.StartsWith($"Ferievikar ({DateTime.Today.AddDays(-40):dd.MM.yyyy})"));
-
-            var request = requests.Requests.First(r => r.Title == "Ferie dag");
-            await request.OnViewModelAssigned();
-
-            Assert.Equal(["Ingen kommentar", "God tur"], request.Messages.Select(m => m.Message));
-            Assert.Equal("Berg, Ola", request.Messages[1].Signature);
-            Assert.False(request.IsUnread);
-            Assert.False((await service.GetRequestsAsync(DateTime.Today.AddMonths(-1), DateTime.Today, CancellationToken.None)).Single(r => r.Title == "Ferie dag").IsUnread);
-        });
-
-        [Fact]
-        public async Task A_colleague_is_called_or_texted_on_the_numbers_in_international_form()
-        {
-            var colleagues = new ColleaguesViewModel(_App.Get<IColleaguesService>());
-            await colleagues.OnViewModelAssigned();
-            var colleague = colleagues.FilteredPhoneListItems.OfType<ColleagueEntryViewModel>().First();
-            var (mobile, work) = (colleague.PhoneNumbers[0], colleague.PhoneNumbers[1]);
-
-            mobile.StartSmsCommand.Execute(null);
-            work.StartPhoneDialerCommand.Execute(null);
-
-            Assert.Equal(["sms:+4790000000", "tel:+4740000000"], Phone.Opened.TakeLast(2));
-            Assert.Equal("+47 90 00 00 00", mobile.PhoneNumber);
-            Assert.True(mobile.CanSendSms && work.CanMakePhoneCall);
-        }
+        Assert.Equal("+47 90 00 00 00", colleague.PhoneNumbers[0].PhoneNumber);
     }
 
     /// <summary>The colleague search: every term must be in the name; quoted words count as one term.</summary>

@@ -89,9 +89,9 @@ public class ShellTests
         }
 
         [Fact]
-        public async Task A_refused_request_reaches_the_user_as_the_error_handlers_alert()
+        public void A_refused_request_reaches_the_user_as_the_error_handlers_alert()
         {
-            StartTests.StartApp();
+            using var app = new TestApp(demo: false);
             var alerts = new List<PhoneDialog>();
             Phone.DialogShown += alerts.Add;
             using var handler = new ValidationErrorMessageHandler(_App.Get<IBus>(),
@@ -99,8 +99,12 @@ public class ShellTests
             handler.Initialize();
             try
             {
-                var absences = await _App.Get<IAbsenceServiceFactory>().Create(CancellationToken.None);
-                await absences!.DeleteAbsenceRequestAsync("no-such-request", CancellationToken.None);
+                app.Run(async () =>
+                {
+                    var absences = await _App.Get<IAbsenceServiceFactory>().Create(CancellationToken.None);
+                    await absences!.DeleteAbsenceRequestAsync("no-such-request", CancellationToken.None);
+                });
+                app.Until(() => alerts.Count > 0);
             }
             finally
             {

@@ -1,6 +1,4 @@
 using LanreRix.UI.MainShell;
-using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 
 namespace LanreRix.Tests.Start;
@@ -15,21 +13,12 @@ public sealed class AppCollection
 [Collection(AppCollection.Name)]
 public class StartTests
 {
-    // Starts the program as the phone (and the host) does: MauiProgram, the Application from its services, its window.
-    public static Shell StartApp()
-    {
-        var app = MauiProgram.CreateMauiApp();
-        var window = app.Services.GetRequiredService<IApplication>().CreateWindow(null);
-        window.Created();
-        return Assert.IsAssignableFrom<Shell>(Application.Current!.MainPage);
-    }
-
     [Fact]
     public void Program_starts_and_shows_the_shell()
     {
-        var shell = StartApp();
+        using var app = new TestApp(demo: false);
 
-        Assert.IsType<AppShell>(shell);
-        Assert.Same(shell, Shell.Current);
+        Assert.IsType<AppShell>(app.Shell);
+        Assert.Same(app.Shell, Shell.Current);
     }
 }

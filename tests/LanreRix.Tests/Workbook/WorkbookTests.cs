@@ -1,12 +1,6 @@
-using Galbemex.Wfm.LanreRix.Logic.Config;
-using Galbemex.Wfm.LanreRix.Logic.Workbook;
-using Galbemex.Wfm.LanreRix.ServiceLayer;
-using LanreRix.Tests.Backend;
 using LanreRix.Tests.Start;
-using LanreRix.UI.Pages.Workbook.Factories;
 using LanreRix.UI.Pages.Workbook.ViewModels;
 using LanreRix.UI.Pages.Workbook.Views;
-using static LanreRix.Tests.HourList.HourListTests;
 
 namespace LanreRix.Tests.Workbook;
 
@@ -14,19 +8,20 @@ namespace LanreRix.Tests.Workbook;
 [Collection(AppCollection.Name)]
 public class WorkbookTests
 {
-    private static WorkbookViewModel Loaded(UiThread ui, WorkbookViewModel workbook)
+    private static WorkbookViewModel Loaded(TestApp app)
     {
-        ui.RunUntil(() => workbook.SelectedDepartment != null && workbook.WorkingShiftGroups.Count > 0 && !workbook.IsWorking);
+        var workbook = app.GoTo<WorkbookViewModel>(nameof(WorkbookPage));
+        app.Until(() => workbook.SelectedDepartment != null && workbook.WorkingShiftGroups.Count > 0 && !workbook.IsWorking);
         return workbook;
     }
 
     // Tomorrow, then back to today: the day view follows the chosen day; the list view holds the week from it.
-    private static void ShowsWhoWorksOnTheChosenDay(UiThread ui, WorkbookViewModel workbook)
+    private static void ShowsWhoWorksOnTheChosenDay(TestApp app, WorkbookViewModel workbook)
     {
         workbook.NextDayCommand.Execute();
-        ui.RunUntil(() => !workbook.IsWorking && workbook.WorkingShiftGroups[0].GroupTitle == DateTime.Today.AddDays(1));
+        app.Until(() => !workbook.IsWorking && workbook.WorkingShiftGroups[0].GroupTitle == DateTime.Today.AddDays(1));
         workbook.GoToTodayCommand.Execute();
-        ui.RunUntil(() => !workbook.IsWorking && workbook.WorkingShiftGroups[0].GroupTitle == DateTime.Today);
+        app.Until(() => !workbook.IsWorking && workbook.WorkingShiftGroups[0].GroupTitle == DateTime.Today);
 
         Assert.True(workbook.HasEventsOnCurrentDate);
         Assert.All(workbook.DayViewWorkingShifts.Single(), shift => Assert.Equal(DateTime.Today, shift.DisplayDate.Date));
@@ -47,36 +42,12 @@ public class WorkbookTests
     }
 
     [Fact]
-    public void The_workbook_shows_who_works_on_the_chosen_day()
+    public void The_workbook_shows_who_works_and_who_is_off_duty()
     {
-        using var ui = new UiThread();
-        ShowsWhoWorksOnTheChosenDay(ui, Loaded(ui, (WorkbookViewModel)StartInDemoAt<WorkbookPage>(nameof(WorkbookPage)).BindingContext));
-    }
+        using var app = new TestApp();
+        var workbook = Loaded(app);
 
-    [Fact]
-    public void The_workbook_shows_who_is_off_duty()
-    {
-        using var ui = new UiThread();
-        ShowsWhoIsOffDuty(Loaded(ui, (WorkbookViewModel)StartInDemoAt<WorkbookPage>(nameof(WorkbookPage)).BindingContext));
-    }
-
-    public sealed class Demo : IClassFixture<BackendFixture>
-    {
-        private readonly BackendFixture _App;
-
-        public Demo(BackendFixture app) => _App = app;
-
-        [Fact]
-        public void The_workbook_shows_who_works_and_who_is_off_duty()
-        {
-            using var ui = new UiThread();
-            _App.Get<IAppStates>().CurrentState = AppState.Demo;
-            var workbook = new WorkbookViewModel(_App.Get<IWorkbookService>(), _App.Get<IConfigService>(),
-                new WorkingShiftViewModelFactory(), new OffDutyEmployeesViewModelFactory());
-            workbook.OnViewModelAssigned();
-
-            ShowsWhoWorksOnTheChosenDay(ui, Loaded(ui, workbook));
-            ShowsWhoIsOffDuty(workbook);
-        }
+        ShowsWhoWorksOnTheChosenDay(app, workbook);
+        ShowsWhoIsOffDuty(workbook);
     }
 }

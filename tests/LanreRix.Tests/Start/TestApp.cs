@@ -1,0 +1,84 @@
+using System.Reflection;
+using Galbemex.Wfm.Gat.MessageBus;
+using Galbemex.Wfm.Mvvm.Debugging;
+using LanreRix.Services.Settings;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Maui;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Hosting;
+using Microsoft.Maui.Storage;
+
+namespace LanreRix.Tests.Start;
+
+/// <summary>
+/// The program started as the phone starts it, on a clean phone: empty preferences and secure storage, and the app's
+/// bus (<see cref="Bus.Default"/>, one a process) without the subscribers of earlier tests' apps. The test's thread is
+/// the phone's UI thread: the app and its view models live on it, and its queue is pumped while the test waits.
+/// In demo mode the app's demo employer is selected before the window starts, as when the phone starts again in demo.
+/// </summary>
+internal sealed class TestApp : IDisposable
+{
+    private static readonly MethodInfo _ClearSubscribers = typeof(Bus).GetMethod("ClearSubscribers", BindingFlags.Instance | BindingFlags.NonPublic)!;
+
+    private readonly QueueBasedSynchronizationContext _UiThread = new();
+    private readonly SynchronizationContext? _Previous = SynchronizationContext.Current;
+    private readonly MauiApp _App;
+
+    public TestApp(bool demo = true)
+    {
+        Preferences.Clear();
+        SecureStorage.RemoveAll();
+        _ClearSubscribers.Invoke(Bus.Default, null);
+        SynchronizationContext.SetSynchronizationContext(_UiThread);
+
+        _App = MauiProgram.CreateMauiApp();
+        var application = Services.GetRequiredService<IApplication>();
+        if (demo)
+        {
+            Run(() => Services.GetRequiredService<IDemoAccountService>().SelectDemoAccountAsync());
+        }
+
+        application.CreateWindow(null).Created();
+        Shell = Assert.IsAssignableFrom<Shell>(Application.Current!.MainPage);
+        // The start's first page is reached before the test goes on.
+        _UiThread.Run(100);
+    }
+
+    public IServiceProvider Services => _App.Services;
+
+    public Shell Shell { get; }
+
+    public T Page<T>() where T : class => Assert.IsAssignableFrom<T>(Shell.CurrentPage!.BindingContext);
+
+    public T GoTo<T>(string route) where T : class
+    {
+        Run(() => Shell.GoToAsync(route));
+        return Page<T>();
+    }
+
+    /// <summary>Runs the action on the UI thread, pumped until it ends.</summary>
+    public void Run(Func<Task> action)
+    {
+        var task = action();
+        while (!task.IsCompleted)
+        {
+            _UiThread.Run(20);
+        }
+
+        task.GetAwaiter().GetResult();
+    }
+
+    /// <summary>Pumps the UI thread until the app shows what the user waits for.</summary>
+    public void Until(Func<bool> condition)
+    {
+        var deadline = DateTime.UtcNow.AddSeconds(20);
+        while (!condition())
+        {
+            Assert.True(DateTime.UtcNow < deadline, "the app did not show it in time");
+            _UiThread.Run(20);
+        }
+    }
+
+    // The app's services stay: like the phone's, they hold Bus.Default, which the next app start clears.
+    public void Dispose() => SynchronizationContext.SetSynchronizationContext(_Previous);
+}
