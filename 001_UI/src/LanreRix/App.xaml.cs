@@ -12,6 +12,7 @@ using Galbemex.Wfm.LanreRix.Logic.Messages;
 using Galbemex.Wfm.LanreRix.Logic.Services.AccountStore;
 using Galbemex.Wfm.LanreRix.Logic.Services.PinCode;
 using Galbemex.Wfm.LanreRix.ServiceLayer;
+using Galbemex.Wfm.LanreRix.ServiceLayer.Enums;
 
 namespace LanreRix;
 
@@ -79,11 +80,13 @@ public partial class App : Application
     protected override void OnSleep()
     {
         _SuspendedDateTime = DateTime.Now;
+        _ServiceProvider.GetRequiredService<IAppStates>().ExecutionState = AppExecutionStates.Background;
         Bus.Default.Publish(new ApplicationSuspendedMessage(_SuspendedDateTime));
     }
 
     protected override void OnResume()
     {
+        _ServiceProvider.GetRequiredService<IAppStates>().ExecutionState = AppExecutionStates.Foreground;
         Bus.Default.Publish(new ApplicationResumedMessage(DateTime.Now - _SuspendedDateTime));
     }
 }

@@ -10,6 +10,7 @@ using Galbemex.Wfm.LanreRix.Logic.AvailableShifts;
 using Galbemex.Wfm.LanreRix.Logic.BankList;
 using Galbemex.Wfm.LanreRix.Logic.Calendar;
 using Galbemex.Wfm.LanreRix.Logic.Calendar.Models;
+using Galbemex.Wfm.LanreRix.Logic.Common.Models;
 using Galbemex.Wfm.LanreRix.Logic.Callouts;
 using Galbemex.Wfm.LanreRix.Logic.Colleagues;
 using Galbemex.Wfm.LanreRix.Logic.Config;

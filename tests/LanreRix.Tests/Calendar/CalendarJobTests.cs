@@ -1,4 +1,5 @@
 using Galbemex.Wfm.LanreRix.Logic.Calendar.Models;
+using Galbemex.Wfm.LanreRix.Logic.Common.Models;
 using LanreRix.Tests.Start;
 using LanreRix.UI.Pages.Absence.ViewModels;
 using LanreRix.UI.Pages.Calendar.ViewModels;

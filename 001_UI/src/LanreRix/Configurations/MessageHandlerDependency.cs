@@ -11,5 +11,6 @@ public static class MessageHandlerDependency
     public static void Register(IServiceCollection container)
     {
         container.AddSingleton<IMessageHandler, ValidationErrorMessageHandler>();
+        container.AddSingleton<IMessageHandler, ServiceReachabilityMessageHandler>();
     }
 }

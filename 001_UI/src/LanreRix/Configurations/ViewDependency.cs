@@ -27,6 +27,12 @@ using LanreRix.UI.Pages.Extra.Views;
 using LanreRix.UI.Pages.Extra.Pages;
 using LanreRix.UI.Pages.YesPlease.Views;
 using LanreRix.UI.Pages.Availability.Views;
+using LanreRix.UI.Pages.Licenses;
+using LanreRix.UI.Pages.Licenses.ViewModels;
+using LanreRix.UI.Pages.UserSettings;
+using LanreRix.UI.Pages.UserSettings.DomainModels;
+using LanreRix.UI.Pages.UserSettings.ViewModels;
+using LanreRix.UI.Views.ListPageControl;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace LanreRix.Configurations;
@@ -95,6 +101,12 @@ public static class ViewDependency
         RegisterPage<CreateYesPleaseRequestPage>(container);
         RegisterPage<YesPleaseRequestDetailsPage>(container);
         RegisterPage<CreateAvailabilityPage>(container);
+        RegisterPage<UserSettingsPage>(container);
+        container.AddTransient<UserSettingsViewModel>();
+        container.AddTransient<UserSettingsDomainModel>();
+        RegisterPage<LicensePage>(container);
+        container.AddTransient<LicenseViewModel>();
+        RegisterPage<ListPage>(container);
     }
 
     private static void RegisterPage<TPage>(IServiceCollection container)

@@ -1356,5 +1356,14 @@ namespace LanreRix.Resources {
                 return ResourceManager.GetString("HelpPage_DemoModeContent", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Log out.
+        /// </summary>
+        public static string UserSettings_LogOut {
+            get {
+                return ResourceManager.GetString("UserSettings_LogOut", resourceCulture);
+            }
+        }
     }
 }

@@ -1,5 +1,5 @@
 using System;
-using Galbemex.Wfm.LanreRix.Logic.Calendar.Models;
+using Galbemex.Wfm.LanreRix.Logic.Common.Models;
 
 namespace Galbemex.Wfm.LanreRix.Logic.Requests.Models;
 

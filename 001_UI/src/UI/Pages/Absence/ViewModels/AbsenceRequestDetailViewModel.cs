@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Galbemex.Wfm.LanreRix.Logic.Absence.Models;
 using Galbemex.Wfm.LanreRix.Logic.Calendar.Enums;
 using Galbemex.Wfm.LanreRix.Logic.Calendar.Models;
+using Galbemex.Wfm.LanreRix.Logic.Common.Models;
 using Galbemex.Wfm.Mvvm.Interfaces;
 using LanreRix.ExtensionMethods;
 using LanreRix.UI.Pages.Absence.Converters;

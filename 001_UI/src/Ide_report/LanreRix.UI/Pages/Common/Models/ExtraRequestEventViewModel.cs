@@ -1,4 +1,5 @@
 using Galbemex.Wfm.LanreRix.Logic.Calendar.Models;
+using Galbemex.Wfm.LanreRix.Logic.Common.Models;
 using Galbemex.Wfm.Mvvm.Interfaces;
 using LanreRix.Resources;
 

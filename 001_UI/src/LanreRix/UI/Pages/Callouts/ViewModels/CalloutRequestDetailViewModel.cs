@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Galbemex.Wfm.LanreRix.Logic.Callouts.Models;
 using Galbemex.Wfm.LanreRix.Logic.Calendar.Models;
+using Galbemex.Wfm.LanreRix.Logic.Common.Models;
 using Galbemex.Wfm.Mvvm.Interfaces;
 using LanreRix.ExtensionMethods;
 using LanreRix.UI.BaseClasses.ComponentModel;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Galbemex.Wfm.Mvvm.Interfaces;
 using Galbemex.Wfm.LanreRix.Logic.Calendar.Models;
+using Galbemex.Wfm.LanreRix.Logic.Common.Models;
 using LanreRix.UI.Pages.Calendar.EventOperations;
 using LanreRix.UI.Pages.Callouts.Models;
 using LanreRix.UI.Pages.Common.Models;

@@ -137,7 +137,7 @@ namespace LanreRix.UI.Pages.UserSettings.DomainModels
 
         public Task<FeatureSettings> GetFeatureSettingsAsync(CancellationToken cancellationToken) => _ConfigService.GetFeatureSettingsAsync(cancellationToken);
 
-        public void LogoutAccountAsync(string accountGuid) => _AccountService.LogoutAccountAsync(accountGuid);
+        public Task LogoutAccountAsync(string accountGuid) => _AccountService.LogoutAccountAsync(accountGuid);
 
         public IAppAccount GetSelectedAccount() => _AccountService.GetSelectedAccount();
 

@@ -1,4 +1,4 @@
-namespace Galbemex.Wfm.LanreRix.Logic.Calendar.Models
+namespace Galbemex.Wfm.LanreRix.Logic.Common.Models
 {
     /// <summary>
     /// The processing status of a self service request.

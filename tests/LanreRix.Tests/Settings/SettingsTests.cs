@@ -1,0 +1,145 @@
+using Galbemex.Wfm.LanreRix.Logic.Services.AccountStore;
+using Galbemex.Wfm.LanreRix.Logic.Services.BackgroundTask.Tasks;
+using Galbemex.Wfm.LanreRix.ServiceLayer;
+using Galbemex.Wfm.LanreRix.ServiceLayer.Enums;
+using Galbemex.Wfm.LanreRix.ServiceLayer.Logic.BackgroundTask;
+using Galbemex.Wfm.LanreRix.ServiceLayer.Messages;
+using Galbemex.Wfm.Gat.MessageBus;
+using LanreRix.Services.Settings;
+using LanreRix.Tests.Start;
+using LanreRix.UI.Pages.Licenses.ViewModels;
+using LanreRix.UI.Pages.PinCode.ViewModels;
+using LanreRix.UI.Pages.UserSettings.ViewModels;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Maui;
+using Microsoft.Maui.StandIn;
+
+namespace LanreRix.Tests.Settings;
+
+/// <summary>The settings jobs in demo mode, from the shell's settings entry.</summary>
+[Collection(AppCollection.Name)]
+public class SettingsTests
+{
+    private static UserSettingsViewModel OpenSettings(SettingsApp app, string? otherEmployer = null)
+    {
+        if (otherEmployer != null)
+        {
+            // An employer whose web API does not answer: the switch is not refused for the app's version.
+            app.Services.GetRequiredService<IAccountService>().CreateAccount(otherEmployer, "http://localhost:1", "token", "refresh");
+        }
+
+        var settings = app.GoTo<UserSettingsViewModel>("//UserSettingsPage");
+        app.Until(() => settings.Accounts.Count > 0);
+        return settings;
+    }
+
+    [Fact]
+    public void Switches_to_another_employer()
+    {
+        using var app = new SettingsApp();
+        var employer = "Acme " + Guid.NewGuid();
+        var settings = OpenSettings(app, employer);
+        Assert.True(settings.Accounts.Single(a => a.IsSelected).IsDemo);
+
+        settings.Accounts.Single(a => a.CustomName == employer).SelectAccountAsActiveAccountCommand.Execute();
+
+        app.Until(() => settings.Accounts.SingleOrDefault(a => a.IsSelected)?.CustomName == employer);
+        Assert.Equal(employer, app.Services.GetRequiredService<IAccountService>().GetSelectedAccount()!.CompanyName);
+    }
+
+    // Typed a digit at a time, as the PIN code widget takes it.
+    private static void Type(SettingsApp app, PinCodeBaseViewModel pinCode, string digits)
+    {
+        for (var length = 1; length <= digits.Length; length++)
+        {
+            pinCode.PinCodeValue = digits[..length];
+            var typed = DateTime.UtcNow.AddMilliseconds(150);
+            app.Until(() => DateTime.UtcNow > typed);
+        }
+    }
+
+    [Fact]
+    public void Creates_a_pin_code()
+    {
+        using var app = new SettingsApp();
+        var settings = OpenSettings(app);
+        Assert.False(settings.IsPinCodeCreated);
+
+        settings.CreatePinCodeCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage!.BindingContext is PinCodeCreationViewModel);
+        var pinCode = (PinCodeCreationViewModel)app.Shell.CurrentPage!.BindingContext!;
+        Type(app, pinCode, "1234");
+        app.Until(() => pinCode.IsConfirming);
+        Type(app, pinCode, "1234");
+
+        app.Until(() => settings.IsPinCodeCreated);
+    }
+
+    [Fact]
+    public void Logs_out_of_an_employer()
+    {
+        using var app = new SettingsApp();
+        var employer = "Acme " + Guid.NewGuid();
+        var settings = OpenSettings(app, employer);
+        var count = settings.Accounts.Count;
+        Phone.Answer = dialog => dialog.Destruction;
+        try
+        {
+            settings.Accounts.Single(a => a.CustomName == employer).ShowMenuCommand.Execute();
+            app.Until(() => settings.Accounts.Count == count - 1);
+        }
+        finally
+        {
+            Phone.Answer = null;
+        }
+
+        Assert.DoesNotContain(app.Services.GetRequiredService<IAccountService>().AvailableAccounts, a => a.CompanyName == employer);
+    }
+
+    [Fact]
+    public void Keeps_the_start_page_and_anonymous_logging_and_shows_the_version()
+    {
+        using var app = new SettingsApp();
+        var settings = OpenSettings(app);
+        app.Until(() => settings.StartupPages.Count > 1);
+        var startPage = settings.StartupPages.Last();
+        Assert.DoesNotContain("UserSettingsPage", settings.StartupPages);
+
+        settings.SelectedStartupPage = startPage;
+        settings.AcceptedAnonymousLogging = !settings.AcceptedAnonymousLogging;
+
+        var appSettings = app.Services.GetRequiredService<IAppSettingsService>();
+        Assert.Equal(startPage, appSettings.SelectedStartupPage);
+        Assert.Equal(settings.AcceptedAnonymousLogging, appSettings.AcceptedAnonymousLogging);
+        Assert.StartsWith("LanreRix", settings.VersionNumber);
+    }
+
+    [Fact]
+    public void Shows_the_third_party_licences()
+    {
+        using var app = new SettingsApp();
+        var settings = OpenSettings(app);
+
+        settings.ShowLicensesCommand.Execute();
+
+        app.Until(() => app.Shell.CurrentPage!.BindingContext is LicenseViewModel);
+        var licences = (LicenseViewModel)app.Shell.CurrentPage!.BindingContext!;
+        Assert.Contains(licences.LicenceInformation, l => l.PackageName == "Newtonsoft.Json");
+    }
+
+    [Fact]
+    public void Pings_the_unreachable_service_in_the_foreground_only()
+    {
+        using var app = new SettingsApp();
+        var tasks = app.Services.GetRequiredService<IBackgroundTaskService>();
+        var appStates = app.Services.GetRequiredService<IAppStates>();
+
+        Bus.Default.Publish(new ServiceUnreachableMessage("timeout"));
+        Assert.True(tasks.HasExistingTask<PingPollTask>());
+
+        app.Window.Stopped();
+        Assert.Equal(AppExecutionStates.Background, appStates.ExecutionState);
+        app.Window.Resumed();
+        Assert.Equal(AppExecutionStates.Foreground, appStates.ExecutionState);
+    }
+}
