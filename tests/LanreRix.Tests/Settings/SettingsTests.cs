@@ -20,7 +20,7 @@ namespace LanreRix.Tests.Settings;
 [Collection(AppCollection.Name)]
 public class SettingsTests
 {
-    private static UserSettingsViewModel OpenSettings(SettingsApp app, string? otherEmployer = null)
+    private static UserSettingsViewModel OpenSettings(TestApp app, string? otherEmployer = null)
     {
         if (otherEmployer != null)
         {
@@ -36,7 +36,7 @@ public class SettingsTests
     [Fact]
     public void Switches_to_another_employer()
     {
-        using var app = new SettingsApp();
+        using var app = new TestApp();
         var employer = "Acme " + Guid.NewGuid();
         var settings = OpenSettings(app, employer);
         Assert.True(settings.Accounts.Single(a => a.IsSelected).IsDemo);
@@ -48,7 +48,7 @@ public class SettingsTests
     }
 
     // Typed a digit at a time, as the PIN code widget takes it.
-    private static void Type(SettingsApp app, PinCodeBaseViewModel pinCode, string digits)
+    private static void Type(TestApp app, PinCodeBaseViewModel pinCode, string digits)
     {
         for (var length = 1; length <= digits.Length; length++)
         {
@@ -61,7 +61,7 @@ public class SettingsTests
     [Fact]
     public void Creates_a_pin_code()
     {
-        using var app = new SettingsApp();
+        using var app = new TestApp();
         var settings = OpenSettings(app);
         Assert.False(settings.IsPinCodeCreated);
 
@@ -78,7 +78,7 @@ public class SettingsTests
     [Fact]
     public void Logs_out_of_an_employer()
     {
-        using var app = new SettingsApp();
+        using var app = new TestApp();
         var employer = "Acme " + Guid.NewGuid();
         var settings = OpenSettings(app, employer);
         var count = settings.Accounts.Count;
@@ -99,7 +99,7 @@ public class SettingsTests
     [Fact]
     public void Keeps_the_start_page_and_anonymous_logging_and_shows_the_version()
     {
-        using var app = new SettingsApp();
+        using var app = new TestApp();
         var settings = OpenSettings(app);
         app.Until(() => settings.StartupPages.Count > 1);
         var startPage = settings.StartupPages.Last();
@@ -117,7 +117,7 @@ public class SettingsTests
     [Fact]
     public void Shows_the_third_party_licences()
     {
-        using var app = new SettingsApp();
+        using var app = new TestApp();
         var settings = OpenSettings(app);
 
         settings.ShowLicensesCommand.Execute();
@@ -130,7 +130,7 @@ public class SettingsTests
     [Fact]
     public void Pings_the_unreachable_service_in_the_foreground_only()
     {
-        using var app = new SettingsApp();
+        using var app = new TestApp();
         var tasks = app.Services.GetRequiredService<IBackgroundTaskService>();
         var appStates = app.Services.GetRequiredService<IAppStates>();
 

@@ -38,7 +38,8 @@ internal sealed class TestApp : IDisposable
             Run(() => Services.GetRequiredService<IDemoAccountService>().SelectDemoAccountAsync());
         }
 
-        application.CreateWindow(null).Created();
+        Window = application.CreateWindow(null);
+        Window.Created();
         Shell = Assert.IsAssignableFrom<Shell>(Application.Current!.MainPage);
         // The start's first page is reached before the test goes on.
         _UiThread.Run(100);
@@ -47,6 +48,8 @@ internal sealed class TestApp : IDisposable
     public IServiceProvider Services => _App.Services;
 
     public Shell Shell { get; }
+
+    public IWindow Window { get; }
 
     public T Page<T>() where T : class => Assert.IsAssignableFrom<T>(Shell.CurrentPage!.BindingContext);
 
