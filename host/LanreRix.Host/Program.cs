@@ -45,7 +45,7 @@ while (Console.ReadLine() is { } line)
             loop.Run(() => Step(() => Application.Current?.MainPage?.SendBackButtonPressed()));
             break;
         case "show":
-            Screen.Show(page);
+            Screen.Show(page, shell);
             break;
         case "set":
             var nameAndValue = argument.Split(' ', 2, StringSplitOptions.TrimEntries);

@@ -10,7 +10,7 @@ namespace LanreRix.Host;
 // What the user sees of a page and does on it, through its BindingContext as its controls would.
 static class Screen
 {
-    public static void Show(Page? page)
+    public static void Show(Page? page, Shell? shell)
     {
         if (page is null)
         {
@@ -19,7 +19,7 @@ static class Screen
         }
 
         Console.WriteLine($"page: {page.GetType().Name} \"{page.Title}\"");
-        if (page is Shell shell)
+        if (shell is not null)
         {
             // The shell's menu: its entries, each with its route and whether the user sees it.
             foreach (var item in shell.Items)

@@ -12,4 +12,7 @@ public sealed class EventDateTime
 
     [JsonProperty("dateTime")]
     public DateTime? DateTime { get; set; }
+
+    // The demo data builds event keys from their start and end.
+    public override string ToString() => $"{Date ?? DateTime:o}";
 }
