@@ -2,12 +2,14 @@ using Galbemex.Wfm.LanreRix.Logic.Calendar.Models;
 using Galbemex.Wfm.LanreRix.Logic.Common.Models;
 using LanreRix.Tests.Start;
 using LanreRix.UI.Pages.Absence.ViewModels;
+using LanreRix.UI.Pages.Activation.ViewModels;
 using LanreRix.UI.Pages.Calendar.ViewModels;
 using LanreRix.UI.Pages.CalendarDetails.ViewModels;
 using LanreRix.UI.Pages.Callouts.ViewModels;
 using LanreRix.UI.Pages.Common.Models;
 using LanreRix.UI.Pages.Extra.ViewModels;
 using LanreRix.UI.Pages.YesPlease.ViewModels;
+using Microsoft.Maui.StandIn;
 
 namespace LanreRix.Tests.Calendar;
 
@@ -55,6 +57,9 @@ public class CalendarJobTests
         Assert.Contains(calendar.ListViewEvents, p => p is AbsenceRequestEventViewModel);
         Assert.Contains(calendar.ListViewEvents, p => p is ExtraRequestEventViewModel);
         Assert.DoesNotContain(calendar.ListViewEvents, p => p is AvailableShiftEventViewModel);
+        var loaded = calendar.ListViewEvents.Count;
+        calendar.RemainingItemsThresholdReachedCommand.Execute();
+        app.Until(() => calendar.ListViewEvents.Count > loaded);
 
         if (!calendar.IsDayViewVisible)
         {
@@ -66,6 +71,18 @@ public class CalendarJobTests
         app.Until(() => calendar.DayViewEvents.All(p => p.DisplayDate.Date == DateTime.Today.AddDays(1)));
         calendar.GoToTodayCommand.Execute();
         Assert.Equal(DateTime.Today, calendar.SelectedDate);
+
+        var prompted = DateTime.Today.AddDays(20);
+        Phone.Answer = _ => prompted.ToString("yyyy-MM-dd");
+        try
+        {
+            calendar.PromptDateSelectionCommand.Execute();
+            app.Until(() => calendar.SelectedDate == prompted);
+        }
+        finally
+        {
+            Phone.Answer = null;
+        }
     }
 
     [Fact]
@@ -96,6 +113,23 @@ public class CalendarJobTests
 
         var absence = Open<PlannedAbsenceDetailViewModel>(app, calendar);
         Assert.False(string.IsNullOrEmpty(absence.AbsenceGroupType80PxIcon));
+    }
+
+    [Fact]
+    public async Task A_callout_on_the_tapped_on_call_shift_opens_its_details_from_the_server()
+    {
+        await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+        using var app = new TestApp(demo: false);
+        var connection = app.GoTo<ManualConnectionViewModel>("ManualConnectionPage");
+        connection.ManualUrl = global::Backend.BackendServer.BaseAddress(server);
+        app.Until(() => connection.ConnectCommand.CanExecute);
+        connection.ConnectCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage!.BindingContext is MyShiftsCalendarViewModel);
+        var calendar = MyShifts(app);
+
+        var shift = Open<PlannedShiftViewModel>(app, calendar, calendar.ListViewEvents.OfType<PlannedShiftEventViewModel>().First(p => p.IsCalloutAvailable));
+        shift.GoToEventDetailsPageCommand.Execute(shift.Callouts.OfType<PlannedCalloutEventViewModel>().Single());
+        app.Until(() => app.Shell.CurrentPage!.BindingContext is PlannedCalloutDetailViewModel);
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using CommunityToolkit.Mvvm.Input;
 using System.Collections.Generic;
 using Galbemex.Wfm.LanreRix.Logic.Config;
 using Galbemex.Wfm.Mvvm.Interfaces;
@@ -15,7 +16,7 @@ namespace LanreRix.UI.Pages.CalendarDetails.ViewModels;
 ///     A planned shift with its callouts and callout requests; from it an absence request or, on an on-call shift, a
 ///     callout request is registered.
 /// </summary>
-public sealed class PlannedShiftViewModel : AppPageViewModel
+public sealed class PlannedShiftViewModel : AppPageViewModel, IEventPageViewModel
 {
     private readonly IPageAvailability _PageAvailability;
     private readonly IConfigService _ConfigService;
@@ -53,12 +54,14 @@ public sealed class PlannedShiftViewModel : AppPageViewModel
 
         RegisterCalloutCommand = Command("RegisterCalloutCommand", RegisterCalloutAsync, () => IsCalloutRegistrationAvailable);
         RegisterAbsenceCommand = Command("RegisterAbsenceCommand", RegisterAbsenceAsync, () => IsAbsenceRegistrationAvailable);
+        GoToEventDetailsPageCommand = new AsyncRelayCommand<IEventViewModel>(GoToEventDetailsPageAsync);
     }
 
     public PlannedShiftEventViewModel PlannedShift { get; }
 
     public ICommand RegisterCalloutCommand { get; }
     public ICommand RegisterAbsenceCommand { get; }
+    public System.Windows.Input.ICommand GoToEventDetailsPageCommand { get; }
 
     public string Title => PlannedShift.Title;
     public DateTime Start => PlannedShift.Start;
@@ -90,6 +93,21 @@ public sealed class PlannedShiftViewModel : AppPageViewModel
             await _PageAvailability.CheckAbsenceRequestAvailability() &&
             (await _AbsenceDomainModel.GetDepartmentModels()).Any();
     });
+
+    private Task GoToEventDetailsPageAsync(IEventViewModel? callout)
+    {
+        if (callout is PlannedCalloutEventViewModel plannedCallout)
+        {
+            return _CalloutNavigationService.NavigateToPlannedCalloutDetailPageAsync(OwnerContext, plannedCallout, PlannedShift);
+        }
+
+        if (callout is CalloutRequestEventViewModel calloutRequest)
+        {
+            return _CalloutNavigationService.NavigateToCalloutRequestDetailPageAsync(OwnerContext, calloutRequest, PlannedShift, _PerformedOperations);
+        }
+
+        return Task.CompletedTask;
+    }
 
     private async void RegisterCalloutAsync()
     {
