@@ -141,9 +141,11 @@ public static class SelfServices
                 ["Date"] = Json.DateText(date),
                 ["Type"] = type,
                 ["Status"] = Json.Str(registration, "Status"),
-                ["Comment"] = Json.Str(registration, "Comment"),
                 ["IsContacted"] = false,
-                ["PerCategory"] = new JsonArray()
+                // The app reads a day's comment from its categories; a registration stands for all of them.
+                ["PerCategory"] = string.IsNullOrEmpty(Json.Str(registration, "Comment"))
+                    ? new JsonArray()
+                    : new JsonArray(new JsonObject { ["Category"] = "", ["Status"] = Json.Str(registration, "Status"), ["Comment"] = Json.Str(registration, "Comment") })
             });
         }
     }

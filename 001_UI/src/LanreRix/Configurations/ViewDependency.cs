@@ -4,6 +4,7 @@ using LanreRix.UI.Pages.Colleagues;
 using LanreRix.UI.Pages.Colleagues.ViewModels;
 using LanreRix.UI.Pages.Requests;
 using LanreRix.UI.Pages.Requests.ViewModels;
+using LanreRix.UI.Pages.Availability.DomainModels;
 using LanreRix.UI.Pages.Availability.ViewModels;
 using LanreRix.UI.Pages.Availability.Views;
 using LanreRix.UI.Pages.Flex;
@@ -101,6 +102,7 @@ public static class ViewDependency
         RegisterPage<CreateYesPleaseRequestPage>(container);
         RegisterPage<YesPleaseRequestDetailsPage>(container);
         RegisterPage<CreateAvailabilityPage>(container);
+        container.AddTransient<CreateAvailabilityDomainModel>();
         RegisterPage<UserSettingsPage>(container);
         container.AddTransient<UserSettingsViewModel>();
         container.AddTransient<UserSettingsDomainModel>();

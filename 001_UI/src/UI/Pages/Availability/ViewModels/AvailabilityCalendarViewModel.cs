@@ -5,6 +5,7 @@ using Galbemex.Wfm.LanreRix.Logic.Availability;
 using Galbemex.Wfm.LanreRix.Logic.Availability.Enums;
 using Galbemex.Wfm.LanreRix.Logic.Availability.Models;
 using Galbemex.Wfm.Mvvm.Interfaces;
+using LanreRix.UI.Pages.Calendar.Services.Navigation;
 
 namespace LanreRix.UI.Pages.Availability.ViewModels;
 
@@ -17,6 +18,7 @@ public sealed class AvailabilityCalendarViewModel : AppPageViewModel
     private static readonly AvailabilityDayType[] _DayTypes = { AvailabilityDayType.Day, AvailabilityDayType.Evening, AvailabilityDayType.Night };
 
     private readonly IAvailabilityService _AvailabilityService;
+    private readonly ICalendarNavigationService _CalendarNavigationService;
     private readonly IProperty<DateTime> _SelectedDate;
     private readonly IProperty<DateTime> _MinimumDate;
     private readonly IProperty<DateTime> _MaximumDate;
@@ -24,10 +26,11 @@ public sealed class AvailabilityCalendarViewModel : AppPageViewModel
     private readonly IReadableProperty<string> _PageTitle;
     private readonly IReadableProperty<string> _TodayIcon;
 
-    public AvailabilityCalendarViewModel(IAvailabilityService availabilityService)
+    public AvailabilityCalendarViewModel(IAvailabilityService availabilityService, ICalendarNavigationService calendarNavigationService)
         : base(null)
     {
         _AvailabilityService = availabilityService ?? throw new ArgumentNullException(nameof(availabilityService));
+        _CalendarNavigationService = calendarNavigationService ?? throw new ArgumentNullException(nameof(calendarNavigationService));
 
         _SelectedDate = Property(nameof(SelectedDate), DateTime.Today);
         _MinimumDate = Property(nameof(MinimumDate), DateTime.Today);
@@ -38,7 +41,8 @@ public sealed class AvailabilityCalendarViewModel : AppPageViewModel
 
         GoToTodayCommand = Command(nameof(GoToTodayCommand), () => SelectedDate = DateTime.Today);
         AvailabilityCommand = new AsyncRelayCommand<AvailabilityDayTypeViewModel>(AvailabilityCommandActionAsync);
-        NavigateToDetailsCommand = new RelayCommand<AvailabilityDayTypeViewModel>(dayType => SelectedDate = dayType.Date);
+        NavigateToDetailsCommand = new AsyncRelayCommand<AvailabilityDayTypeViewModel>(
+            dayType => _CalendarNavigationService.NavigateToCreateAvailabilityPage(OwnerContext, dayType.Date));
 
         WhenChanged(_SelectedDate, async () => await RefreshAsync());
     }
@@ -74,6 +78,11 @@ public sealed class AvailabilityCalendarViewModel : AppPageViewModel
     public System.Windows.Input.ICommand NavigateToDetailsCommand { get; }
 
     public override Task OnViewModelAssigned() => RefreshAsync();
+
+    public override async void OnPageAppearing()
+    {
+        await RefreshAsync();
+    }
 
     protected override async void OnDataRefreshRequest(RefreshRequestReason refreshRequestReason)
     {
