@@ -57,6 +57,7 @@ public partial class App : Application
         }
         else if (!isDemo && _ServiceProvider.GetService<IPinCodeSettings>()?.GetPinCodeIsCreated() == true)
         {
+            appStates.CurrentState = AppState.Unauthorized;
             await GoToRouteIfRegisteredAsync(PinCodeVerificationPageRoute);
         }
         else

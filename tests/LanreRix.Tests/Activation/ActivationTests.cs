@@ -17,6 +17,17 @@ using LanreRix.UI.Pages.PinCode.DomainModels;
 using LanreRix.UI.Pages.PinCode.ViewModels;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Storage;
+using LanreRix.UI.Pages.Activation;
+using LanreRix.UI.Pages.Activation.Models;
+using Newtonsoft.Json;
+using System.Reflection;
+using Microsoft.Maui;
+using Microsoft.Maui.Controls;
+using LanreRix.Pages;
+using LanreRix.UI.Pages.Rooted;
+using LanreRix.UI.Pages.PinCode;
+using Galbemex.Wfm.LanreRix.Logic.Enums;
+using Galbemex.Wfm.LanreRix.Logic.Services.PinCode;
 
 namespace LanreRix.Tests.Activation;
 
@@ -72,6 +83,126 @@ public class ActivationTests
         var accounts = app.Services.GetRequiredService<IAccountService>();
         app.Until(() => accounts.GetSelectedAccount() != null);
         Assert.Equal(new Uri(global::Backend.BackendServer.BaseAddress(server)).Host, accounts.GetSelectedAccount()!.CompanyName);
+    }
+
+    [Fact]
+    public void A_rejected_privacy_policy_returns_to_welcome_an_accepted_one_leads_to_the_activation_methods_and_help()
+    {
+        using var app = new TestApp(demo: false);
+        var welcome = app.GoTo<WelcomePageViewModel>("WelcomePage");
+        var settings = app.Services.GetRequiredService<IAppSettingsService>();
+
+        welcome.GoToActivationWizardCommand.Execute(null);
+        app.Until(() => app.Shell.CurrentPage is PrivacyPolicyPage);
+        app.Page<PrivacyPolicyViewModel>().RejectCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage is WelcomePage);
+        Assert.False(settings.AcceptedUserPolicyAgreement);
+
+        welcome.GoToActivationWizardCommand.Execute(null);
+        app.Until(() => app.Shell.CurrentPage is PrivacyPolicyPage);
+        app.Page<PrivacyPolicyViewModel>().AcceptCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage is DeviceRegistrationPage);
+        Assert.True(settings.AcceptedUserPolicyAgreement);
+
+        app.Page<DeviceRegistrationViewModel>().GoToHelpPageCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage is ActivationHelpPage);
+        Assert.False(string.IsNullOrEmpty(app.Page<HelpViewModel>().DemoModeContent));
+    }
+
+    [Fact]
+    public void The_rooted_device_notice_is_shown_by_its_route()
+    {
+        using var app = new TestApp(demo: false);
+
+        app.Run(() => app.Shell.GoToAsync("RootedDevicePage"));
+
+        Assert.IsType<RootedDevicePage>(app.Shell.CurrentPage);
+    }
+
+    [Fact]
+    public void Reset_settings_forgets_the_accepted_policy_and_entering_the_app_with_an_account_activates_it()
+    {
+        using var app = new TestApp();
+        var welcome = app.GoTo<WelcomePageViewModel>("WelcomePage");
+        var settings = app.Services.GetRequiredService<IAppSettingsService>();
+        settings.AcceptedUserPolicyAgreement = true;
+
+        welcome.ClearSettingsCommand.Execute(null);
+        Assert.False(settings.AcceptedUserPolicyAgreement);
+
+        welcome.GoToMainPageCommand.Execute(null);
+        app.Until(() => app.Shell.CurrentPage is not WelcomePage);
+        Assert.Equal(AppState.Activated, app.Services.GetRequiredService<IAppStates>().CurrentState);
+    }
+
+    [Fact]
+    public async Task The_scanned_QR_code_activates_against_the_server_and_the_logging_consent_is_asked()
+    {
+        var seed = Path.Combine(Path.GetTempPath(), $"seed-{Guid.NewGuid():N}.json");
+        File.WriteAllText(seed, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json"))
+            .Replace("\"allowUsageAndErrorReportingToThirdParty\": false", "\"allowUsageAndErrorReportingToThirdParty\": true"));
+        await using var server = global::Backend.BackendServer.Start(seed);
+        File.Delete(seed);
+        using var app = new TestApp(demo: false);
+        var qrCode = app.GoTo<QrCodeActivationViewModel>("QrCodeActivationPage");
+
+        qrCode.ScannedText = JsonConvert.SerializeObject(new QrCodeResult
+            { CompanyName = "Galbemex Care", OnPremiseUrl = global::Backend.BackendServer.BaseAddress(server), CustomerCode = "care" });
+        app.Until(() => qrCode.ActivateCommand.CanExecute);
+        qrCode.ActivateCommand.Execute();
+
+        app.Until(() => app.Shell.CurrentPage is AnonymousLoggingConsentPage);
+        app.Page<AnonymousLoggingConsentViewModel>().AcceptCommand.Execute();
+        var settings = app.Services.GetRequiredService<IAppSettingsService>();
+        app.Until(() => app.Shell.CurrentPage is not AnonymousLoggingConsentPage and not QrCodeActivationPage);
+        Assert.True(settings.AcceptedAnonymousLogging);
+        var account = app.Services.GetRequiredService<IAccountService>().GetSelectedAccount()!;
+        Assert.Equal(("Galbemex Care", "care"), (account.CompanyName, account.RoutingId));
+    }
+
+    [Fact]
+    public async Task The_PIN_code_pages_create_it_then_the_fingerprint_unlocks_the_start_and_a_forgotten_one_is_explained()
+    {
+        await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+        using var app = new TestApp(demo: false);
+        var connection = app.GoTo<ManualConnectionViewModel>("ManualConnectionPage");
+        connection.ManualUrl = global::Backend.BackendServer.BaseAddress(server);
+        app.Until(() => connection.ConnectCommand.CanExecute);
+        connection.ConnectCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage is not ManualConnectionPage);
+        var presenter = app.Services.GetRequiredService<IPinCodePagePresenter>();
+        var pinCodeSettings = app.Services.GetRequiredService<IPinCodeSettings>();
+
+        var created = presenter.ShowPinCodeCreationPageAsync(canBeClosed: true);
+        app.Until(() => app.Shell.CurrentPage is PinCodeCreationPage);
+        var creation = app.Page<PinCodeCreationViewModel>();
+        foreach (var _ in new[] { 1, 2 })
+        {
+            app.Until(() => creation.PinCodeValue == string.Empty);
+            for (var length = 1; length <= 4; length++)
+            {
+                creation.PinCodeValue = "2468"[..length];
+                app.Run(() => Task.Delay(150));
+            }
+        }
+
+        app.Until(() => created.IsCompleted);
+        Assert.True(created.Result);
+        Assert.True(pinCodeSettings.GetPinCodeIsCreated());
+
+        // The phone starts again with the PIN code: it is unlocked with the fingerprint.
+        pinCodeSettings.SetBiometricMethod(BiometricOptions.Fingerprint);
+        typeof(Application).GetMethod("OnStart", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(app.Services.GetRequiredService<IApplication>(), null);
+        app.Until(() => app.Shell.CurrentPage is PinCodeVerificationPage);
+        var unlock = app.Page<PinCodeVerificationViewModel>();
+        unlock.ShowFingerprintDialogCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage is not PinCodeVerificationPage);
+        Assert.Equal(VerificationResult.Fingerprint, unlock.PinCodeVerificationResult);
+
+        _ = presenter.ShowPinCodeVerificationPageAsync(canBeClosed: true, onlyAllowPinCode: true);
+        app.Until(() => app.Shell.CurrentPage is PinCodeVerificationPage);
+        app.Page<PinCodeVerificationViewModel>().NavigateToForgotPinCodePageCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage is ForgottenPinCodePage);
     }
 
     [Fact]
