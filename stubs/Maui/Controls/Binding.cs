@@ -214,5 +214,12 @@ sealed class BindingExpression
         }
     }
 
-    void OnSourceChanged(object? sender, PropertyChangedEventArgs e) => Apply();
+    // Like MAUI's, read again only when a property on the path (or every property) changed.
+    void OnSourceChanged(object? sender, PropertyChangedEventArgs e)
+    {
+        if (string.IsNullOrEmpty(e.PropertyName) || _Binding.Path.Split('.', StringSplitOptions.TrimEntries).Contains(e.PropertyName))
+        {
+            Apply();
+        }
+    }
 }
