@@ -1,12 +1,11 @@
 using Galbemex.Wfm.LanreRix.Logic.Calendar.Models;
-using Galbemex.Wfm.LanreRix.Logic.Common.Models;
 using Galbemex.Wfm.Mvvm.Interfaces;
 using Galbemex.Wfm.LanreRix.Logic.Calendar.Enums;
 using LanreRix.Resources;
 
 namespace LanreRix.UI.Pages.Common.Models
 {
-    public sealed class AbsenceRequestEventViewModel : EventViewModelBase<AbsenceRequestEventModel>
+    public sealed class AbsenceRequestEventViewModel : RequestEventViewModelBase<AbsenceRequestEventModel>
     {
         public AbsenceRequestEventViewModel(IOwnerContext ownerContext, AbsenceRequestEventModel model, DateTime? displayDate = null)
             : base(ownerContext, model, displayDate)
@@ -16,26 +15,6 @@ namespace LanreRix.UI.Pages.Common.Models
         public AbsenceGroupType AbsenceGroupType => EventModel.AbsenceGroupType;
 
         public string AbsenceCode => EventModel.AbsenceCode;
-
-        public RequestStatus RequestStatus => EventModel.RequestStatus;
-
-        public string? RequestComment => EventModel.RequestComment;
-
-        public string? RequestProcessorComment => EventModel.RequestProcessorComment;
-
-        /// <summary>
-        ///     An approved request shows in the calendar as what it planned; the others show as requests.
-        /// </summary>
-        public bool IsActive => RequestStatus != RequestStatus.Approved;
-
-        public override int Priority => 2;
-
-        public override string EventStatusIconFilename => RequestStatus switch
-        {
-            RequestStatus.Unprocessed => "symb_request_pending_12px.png",
-            RequestStatus.Returned => "symb_request_returned_12px.png",
-            _ => "symb_request_approved_12px.png"
-        };
 
         public override string EventTypeDescription => AppLocalization.Term_Absence;
     }
