@@ -249,7 +249,7 @@ public class ActivationTests
             verification = Verification(result => verified = result);
             Type(uiThread, verification, "1234");
             RunUntil(uiThread, () => verification.IsVerified);
-            Assert.Equal(VerificationResult.Manual, verified);
+            Assert.Equal(VerificationResult.PinCode, verified);
             Assert.Equal(0, pinCodeSettings.GetInvalidPinCodeFailCount());
         }
         finally

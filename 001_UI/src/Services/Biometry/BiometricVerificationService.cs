@@ -130,7 +130,7 @@ namespace LanreRix.Services.Biometry
 
         private async Task HandleAccessToBiometricsPreviouslyDeniedAsync(VerificationResults result)
         {
-            if (DeviceInfo.Platform != DevicePlatform.iOS || result != VerificationResults.Unimplemented)
+            if (DeviceInfo.Platform != DevicePlatform.iOS || result != VerificationResults.AccessToBiometricsPreviouslyDenied)
             {
                 return;
             }

@@ -25,8 +25,5 @@ public enum VerificationResults
     NotAllowed = 7,
     HardwareUnavailable,
     ConfigurationUnavailable,
-    CannotCheck,
-    Success = Verified,
-    NotAvailable = BiometricUnavailable,
-    Unimplemented = AccessToBiometricsPreviouslyDenied
+    CannotCheck
 }

@@ -6,7 +6,5 @@ public enum VerificationResult
     PinCode,
     Fingerprint,
     FaceRecognition,
-    Cancelled,
-    Manual = PinCode,
-    Facelock = FaceRecognition
+    Cancelled
 }

@@ -133,7 +133,7 @@ public sealed class PinCodeVerificationViewModel : PinCodeBaseViewModel
         ProgressScope(() =>
         {
             _IsVerified.Value = true;
-            _PinCodeVerificationResult.Value = VerificationResult.Manual;
+            _PinCodeVerificationResult.Value = VerificationResult.PinCode;
             _DomainModel.SetInvalidPinCodeFailCount(0);
             _DomainModel.ExecutePageCallbackAction(_PinCodeVerificationResult.Value);
         });
@@ -280,13 +280,13 @@ public sealed class PinCodeVerificationViewModel : PinCodeBaseViewModel
                 break;
             }
 
-            case VerificationResults.NotAvailable:
+            case VerificationResults.BiometricUnavailable:
             {
                 biometricTcs.TrySetResult(false);
                 break;
             }
 
-            case VerificationResults.Success:
+            case VerificationResults.Verified:
             {
                 var verificationResult = VerificationMethod(result.BiometricMethod);
 
@@ -314,7 +314,7 @@ public sealed class PinCodeVerificationViewModel : PinCodeBaseViewModel
         return biometricMethod switch
         {
             BiometricMethods.Fingerprint => VerificationResult.Fingerprint,
-            BiometricMethods.FaceRecognition => VerificationResult.Facelock,
+            BiometricMethods.FaceRecognition => VerificationResult.FaceRecognition,
             _ => throw new ArgumentOutOfRangeException(nameof(biometricMethod))
         };
     }

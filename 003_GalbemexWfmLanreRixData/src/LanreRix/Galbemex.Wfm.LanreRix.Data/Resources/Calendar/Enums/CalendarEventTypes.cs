@@ -13,6 +13,5 @@ public enum CalendarEventTypes
     Holidays = 1 << 7,
     CallOutSelfServices = 1 << 8,
     AbsenceRequest = 1 << 9,
-    ExtraRequest = 1 << 10,
-    Shift = PlannedShifts
+    ExtraRequest = 1 << 10
 }
