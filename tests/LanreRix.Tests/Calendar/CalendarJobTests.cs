@@ -40,6 +40,16 @@ public class CalendarJobTests
         return app.Page<T>();
     }
 
+    private static MyShiftsCalendarViewModel Connect(TestApp app, Microsoft.AspNetCore.Builder.WebApplication server)
+    {
+        var connection = app.GoTo<ManualConnectionViewModel>("ManualConnectionPage");
+        connection.ManualUrl = global::Backend.BackendServer.BaseAddress(server);
+        app.Until(() => connection.ConnectCommand.CanExecute);
+        connection.ConnectCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage!.BindingContext is MyShiftsCalendarViewModel);
+        return MyShifts(app);
+    }
+
     private static MyShiftsCalendarViewModel MyShifts(TestApp app)
     {
         var calendar = app.GoTo<MyShiftsCalendarViewModel>("//MyShiftsCalendarPage");
@@ -120,12 +130,7 @@ public class CalendarJobTests
     {
         await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
         using var app = new TestApp(demo: false);
-        var connection = app.GoTo<ManualConnectionViewModel>("ManualConnectionPage");
-        connection.ManualUrl = global::Backend.BackendServer.BaseAddress(server);
-        app.Until(() => connection.ConnectCommand.CanExecute);
-        connection.ConnectCommand.Execute();
-        app.Until(() => app.Shell.CurrentPage!.BindingContext is MyShiftsCalendarViewModel);
-        var calendar = MyShifts(app);
+        var calendar = Connect(app, server);
 
         var shift = Open<PlannedShiftViewModel>(app, calendar, calendar.ListViewEvents.OfType<PlannedShiftEventViewModel>().First(p => p.IsCalloutAvailable));
         shift.GoToEventDetailsPageCommand.Execute(shift.Callouts.OfType<PlannedCalloutEventViewModel>().Single());
@@ -156,23 +161,37 @@ public class CalendarJobTests
     }
 
     [Fact]
-    public void An_extra_request_is_filled_in_from_the_calendar()
+    public async Task An_extra_request_is_created_opened_edited_and_deleted_on_the_server()
     {
-        // The demo's extra data service takes no requests (it answers none), so the request is filled in, not shown.
-        using var app = new TestApp();
-        var calendar = MyShifts(app);
-        app.Until(() => calendar.IsExtraRequestMenuItemAvailable);
+        // The demo's extra data service answers no created or edited request, so the job runs against the server.
+        await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+        using var app = new TestApp(demo: false);
+        var calendar = Connect(app, server);
+        var date = DateTime.Today.AddDays(8);
+        ExtraRequestEventViewModel? Request() => calendar.ListViewEvents.OfType<ExtraRequestEventViewModel>().SingleOrDefault(p => p.DisplayDate == date);
+        Assert.Null(Request());
 
         calendar.NavigateToExtraPageCommand.Execute();
         app.Until(() => app.Shell.CurrentPage!.BindingContext is CreateExtraRequestViewModel { ReasonCodes.Count: > 0 });
         var create = app.Page<CreateExtraRequestViewModel>();
-        Assert.NotNull(create.SelectedDepartment);
-        Assert.False(create.IsSaveButtonEnabled && create.SelectedReasonCode is null);
+        Assert.False(create.IsSaveButtonEnabled);
+        create.Date = date;
         create.SelectedReasonCode = create.ReasonCodes[0];
         create.FromTime = TimeSpan.FromHours(8);
         create.ToTime = TimeSpan.FromHours(12);
+        create.CreateRequestCommand.Execute();
+        app.Until(() => Request() is not null);
 
-        Assert.True(create.IsSaveButtonEnabled);
+        var detail = Open<ExtraRequestDetailViewModel>(app, calendar, Request()!);
+        detail.EditRequestCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage!.BindingContext is EditExtraRequestViewModel { FromTime: not null });
+        var edit = app.Page<EditExtraRequestViewModel>();
+        edit.ToTime = TimeSpan.FromHours(13);
+        edit.EditRequestCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage!.BindingContext is ExtraRequestDetailViewModel && detail.ToTime == TimeSpan.FromHours(13));
+
+        detail.DeleteRequestCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage!.BindingContext is MyShiftsCalendarViewModel && Request() is null);
     }
 
     [Fact]
