@@ -64,7 +64,12 @@ static class Screen
         var type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
         var value = text == "null" ? null
             : type == typeof(object) ? text
-            : TypeDescriptor.GetConverter(type).ConvertFromString(null, CultureInfo.InvariantCulture, text);
+            : TypeDescriptor.GetConverter(type).CanConvertFrom(typeof(string))
+                ? TypeDescriptor.GetConverter(type).ConvertFromString(null, CultureInfo.InvariantCulture, text)
+                // A selection: the item the index picks from the page's list of such items, as a selection list sets it.
+                : Properties(context!).Select(p => Read(p, context!)).OfType<IEnumerable>().Select(l => l.Cast<object?>().ToList())
+                    .FirstOrDefault(l => int.Parse(text) < l.Count && type.IsInstanceOfType(l[int.Parse(text)]))?[int.Parse(text)]
+                    ?? throw new ArgumentException($"no item {text}");
         property.SetValue(context, value);
         return Task.CompletedTask;
     }

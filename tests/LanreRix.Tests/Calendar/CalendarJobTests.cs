@@ -115,17 +115,22 @@ public class CalendarJobTests
         Assert.False(string.IsNullOrEmpty(absence.AbsenceGroupType80PxIcon));
     }
 
-    [Fact]
-    public async Task A_callout_on_the_tapped_on_call_shift_opens_its_details_from_the_server()
+    private static MyShiftsCalendarViewModel Connect(TestApp app, Microsoft.AspNetCore.Builder.WebApplication server)
     {
-        await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
-        using var app = new TestApp(demo: false);
         var connection = app.GoTo<ManualConnectionViewModel>("ManualConnectionPage");
         connection.ManualUrl = global::Backend.BackendServer.BaseAddress(server);
         app.Until(() => connection.ConnectCommand.CanExecute);
         connection.ConnectCommand.Execute();
         app.Until(() => app.Shell.CurrentPage!.BindingContext is MyShiftsCalendarViewModel);
-        var calendar = MyShifts(app);
+        return MyShifts(app);
+    }
+
+    [Fact]
+    public async Task A_callout_on_the_tapped_on_call_shift_opens_its_details_from_the_server()
+    {
+        await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+        using var app = new TestApp(demo: false);
+        var calendar = Connect(app, server);
 
         var shift = Open<PlannedShiftViewModel>(app, calendar, calendar.ListViewEvents.OfType<PlannedShiftEventViewModel>().First(p => p.IsCalloutAvailable));
         shift.GoToEventDetailsPageCommand.Execute(shift.Callouts.OfType<PlannedCalloutEventViewModel>().Single());
@@ -153,6 +158,30 @@ public class CalendarJobTests
 
         var detail = Open<AbsenceRequestDetailViewModel>(app, calendar, calendar.ListViewEvents.OfType<AbsenceRequestEventViewModel>().Last(p => p.DisplayDate == date));
         Assert.Equal(RequestStatus.Unprocessed, detail.Status);
+    }
+
+    [Fact]
+    public async Task An_absence_request_is_edited_and_deleted_on_the_server()
+    {
+        await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+        using var app = new TestApp(demo: false);
+        var calendar = Connect(app, server);
+        var request = calendar.ListViewEvents.OfType<AbsenceRequestEventViewModel>().First();
+        var end = request.End;
+        AbsenceRequestEventViewModel? Request() => calendar.ListViewEvents.OfType<AbsenceRequestEventViewModel>().FirstOrDefault(p => p.UniqueKey.Equals(request.UniqueKey));
+
+        var detail = Open<AbsenceRequestDetailViewModel>(app, calendar, request);
+        detail.EditAbsenceRequestCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage!.BindingContext is EditAbsenceRequestViewModel { SelectedAbsenceCode: not null, IsWorking: false });
+        var edit = app.Page<EditAbsenceRequestViewModel>();
+        edit.ToTime = edit.ToTime!.Value.Add(TimeSpan.FromHours(1));
+        edit.Comment = "dentist and x-ray";
+        edit.EditRequestCommand.Execute();
+        app.Until(() => Request() is { RequestComment: "dentist and x-ray" } edited && edited.End == end.AddHours(1));
+
+        detail = Open<AbsenceRequestDetailViewModel>(app, calendar, Request()!);
+        detail.DeleteAbsenceRequestCommand.Execute();
+        app.Until(() => Request() is null);
     }
 
     [Fact]

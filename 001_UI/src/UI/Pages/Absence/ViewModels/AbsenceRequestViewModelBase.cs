@@ -151,8 +151,8 @@ namespace LanreRix.UI.Pages.Absence.ViewModels
         }
 
         /// <summary>
-        ///     The period to request: whole days from the from date (to the to date when several days), or the hours
-        ///     on the from date.
+        ///     The period to request: whole days from the from date (to the to date when several days; the end is
+        ///     the next day's start, as the absence service takes it), or the hours on the from date.
         /// </summary>
         protected (Interval<DateTime> Interval, bool IsAllDayEvent, int NumberOfDays) GetPeriod()
         {
@@ -164,7 +164,7 @@ namespace LanreRix.UI.Pages.Absence.ViewModels
             }
 
             var lastDate = IsSeveralDays && ToDate > FromDate ? ToDate.Date : FromDate.Date;
-            return (new Interval<DateTime>(FromDate.Date, lastDate), true, (lastDate - FromDate.Date).Days + 1);
+            return (new Interval<DateTime>(FromDate.Date, lastDate.AddDays(1)), true, (lastDate - FromDate.Date).Days + 1);
         }
 
         /// <summary>
