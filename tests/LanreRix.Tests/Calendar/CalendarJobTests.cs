@@ -115,21 +115,61 @@ public class CalendarJobTests
         Assert.False(string.IsNullOrEmpty(absence.AbsenceGroupType80PxIcon));
     }
 
-    [Fact]
-    public async Task A_callout_on_the_tapped_on_call_shift_opens_its_details_from_the_server()
+    private static void Connect(TestApp app, Microsoft.AspNetCore.Builder.WebApplication server)
     {
-        await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
-        using var app = new TestApp(demo: false);
         var connection = app.GoTo<ManualConnectionViewModel>("ManualConnectionPage");
         connection.ManualUrl = global::Backend.BackendServer.BaseAddress(server);
         app.Until(() => connection.ConnectCommand.CanExecute);
         connection.ConnectCommand.Execute();
         app.Until(() => app.Shell.CurrentPage!.BindingContext is MyShiftsCalendarViewModel);
+    }
+
+    [Fact]
+    public async Task The_on_call_shift_from_the_server_opens_its_callout_and_its_callout_request_is_edited_and_deleted()
+    {
+        await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+        using var app = new TestApp(demo: false);
+        Connect(app, server);
         var calendar = MyShifts(app);
 
         var shift = Open<PlannedShiftViewModel>(app, calendar, calendar.ListViewEvents.OfType<PlannedShiftEventViewModel>().First(p => p.IsCalloutAvailable));
         shift.GoToEventDetailsPageCommand.Execute(shift.Callouts.OfType<PlannedCalloutEventViewModel>().Single());
         app.Until(() => app.Shell.CurrentPage!.BindingContext is PlannedCalloutDetailViewModel);
+        app.Run(() => app.Shell.GoToAsync(".."));
+
+        shift.GoToEventDetailsPageCommand.Execute(shift.Callouts.OfType<CalloutRequestEventViewModel>().Single());
+        app.Until(() => app.Shell.CurrentPage!.BindingContext is CalloutRequestDetailViewModel { SelectedReasonCode: not null });
+        var detail = app.Page<CalloutRequestDetailViewModel>();
+        detail.EditRequestCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage!.BindingContext is CalloutRequestEditViewModel { IsWorking: false, SelectedReasonCode: not null });
+        var edit = app.Page<CalloutRequestEditViewModel>();
+        Assert.Equal(detail.SelectedReasonCode!.Key, edit.SelectedReasonCode!.Key);
+        edit.SelectedReasonCode = edit.ReasonCodes.First(p => p.Key != detail.SelectedReasonCode.Key);
+        edit.ToTime = edit.ToTime!.Value.Add(TimeSpan.FromHours(1));
+        edit.UpdateRequestCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage!.BindingContext == shift && shift.Callouts.OfType<CalloutRequestEventViewModel>().Any(p => p.End == edit.End));
+
+        shift.GoToEventDetailsPageCommand.Execute(shift.Callouts.OfType<CalloutRequestEventViewModel>().Single());
+        app.Until(() => app.Shell.CurrentPage!.BindingContext is CalloutRequestDetailViewModel { SelectedReasonCode: not null });
+        Assert.Equal(edit.SelectedReasonCode.Key, app.Page<CalloutRequestDetailViewModel>().SelectedReasonCode!.Key);
+        app.Page<CalloutRequestDetailViewModel>().DeleteRequestCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage!.BindingContext == shift && !shift.Callouts.OfType<CalloutRequestEventViewModel>().Any());
+    }
+
+    [Fact]
+    public async Task A_yes_please_from_the_server_is_updated()
+    {
+        await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+        using var app = new TestApp(demo: false);
+        Connect(app, server);
+        var calendar = app.GoTo<AvailableShiftsCalendarViewModel>("//AvailableShiftsPage");
+        app.Until(() => calendar.ListViewEvents.OfType<AvailableShiftEventViewModel>().Any(p => p.YesPlease));
+        var shift = calendar.ListViewEvents.OfType<AvailableShiftEventViewModel>().First(p => p.YesPlease);
+
+        var details = Open<YesPleaseRequestDetailsViewModel>(app, calendar, shift);
+        details.Comment = "from nine only";
+        details.UpdateRequestCommand.Execute();
+        app.Until(() => calendar.ListViewEvents.OfType<AvailableShiftEventViewModel>().Any(p => p.UniqueKey.Equals(shift.UniqueKey) && p.Remark == "from nine only"));
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Threading;
+using Galbemex.Wfm.LanreRix.Data.Resources.Calendar.Constants;
 using Galbemex.Wfm.LanreRix.Logic.Calendar.Models;
 using Galbemex.Wfm.LanreRix.Logic.Callouts;
 using Galbemex.Wfm.LanreRix.Logic.Callouts.Models;
@@ -32,6 +33,18 @@ public sealed class CalloutDomainModel
 
     public Task<CalloutRequestEventModelBase> GetCalloutRequest(string key, CancellationToken cancellationToken = default)
         => _CalloutsService.GetCalloutRequest(key, cancellationToken);
+
+    /// <summary>
+    ///     The request's reason code and shift category keys: the calendar event's where it names them, else the
+    ///     request's from the service (which keeps it in a cache, as it was before an edit).
+    /// </summary>
+    public async Task<(string? ShiftCategoryKey, string? ReasonCodeKey)> GetCalloutRequestKeys(CalloutRequestEventModelBase request, CancellationToken cancellationToken = default)
+    {
+        var properties = request.ExtendedProperties.ContainsKey(CalloutRequestExtendedProperties.ReasonCodeKey)
+            ? request.ExtendedProperties
+            : (await GetCalloutRequest(request.Key.Key, cancellationToken))?.ExtendedProperties;
+        return (properties?.GetValueOrDefault(CalloutRequestExtendedProperties.ShiftCategoryKey)?.ToString(), properties?.GetValueOrDefault(CalloutRequestExtendedProperties.ReasonCodeKey)?.ToString());
+    }
 
     public Task<CalloutRequestEventModelBase> CreateCalloutRequest(string departmentCode, string parentKey, DateTime start, DateTime end, string comment, string? reasonCodeKey, string? shiftCategoryKey, CancellationToken cancellationToken = default)
         => _CalloutsService.CreateCalloutRequest(departmentCode, parentKey, start, end, comment, cancellationToken, reasonCodeKey!, shiftCategoryKey!);

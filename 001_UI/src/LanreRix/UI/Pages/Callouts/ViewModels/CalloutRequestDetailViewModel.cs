@@ -59,9 +59,7 @@ public sealed class CalloutRequestDetailViewModel : AppPageViewModel
 
     public override Task OnViewModelAssigned() => ProgressScopeAsync(async () =>
     {
-        var request = await _CalloutDomainModel.GetCalloutRequest(_CalloutRequest.UniqueKey.Key);
-        var shiftCategoryKey = request?.ExtendedProperties.GetValueOrDefault("ShiftCategoryKey")?.ToString();
-        var reasonCodeKey = request?.ExtendedProperties.GetValueOrDefault("ReasonCodeKey")?.ToString();
+        var (shiftCategoryKey, reasonCodeKey) = await _CalloutDomainModel.GetCalloutRequestKeys(_CalloutRequest.EventModel);
         _SelectedShiftCategory.Value = (await _CalloutDomainModel.GetShiftCategories(_ParentEvent.DepartmentCode)).FirstOrDefault(p => p.Key == shiftCategoryKey);
         _SelectedReasonCode.Value = (await _CalloutDomainModel.GetReasonCodes(_ParentEvent.DepartmentCode)).FirstOrDefault(p => p.Key == reasonCodeKey);
     });

@@ -35,8 +35,8 @@ public sealed class CalloutRequestEditViewModel : CalloutRequestViewModelBase
 
     public override Task OnViewModelAssigned() => ProgressScopeAsync(async () =>
     {
-        var request = await DomainModel.GetCalloutRequest(_CalloutRequest.UniqueKey.Key);
-        await LoadAsync(request?.ExtendedProperties.GetValueOrDefault("ShiftCategoryKey")?.ToString(), request?.ExtendedProperties.GetValueOrDefault("ReasonCodeKey")?.ToString());
+        var (shiftCategoryKey, reasonCodeKey) = await DomainModel.GetCalloutRequestKeys(_CalloutRequest.EventModel);
+        await LoadAsync(shiftCategoryKey, reasonCodeKey);
     });
 
     private async void UpdateRequestAsync()

@@ -96,7 +96,8 @@ public abstract class CalloutRequestViewModelBase : AppPageViewModel
     }
 
     /// <summary>
-    ///     Tells the calendar of the saved request and goes back.
+    ///     Tells the calendar of the saved request and goes back; an edited request goes back past its details page,
+    ///     which shows the request as it was.
     /// </summary>
     protected async Task CompleteAsync(CalloutRequestEventModelBase? request, UniqueKey? replacedKey)
     {
@@ -112,6 +113,6 @@ public abstract class CalloutRequestViewModelBase : AppPageViewModel
         }
 
         PerformedOperations(operations);
-        await Shell.Current.GoBackAsync();
+        await Shell.Current.GoToAsync(replacedKey is null ? ".." : "../..");
     }
 }
