@@ -43,11 +43,7 @@ public sealed class CreateYesPleaseRequestViewModel : YesPleaseRequestViewModelB
 		await ProgressScopeAsync(async () =>
 		{
 			var shift = await _DomainModel.CreateYesPleaseRequest(AvailableShift.UniqueKey.Key, Comment ?? string.Empty, CancellationToken.None);
-			if (shift is not null)
-			{
-				PerformedOperations?.Invoke([CalendarEventOperation.Update(shift)]);
-				await Shell.Current.GoBackAsync();
-			}
+			await CompleteAsync(shift);
 		});
 	}
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using LanreRix.ExtensionMethods;
 using LanreRix.UI.Pages.Calendar.EventOperations;
 using LanreRix.UI.Pages.Common.Models;
 using LanreRix.UI.Pages.YesPlease.DomainModels;
@@ -54,14 +53,5 @@ public sealed class YesPleaseRequestDetailsViewModel : YesPleaseRequestViewModel
 			var shift = await _DomainModel.DeleteYesPleaseRequest(AvailableShift.UniqueKey.Key, CancellationToken.None);
 			await CompleteAsync(shift);
 		});
-	}
-
-	private async Task CompleteAsync(Galbemex.Wfm.LanreRix.Logic.AvailableShifts.Models.AvailableShiftEventModelBase? shift)
-	{
-		if (shift is not null)
-		{
-			PerformedOperations?.Invoke([CalendarEventOperation.Update(shift)]);
-			await Shell.Current.GoBackAsync();
-		}
 	}
 }

@@ -1,10 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
+using Galbemex.Wfm.LanreRix.Logic.AvailableShifts.Models;
+using LanreRix.ExtensionMethods;
 using LanreRix.UI.BaseClasses.ComponentModel;
 using LanreRix.UI.Pages.Calendar.EventOperations;
 using LanreRix.UI.Pages.Common.Models;
 using LanreRix.UI.Pages.YesPlease.DomainModels;
 using Galbemex.Wfm.Mvvm.Interfaces;
+using Microsoft.Maui.Controls;
 
 namespace LanreRix.UI.Pages.YesPlease.ViewModels;
 
@@ -45,4 +49,16 @@ public abstract class YesPleaseRequestViewModelBase : AppPageViewModel
 	public string Location => _Location.Value;
 	public string Remark => _Remark.Value;
 	public bool HasRemark => !string.IsNullOrEmpty(_Remark.Value);
+
+	/// <summary>
+	///     Tells the calendar of the shift as the server answered it and goes back; without an answer the page stays.
+	/// </summary>
+	protected async Task CompleteAsync(AvailableShiftEventModelBase? shift)
+	{
+		if (shift is not null)
+		{
+			PerformedOperations?.Invoke([CalendarEventOperation.Update(shift)]);
+			await Shell.Current.GoBackAsync();
+		}
+	}
 }
