@@ -74,14 +74,10 @@ public class ActivationTests
     {
         await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
         using var app = new TestApp(demo: false);
-        var connection = app.GoTo<ManualConnectionViewModel>("ManualConnectionPage");
 
-        connection.ManualUrl = global::Backend.BackendServer.BaseAddress(server);
-        app.Until(() => connection.ConnectCommand.CanExecute);
-        connection.ConnectCommand.Execute();
+        app.Connect(server);
 
         var accounts = app.Services.GetRequiredService<IAccountService>();
-        app.Until(() => accounts.GetSelectedAccount() != null);
         Assert.Equal(new Uri(global::Backend.BackendServer.BaseAddress(server)).Host, accounts.GetSelectedAccount()!.CompanyName);
     }
 
@@ -165,11 +161,7 @@ public class ActivationTests
     {
         await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
         using var app = new TestApp(demo: false);
-        var connection = app.GoTo<ManualConnectionViewModel>("ManualConnectionPage");
-        connection.ManualUrl = global::Backend.BackendServer.BaseAddress(server);
-        app.Until(() => connection.ConnectCommand.CanExecute);
-        connection.ConnectCommand.Execute();
-        app.Until(() => app.Shell.CurrentPage is not ManualConnectionPage);
+        app.Connect(server);
         var presenter = app.Services.GetRequiredService<IPinCodePagePresenter>();
         var pinCodeSettings = app.Services.GetRequiredService<IPinCodeSettings>();
 

@@ -2,7 +2,6 @@ using Galbemex.Wfm.LanreRix.Logic.Calendar.Models;
 using Galbemex.Wfm.LanreRix.Logic.Common.Models;
 using LanreRix.Tests.Start;
 using LanreRix.UI.Pages.Absence.ViewModels;
-using LanreRix.UI.Pages.Activation.ViewModels;
 using LanreRix.UI.Pages.Calendar.ViewModels;
 using LanreRix.UI.Pages.CalendarDetails.ViewModels;
 using LanreRix.UI.Pages.Callouts.ViewModels;
@@ -42,11 +41,7 @@ public class CalendarJobTests
 
     private static MyShiftsCalendarViewModel Connect(TestApp app, Microsoft.AspNetCore.Builder.WebApplication server)
     {
-        var connection = app.GoTo<ManualConnectionViewModel>("ManualConnectionPage");
-        connection.ManualUrl = global::Backend.BackendServer.BaseAddress(server);
-        app.Until(() => connection.ConnectCommand.CanExecute);
-        connection.ConnectCommand.Execute();
-        app.Until(() => app.Shell.CurrentPage!.BindingContext is MyShiftsCalendarViewModel);
+        app.Connect(server);
         return MyShifts(app);
     }
 

@@ -1,6 +1,5 @@
 using LanreRix.Resources;
 using LanreRix.Tests.Start;
-using LanreRix.UI.Pages.Activation.ViewModels;
 using LanreRix.UI.Pages.Flex;
 using LanreRix.UI.Pages.Flex.ViewModels;
 using Microsoft.Maui.StandIn;
@@ -16,11 +15,7 @@ public class FlexTimeTests
     {
         await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
         using var app = new TestApp(demo: false);
-        var connection = app.GoTo<ManualConnectionViewModel>("ManualConnectionPage");
-        connection.ManualUrl = global::Backend.BackendServer.BaseAddress(server);
-        app.Until(() => connection.ConnectCommand.CanExecute);
-        connection.ConnectCommand.Execute();
-        app.Until(() => app.Shell.CurrentPage!.BindingContext is not ManualConnectionViewModel);
+        app.Connect(server);
         var flex = app.GoTo<CustomizedFlexViewModel>(nameof(CustomizedFlexPage));
         app.Until(() => flex.VisibleTimeChange);
 

@@ -2,6 +2,7 @@ using System.Reflection;
 using Galbemex.Wfm.Gat.MessageBus;
 using Galbemex.Wfm.Mvvm.Debugging;
 using LanreRix.Services.Settings;
+using LanreRix.UI.Pages.Activation.ViewModels;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
@@ -57,6 +58,16 @@ internal sealed class TestApp : IDisposable
     {
         Run(() => Shell.GoToAsync(route));
         return Page<T>();
+    }
+
+    /// <summary>Connects the phone to the server on the manual connection page, as the user activates it there.</summary>
+    public void Connect(Microsoft.AspNetCore.Builder.WebApplication server)
+    {
+        var connection = GoTo<ManualConnectionViewModel>("ManualConnectionPage");
+        connection.ManualUrl = global::Backend.BackendServer.BaseAddress(server);
+        Until(() => connection.ConnectCommand.CanExecute);
+        connection.ConnectCommand.Execute();
+        Until(() => Shell.CurrentPage!.BindingContext is not ManualConnectionViewModel);
     }
 
     /// <summary>Runs the action on the UI thread, pumped until it ends.</summary>
