@@ -1,41 +1,25 @@
 using Backend;
 using Galbemex.Wfm.Gat.MessageBus;
 using Galbemex.Wfm.LanreRix.Data.Common;
-using Galbemex.Wfm.LanreRix.Data.Common.Demo;
-using Galbemex.Wfm.LanreRix.Data.Common.Entities;
 using Galbemex.Wfm.LanreRix.Data.Common.Factories;
 using Galbemex.Wfm.LanreRix.Data.Common.Interfaces;
 using Galbemex.Wfm.LanreRix.Data.Common.Models;
 using Galbemex.Wfm.LanreRix.Data.Resources.Activation.DataServices;
-using Galbemex.Wfm.LanreRix.Logic.AvailableShifts.Factories;
-using Galbemex.Wfm.LanreRix.Logic.AvailableShifts.Models;
-using Galbemex.Wfm.LanreRix.Logic.BankList.Factories;
-using Galbemex.Wfm.LanreRix.Logic.BankList.Models;
-using Galbemex.Wfm.LanreRix.Logic.Calendar.Models;
-using Galbemex.Wfm.LanreRix.Logic.Callouts.Factories;
-using Galbemex.Wfm.LanreRix.Logic.Colleagues.Factories;
-using Galbemex.Wfm.LanreRix.Logic.Colleagues.Models;
-using Galbemex.Wfm.LanreRix.Logic.Common.Models;
-using Galbemex.Wfm.LanreRix.Logic.Config.Factories;
 using Galbemex.Wfm.LanreRix.Logic.Configuration;
 using Galbemex.Wfm.LanreRix.Logic.Configurations;
 using Galbemex.Wfm.LanreRix.Logic.Constants;
 using Galbemex.Wfm.LanreRix.Logic.Repositories;
 using Galbemex.Wfm.LanreRix.Logic.Services.AccountStore;
-using Galbemex.Wfm.LanreRix.Logic.Services.ApiResources;
 using Galbemex.Wfm.LanreRix.Logic.Services.Settings;
 using Galbemex.Wfm.LanreRix.ServiceLayer;
 using Galbemex.Wfm.LanreRix.ServiceLayer.Data.Authentication;
 using Galbemex.Wfm.LanreRix.ServiceLayer.DeviceProviders;
-using Galbemex.Wfm.LanreRix.ServiceLayer.Logic;
-using Galbemex.Wfm.LanreRix.ServiceLayer.Logic.Api;
 using Galbemex.Wfm.LanreRix.ServiceLayer.Logic.Connection;
 using Galbemex.Wfm.LanreRix.ServiceLayer.Storage;
 using LanreRix.Configurations;
 using LanreRix.Tests.Logic;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
-using L = Galbemex.Wfm.LanreRix.Logic;
 
 namespace LanreRix.Tests.Backend;
 
@@ -81,22 +65,7 @@ public class BackendFixture : IAsyncLifetime
         services.AddSingleton(Fake.Of<IDeviceMetadataFactory>(_ => new DeviceMetadata { Model = "Test", PlatformName = "Test" }));
         services.AddSingleton(Fake.Of<IConnectionService>(m => m.Name == "get_HasInternetConnection" ? true : null));
 
-        services.AddSingleton<IDemoDataService, DemoDataService>();
-        services.AddSingleton<IApiResourceService, ApiResourceService>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Common.Entities.V1.EventEntity, EventModelBase>, L.Calendar.Factories.V1.EventModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Common.Entities.V2.EventEntity, EventModelBase>, L.Calendar.Factories.V2.EventModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.AvailableShifts.Entities.V1.AvailableShiftEntity, AvailableShiftEventModelBase>, AvailableShiftModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.AvailableShifts.Entities.V2.AvailableShiftEntity, AvailableShiftEventModelBase>, AvailableShiftModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.AvailableShifts.Entities.V3.AvailableShiftEntity, AvailableShiftEventModelBase>, AvailableShiftModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.BankList.Entities.V1.BankEntity, BankModel>, BankModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.BankList.Entities.V2.BankEntity, BankModel>, BankModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.BankList.Entities.V2._1.BankEntity, BankModel>, BankModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.Colleagues.Entities.V1._1.ColleaguesEntity, ColleagueModel>, ColleaguesModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities.V1.CalloutEntity, CalloutRequestEventModelBase>, CalloutModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities.V2.CalloutEntity, CalloutRequestEventModelBase>, CalloutModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities.V2._1.CalloutEntity, CalloutRequestEventModelBase>, CalloutModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities.V3.CalloutEntity, CalloutRequestEventModelBase>, CalloutModelFactory>();
-        services.AddSingleton<IModelFactory<Department, DepartmentModel>, DepartmentModelFactory>();
+        LogicServiceTests.AddAppRegistrations(services);
         _Services = services.BuildServiceProvider();
 
         var activation = Get<IActivationDataService>();

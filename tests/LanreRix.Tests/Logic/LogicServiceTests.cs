@@ -51,22 +51,7 @@ public class LogicServiceTests
 
         services.AddSingleton<IAppStates>(new AppStates { CurrentState = state });
         services.AddSingleton<IBus>(new Bus());
-        services.AddSingleton<IDemoDataService, DemoDataService>();
-        services.AddSingleton<IApiResourceService, ApiResourceService>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Common.Entities.V1.EventEntity, EventModelBase>, L.Calendar.Factories.V1.EventModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Common.Entities.V2.EventEntity, EventModelBase>, L.Calendar.Factories.V2.EventModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.AvailableShifts.Entities.V1.AvailableShiftEntity, AvailableShiftEventModelBase>, AvailableShiftModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.AvailableShifts.Entities.V2.AvailableShiftEntity, AvailableShiftEventModelBase>, AvailableShiftModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.AvailableShifts.Entities.V3.AvailableShiftEntity, AvailableShiftEventModelBase>, AvailableShiftModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.BankList.Entities.V1.BankEntity, BankModel>, BankModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.BankList.Entities.V2.BankEntity, BankModel>, BankModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.BankList.Entities.V2._1.BankEntity, BankModel>, BankModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.Colleagues.Entities.V1._1.ColleaguesEntity, ColleagueModel>, ColleaguesModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities.V1.CalloutEntity, CalloutRequestEventModelBase>, CalloutModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities.V2.CalloutEntity, CalloutRequestEventModelBase>, CalloutModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities.V2._1.CalloutEntity, CalloutRequestEventModelBase>, CalloutModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities.V3.CalloutEntity, CalloutRequestEventModelBase>, CalloutModelFactory>();
-        services.AddSingleton<IModelFactory<Department, DepartmentModel>, DepartmentModelFactory>();
+        AddAppRegistrations(services);
         services.AddSingleton(Fake.Of<IAccountService>(m => m.Name == nameof(IAccountService.GetSelectedAccount) ? new AccountEntity { Guid = "account" } : null));
 
         foreach (var type in new[] { typeof(IUserSettingsService), typeof(IPinCodeSettings), typeof(IAccountStoreService), typeof(IBiometricDeviceProvider),
@@ -83,6 +68,27 @@ public class LogicServiceTests
 
         replace?.Invoke(services);
         return services.BuildServiceProvider();
+    }
+
+    /// <summary>What the app's registrations add for the Logic services: the demo data, the API resources and the model factories.</summary>
+    internal static void AddAppRegistrations(IServiceCollection services)
+    {
+        services.AddSingleton<IDemoDataService, DemoDataService>();
+        services.AddSingleton<IApiResourceService, ApiResourceService>();
+        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Common.Entities.V1.EventEntity, EventModelBase>, L.Calendar.Factories.V1.EventModelFactory>();
+        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Common.Entities.V2.EventEntity, EventModelBase>, L.Calendar.Factories.V2.EventModelFactory>();
+        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.AvailableShifts.Entities.V1.AvailableShiftEntity, AvailableShiftEventModelBase>, AvailableShiftModelFactory>();
+        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.AvailableShifts.Entities.V2.AvailableShiftEntity, AvailableShiftEventModelBase>, AvailableShiftModelFactory>();
+        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.AvailableShifts.Entities.V3.AvailableShiftEntity, AvailableShiftEventModelBase>, AvailableShiftModelFactory>();
+        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.BankList.Entities.V1.BankEntity, BankModel>, BankModelFactory>();
+        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.BankList.Entities.V2.BankEntity, BankModel>, BankModelFactory>();
+        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.BankList.Entities.V2._1.BankEntity, BankModel>, BankModelFactory>();
+        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.Colleagues.Entities.V1._1.ColleaguesEntity, ColleagueModel>, ColleaguesModelFactory>();
+        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities.V1.CalloutEntity, CalloutRequestEventModelBase>, CalloutModelFactory>();
+        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities.V2.CalloutEntity, CalloutRequestEventModelBase>, CalloutModelFactory>();
+        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities.V2._1.CalloutEntity, CalloutRequestEventModelBase>, CalloutModelFactory>();
+        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities.V3.CalloutEntity, CalloutRequestEventModelBase>, CalloutModelFactory>();
+        services.AddSingleton<IModelFactory<Department, DepartmentModel>, DepartmentModelFactory>();
     }
 
     private static async Task<object?> CreateService(IServiceProvider provider, Type factoryType)
