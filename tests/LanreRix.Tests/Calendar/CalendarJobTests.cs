@@ -152,7 +152,7 @@ public class CalendarJobTests
     }
 
     [Fact]
-    public async Task A_yes_please_from_the_server_is_updated()
+    public async Task A_vacant_shifts_remark_shows_beside_the_users_comment_and_a_yes_please_from_the_server_is_updated()
     {
         await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
         using var app = new TestApp(demo: false);
@@ -161,10 +161,14 @@ public class CalendarJobTests
         app.Until(() => calendar.ListViewEvents.OfType<AvailableShiftEventViewModel>().Any(p => p.YesPlease));
         var shift = calendar.ListViewEvents.OfType<AvailableShiftEventViewModel>().First(p => p.YesPlease);
 
+        var create = Open<CreateYesPleaseRequestViewModel>(app, calendar);
+        Assert.Equal((true, "Extra hands needed", null), (create.HasRemark, create.Remark, create.Comment));
+        create.NavigateBackCommand.Execute();
         var details = Open<YesPleaseRequestDetailsViewModel>(app, calendar, shift);
+        Assert.Equal((false, "I can take it"), (details.HasRemark, details.Comment));
         details.Comment = "from nine only";
         details.UpdateRequestCommand.Execute();
-        app.Until(() => calendar.ListViewEvents.OfType<AvailableShiftEventViewModel>().Any(p => p.UniqueKey.Equals(shift.UniqueKey) && p.Remark == "from nine only"));
+        app.Until(() => calendar.ListViewEvents.OfType<AvailableShiftEventViewModel>().Any(p => p.UniqueKey.Equals(shift.UniqueKey) && p.YesPleaseComment == "from nine only"));
     }
 
     [Fact]

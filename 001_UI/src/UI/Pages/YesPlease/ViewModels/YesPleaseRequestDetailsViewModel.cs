@@ -23,7 +23,7 @@ public sealed class YesPleaseRequestDetailsViewModel : YesPleaseRequestViewModel
 		Action<IEnumerable<CalendarEventOperation>> performedOperations)
 		: base(ownerContext, yesPleaseDomainModel, availableShift, performedOperations)
 	{
-		_Comment = Property<string?>("Comment", availableShift.Remark);
+		_Comment = Property<string?>("Comment", availableShift.YesPleaseComment);
 		UpdateRequestCommand = Command("UpdateRequestCommand", UpdateRequestAsync, () => !IsWorking);
 		DeleteRequestCommand = Command("DeleteRequestCommand", DeleteRequestAsync, () => !IsWorking);
 	}

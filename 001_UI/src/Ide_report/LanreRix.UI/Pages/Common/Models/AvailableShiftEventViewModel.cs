@@ -12,9 +12,9 @@ namespace LanreRix.UI.Pages.Common.Models
 
         public bool YesPlease => EventModel.YesPlease;
 
-        public string Remark => EventModel.YesPleaseComment ?? string.Empty;
+        public string YesPleaseComment => EventModel.YesPleaseComment ?? string.Empty;
 
-        public string ShiftRemark => EventModel.Remark;
+        public string Remark => EventModel.Remark;
 
         public string InfoWidgetSubTitle => $"{EventModel.ShiftCode} {EventModel.ShiftCategory}".Trim();
 
