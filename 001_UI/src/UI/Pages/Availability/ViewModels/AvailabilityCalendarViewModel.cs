@@ -42,7 +42,7 @@ public sealed class AvailabilityCalendarViewModel : AppPageViewModel
         GoToTodayCommand = Command(nameof(GoToTodayCommand), () => SelectedDate = DateTime.Today);
         AvailabilityCommand = new AsyncRelayCommand<AvailabilityDayTypeViewModel>(AvailabilityCommandActionAsync);
         NavigateToDetailsCommand = new AsyncRelayCommand<AvailabilityDayTypeViewModel>(
-            dayType => _CalendarNavigationService.NavigateToCreateAvailabilityPage(OwnerContext, dayType.Date));
+            dayType => _CalendarNavigationService.NavigateToCreateAvailabilityPage(OwnerContext, dayType.Date, dayType));
 
         WhenChanged(_SelectedDate, async () => await RefreshAsync());
     }

@@ -69,7 +69,7 @@ namespace LanreRix.UI.Pages.Calendar.Services.Navigation
             return _AbsenceNavigationService.NavigateToPlannedAbsenceDetailPage(ownerContext, plannedAbsenceEventViewModel, calendarEvents);
         }
 
-        public async Task NavigateToCreateAvailabilityPage(IOwnerContext ownerContext, DateTime date)
+        public async Task NavigateToCreateAvailabilityPage(IOwnerContext ownerContext, DateTime date, AvailabilityDayTypeViewModel? dayType = null)
         {
             var createAvailabilityDomainModel = _ServiceProvider.GetService<CreateAvailabilityDomainModel>().NotNull();
             createAvailabilityDomainModel.Date = date;
@@ -77,6 +77,12 @@ namespace LanreRix.UI.Pages.Calendar.Services.Navigation
             var createAvailabilityViewModel = new CreateAvailabilityViewModel(
                 createAvailabilityDomainModel,
                 ownerContext);
+            if (dayType != null)
+            {
+                createAvailabilityViewModel.SelectedDayType = dayType.DayType;
+                createAvailabilityViewModel.SelectedStatus = dayType.Availability;
+                createAvailabilityViewModel.Comment = dayType.Comment;
+            }
 
             await GoToAsync<Availability.Views.CreateAvailabilityPage>(createAvailabilityViewModel);
         }

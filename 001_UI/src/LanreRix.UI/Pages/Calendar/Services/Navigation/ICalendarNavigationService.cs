@@ -16,7 +16,7 @@ namespace LanreRix.UI.Pages.Calendar.Services.Navigation
 
         Task NavigateToCreateExtraRequestPage(IOwnerContext ownerContext, ExtraRequestDefaultValues defaultValues, Action<IEnumerable<CalendarEventOperation>> performedOperations);
 
-        Task NavigateToCreateAvailabilityPage(IOwnerContext ownerContext, DateTime date);
+        Task NavigateToCreateAvailabilityPage(IOwnerContext ownerContext, DateTime date, Availability.ViewModels.AvailabilityDayTypeViewModel? dayType = null);
 
         Task NavigateToFlexPageAsync();
     }
