@@ -50,4 +50,23 @@ public class WorkbookTests
         ShowsWhoWorksOnTheChosenDay(app, workbook);
         ShowsWhoIsOffDuty(workbook);
     }
+
+    [Fact]
+    public async Task A_day_with_only_off_duty_employees_shows_them_from_the_server()
+    {
+        // The seed's second department has nobody working and Sara Berg off duty on the seed week's Saturday.
+        var saturday = DateTime.Today.AddDays(5 - ((int)DateTime.Today.DayOfWeek + 6) % 7);
+        await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+        using var app = new TestApp(demo: false);
+        app.Connect(server);
+        var workbook = app.GoTo<WorkbookViewModel>(nameof(WorkbookPage));
+        app.Until(() => workbook.Departments.Count == 2);
+        workbook.SelectedDepartment = workbook.Departments[1];
+        workbook.SelectedDate = saturday;
+        app.Until(() => !workbook.IsWorking && workbook.OffDutyEmployeesDayGroups.SingleOrDefault()?.Count == 1);
+
+        Assert.False(workbook.HasEventsOnCurrentDate);
+        workbook.ToggleOffDutyEmployeesCommand.Execute();
+        Assert.True(workbook.HasEventsOnCurrentDate);
+    }
 }

@@ -74,7 +74,9 @@ namespace LanreRix.UI.Pages.Workbook.ViewModels
             _FirstVisibleItemIndex = Property(nameof(FirstVisibleItemIndex), 0);
             _ScrollToItem = Property<object>(nameof(ScrollToItem));
 
-            _HasEventsOnCurrentDate = Computed(nameof(HasEventsOnCurrentDate), () => _DayViewWorkingShifts.Any(group => group.Count > 0));
+            _HasEventsOnCurrentDate = Computed(nameof(HasEventsOnCurrentDate), () => _CurrentView.Value == WorkbookViews.OffDutyEmployeesView
+                ? _OffDutyEmployeesDayGroups.Any(group => group.Count > 0)
+                : _DayViewWorkingShifts.Any(group => group.Count > 0));
             _SelectedDateTextColor = Computed(nameof(SelectedDateTextColor), () =>
             {
                 if (_SelectedDate.Value == DateTime.Today)
