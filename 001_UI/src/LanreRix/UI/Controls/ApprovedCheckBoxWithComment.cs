@@ -10,6 +10,12 @@ public class ApprovedCheckBoxWithComment : ContentView
         typeof(string),
         typeof(ApprovedCheckBoxWithComment));
 
+    public ApprovedCheckBoxWithComment()
+    {
+        Content = new Label();
+        Content.SetBinding(Label.TextProperty, new Binding(nameof(Comment), source: this));
+    }
+
     public string Comment
     {
         get => (string)GetValue(CommentProperty);
