@@ -91,6 +91,18 @@ public class CalendarJobTests
     }
 
     [Fact]
+    public void A_several_day_vacation_is_listed_on_each_of_its_days()
+    {
+        using var app = new TestApp();
+        var calendar = MyShifts(app);
+        var vacation = calendar.ListViewEvents.OfType<PlannedAbsenceEventViewModel>().First(p => p.IsAllDayEvent && p.End > p.Start);
+
+        Assert.Equal(
+            Enumerable.Range(0, (vacation.End - vacation.Start).Days + 1).Select(days => vacation.Start.AddDays(days)),
+            calendar.ListViewEvents.Where(p => p.UniqueKey.Equals(vacation.UniqueKey)).Select(p => p.DisplayDate));
+    }
+
+    [Fact]
     public void Tasks_available_and_all_shifts_show_their_events()
     {
         using var app = new TestApp();

@@ -20,7 +20,7 @@ public sealed class EventViewModelFactory : IEventViewModelFactory
         }
 
         var lastDate = eventModel.IsAllDayEvent && eventModel.End > eventModel.Start
-            ? eventModel.End.AddTicks(-1).Date
+            ? eventModel.End.Date
             : eventModel.Start.Date;
 
         for (var date = eventModel.Start.Date; date <= lastDate; date = date.AddDays(1))
