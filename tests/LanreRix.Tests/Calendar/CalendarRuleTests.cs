@@ -40,7 +40,7 @@ public class CalendarRuleTests : IClassFixture<BackendFixture>
         Assert.Contains(events, p => p is AbsenceRequestEventViewModel { IsActive: true });
         Assert.Contains(events, p => p is ExtraRequestEventViewModel);
         Assert.Contains(events, p => p is PlannedCalloutEventViewModel || p is CalloutRequestEventViewModel);
-        Assert.All(events, p => Assert.True(p.DisplayDate >= month.AddDays(-1) && p.DisplayDate < month.AddMonths(1).AddDays(1)));
+        Assert.All(events, p => Assert.True(p.End >= month.AddDays(-1) && p.DisplayDate < month.AddMonths(1).AddDays(1)));
     }
 
     [Fact]
@@ -54,7 +54,7 @@ public class CalendarRuleTests : IClassFixture<BackendFixture>
         int Requests(IEnumerable<IEventViewModel> events) => events.Count(p => p is AbsenceRequestEventViewModel && p.DisplayDate == date);
         var before = Requests(await EventViewModelsAsync(date, date.AddDays(1)));
 
-        var request = await domainModel.CreateAbsenceRequest(new(date, date), true, 1, code.Code, department.Code, null, "dentist", null, []);
+        var request = await domainModel.CreateAbsenceRequest(new(date, date.AddDays(1)), true, 1, code.Code, department.Code, null, "dentist", null, []);
 
         Assert.NotNull(request);
         Assert.Equal(before + 1, Requests(await EventViewModelsAsync(date, date.AddDays(1))));

@@ -13,7 +13,7 @@ public class DemoDataTests
     private static async Task<List<Galbemex.Wfm.LanreRix.Data.Common.Entities.V2.EventEntity>> EventsOn(IDemoDataService demoData, DateTime day)
     {
         var result = await new CalendarDemo(demoData).GetEventsAsync(day, day, AllTypes, CancellationToken.None);
-        return result.Match(events => events.ToList(), exception => throw exception);
+        return result.Match(events => events.Where(e => (e.Start.DateTime ?? e.Start.Date)?.Date == day).ToList(), exception => throw exception);
     }
 
     [Theory]

@@ -149,7 +149,7 @@ public class LogicServiceTests
         var calendar = provider.GetRequiredService<ICalendarService>();
 
         var events = (await demoCalendar.GetEventsAsync(new DateTime(2024, 3, 10), new DateTime(2024, 3, 12), CancellationToken.None)).ToList();
-        Assert.Equal(["PlannedShiftEventModelBase", "AbsenceRequestEventModel", "ExtraRequestEventModel"], events.Select(e => e.GetType().Name));
+        Assert.Equal(["PlannedShiftEventModelBase", "PlannedShiftEventModelBase", "AbsenceRequestEventModel", "ExtraRequestEventModel"], events.Select(e => e.GetType().Name));
         var absenceRequest = events.OfType<AbsenceRequestEventModel>().Single();
         Assert.Equal((RequestStatus.Approved, AbsenceGroupType.Sickness), (absenceRequest.RequestStatus, absenceRequest.AbsenceGroupType));
         Assert.Equal(RequestStatus.Unprocessed, events.OfType<ExtraRequestEventModel>().Single().RequestStatus);

@@ -22,10 +22,11 @@ public sealed class CalendarDataService : ICalendarDataService
     {
         var items = new List<EventEntity>();
 
-        for (DateTime date = start.Date; date <= end; date = date.AddDays(1)) 
+        // The events that overlap the period, as the server returns them: a scenario of the week before may last into it.
+        for (DateTime date = start.Date.AddDays(-7); date <= end; date = date.AddDays(1)) 
         {
             var scenarioItems = _DemoDataService.Calendar[date.Day].CreateScenario(date);
-            items.AddRange(scenarioItems);
+            items.AddRange(scenarioItems.Where(p => (p.End.DateTime ?? p.End.Date?.AddDays(1)) > start));
         }
 
         items.AddRange(CreateHolidayEvents(start, end));
