@@ -262,6 +262,26 @@ public class CalendarJobTests
     }
 
     [Fact]
+    public async Task The_edit_pages_open_with_the_requests_codes()
+    {
+        await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+        using var app = new TestApp(demo: false);
+        var calendar = Connect(app, server);
+
+        Open<AbsenceRequestDetailViewModel>(app, calendar).EditAbsenceRequestCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage!.BindingContext is EditAbsenceRequestViewModel { IsWorking: false });
+        app.Run(() => Task.Delay(500));
+        Assert.Equal("300", app.Page<EditAbsenceRequestViewModel>().SelectedAbsenceCode?.AbsenceCodeCode);
+
+        app.Run(() => app.Shell.GoToAsync("../.."));
+        Open<ExtraRequestDetailViewModel>(app, calendar).EditRequestCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage!.BindingContext is EditExtraRequestViewModel { IsWorking: false });
+        app.Run(() => Task.Delay(500));
+        var extra = app.Page<EditExtraRequestViewModel>();
+        Assert.Equal(("31", "61"), (extra.SelectedReasonCode?.Key, extra.SelectedShiftCode?.Key));
+    }
+
+    [Fact]
     public void A_callout_request_is_registered_on_the_on_call_shift()
     {
         using var app = new TestApp();

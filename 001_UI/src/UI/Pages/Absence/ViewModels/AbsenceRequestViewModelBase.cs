@@ -38,6 +38,7 @@ namespace LanreRix.UI.Pages.Absence.ViewModels
         private readonly IProperty<List<ChildModel>> _Children;
         private readonly IProperty<ChildModel?> _SelectedChild;
         private readonly IProperty<string?> _Comment;
+        private Task _AbsenceCodesLoading = Task.CompletedTask;
 
         protected AbsenceRequestViewModelBase(
             IOwnerContext ownerContext,
@@ -71,7 +72,7 @@ namespace LanreRix.UI.Pages.Absence.ViewModels
 
             NavigateBackCommand = Command("NavigateBackCommand", () => Shell.Current.GoBackAsync());
 
-            WhenChanged(_SelectedDepartment, async () => await LoadAbsenceCodesAsync());
+            WhenChanged(_SelectedDepartment, async () => await (_AbsenceCodesLoading = LoadAbsenceCodesAsync()));
             WhenChanged(_FromDate, async () => await LoadShiftsAsync());
             WhenChanged(_SelectedShift, () =>
             {
@@ -127,7 +128,7 @@ namespace LanreRix.UI.Pages.Absence.ViewModels
             _Departments.Value = departments;
             _Children.Value = (await DomainModel.GetChildModels()).ToList();
             _SelectedDepartment.Value = departments.FirstOrDefault(p => p.Code == departmentCode) ?? departments.FirstOrDefault();
-            await LoadAbsenceCodesAsync();
+            await _AbsenceCodesLoading;
             await LoadShiftsAsync();
         }
 

@@ -34,6 +34,7 @@ public abstract class ExtraRequestViewModelBase : AppPageViewModel
     private readonly IProperty<TimeSpan?> _BreakEndTime;
     private readonly IProperty<double> _TimeOffHours;
     private readonly IProperty<string?> _Comment;
+    private Task _DepartmentCodesLoading = Task.CompletedTask;
 
     protected ExtraRequestViewModelBase(IOwnerContext ownerContext, CreateExtraRequestDomainModel extraDomainModel, Action<IEnumerable<CalendarEventOperation>> performedOperations)
         : base(ownerContext)
@@ -61,7 +62,7 @@ public abstract class ExtraRequestViewModelBase : AppPageViewModel
 
         NavigateBackCommand = Command("NavigateBackCommand", () => Shell.Current.GoBackAsync());
 
-        WhenChanged(_SelectedDepartment, async () => await LoadDepartmentCodesAsync(null));
+        WhenChanged(_SelectedDepartment, async () => await (_DepartmentCodesLoading = LoadDepartmentCodesAsync(null)));
         WhenChanged(_SelectedShiftCode, () =>
         {
             if (_SelectedShiftCode.Value is { } shiftCode)
@@ -117,6 +118,7 @@ public abstract class ExtraRequestViewModelBase : AppPageViewModel
             .ToList();
         _Departments.Value = departments;
         _SelectedDepartment.Value = departments.FirstOrDefault(p => p.Code == departmentCode) ?? departments.FirstOrDefault();
+        await _DepartmentCodesLoading;
     }
 
     protected async Task LoadDepartmentCodesAsync(ExtraRequestModel? request)
