@@ -1,5 +1,6 @@
 using Galbemex.Wfm.LanreRix.Logic.Calendar.Models;
 using Galbemex.Wfm.LanreRix.Logic.Common.Models;
+using Galbemex.Wfm.LanreRix.Logic.Extra.Enums;
 using LanreRix.Tests.Start;
 using LanreRix.UI.Pages.Absence.ViewModels;
 using LanreRix.UI.Pages.Calendar.ViewModels;
@@ -279,6 +280,20 @@ public class CalendarJobTests
         app.Run(() => Task.Delay(500));
         var extra = app.Page<EditExtraRequestViewModel>();
         Assert.Equal(("31", "61"), (extra.SelectedReasonCode?.Key, extra.SelectedShiftCode?.Key));
+    }
+
+    [Fact]
+    public void The_extra_requests_project_list_follows_the_department()
+    {
+        using var app = new TestApp();
+        MyShifts(app).NavigateToExtraPageCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage!.BindingContext is CreateExtraRequestViewModel { IsWorking: false });
+        var create = app.Page<CreateExtraRequestViewModel>();
+        Assert.Equal((ProjectVisibility.NotUsed, false, 0), (create.SelectedDepartment!.ProjectVisibility, create.IsProjectSelectionVisible, create.Projects.Count));
+
+        create.SelectedDepartment = create.Departments.First(p => p.ProjectVisibility == ProjectVisibility.Optional);
+        app.Until(() => create.Projects.Count > 0);
+        Assert.True(create.IsProjectSelectionVisible);
     }
 
     [Fact]

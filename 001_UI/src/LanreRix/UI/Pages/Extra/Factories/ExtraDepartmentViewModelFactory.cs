@@ -9,5 +9,5 @@ namespace LanreRix.UI.Pages.Extra.Factories;
 public sealed class ExtraDepartmentViewModelFactory : IViewModelFactory<ExtraDepartmentModel, ExtraDepartmentViewModel>
 {
     public IEnumerable<ExtraDepartmentViewModel> CreateViewModels(IOwnerContext ownerContext, IEnumerable<ExtraDepartmentModel> models)
-        => models.Select(p => new ExtraDepartmentViewModel(ownerContext, p.Code, p.Name, p.DisplayName)).ToList();
+        => models.Select(p => new ExtraDepartmentViewModel(ownerContext, p.Code, p.Name, p.DisplayName, p.ProjectVisibility)).ToList();
 }

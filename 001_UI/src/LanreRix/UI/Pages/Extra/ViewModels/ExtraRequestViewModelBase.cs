@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Galbemex.Wfm.LanreRix.Logic.Calendar.Factories;
+using Galbemex.Wfm.LanreRix.Logic.Extra.Enums;
 using Galbemex.Wfm.LanreRix.Logic.Extra.Models;
 using Galbemex.Wfm.Mvvm.Interfaces;
 using LanreRix.ExtensionMethods;
@@ -99,7 +100,7 @@ public abstract class ExtraRequestViewModelBase : AppPageViewModel
     public bool IsShiftPeriodEnabled => SelectedShiftCode is null;
     public bool IsShiftCategoryEnabled => SelectedShiftCode is null;
     public bool IsBreakPeriodVisible => SelectedShiftCode is null;
-    public bool IsProjectSelectionVisible => Projects.Any();
+    public bool IsProjectSelectionVisible => SelectedDepartment is { ProjectVisibility: not ProjectVisibility.NotUsed };
     public string ShiftCodeNameProperty => nameof(ExtraShiftCodeModel.Code);
     public string ShiftCategoryNameProperty => nameof(ExtraShiftCategoryModel.Name);
     public string ReasonCodeNameProperty => nameof(ReasonCodeViewModel.DisplayName);
@@ -108,6 +109,7 @@ public abstract class ExtraRequestViewModelBase : AppPageViewModel
     public bool IsSaveButtonEnabled =>
         SelectedDepartment is not null &&
         SelectedReasonCode is not null &&
+        (SelectedDepartment.ProjectVisibility != ProjectVisibility.Mandatory || SelectedProject is not null) &&
         (SelectedShiftCode is not null || (FromTime is not null && ToTime is not null)) &&
         !IsWorking;
 
@@ -132,7 +134,7 @@ public abstract class ExtraRequestViewModelBase : AppPageViewModel
         _ShiftCodes.Value = (await DomainModel.GetShiftCodeModelsAsync(department.Code)).ToList();
         _ShiftCategories.Value = (await DomainModel.GetShiftCategoryModelsAsync(department.Code)).ToList();
         _ReasonCodes.Value = overtimeCodeFactory.CreateViewModels(OwnerContext, await DomainModel.GetOvertimeCodeModelsAsync(department.Code)).ToList();
-        _Projects.Value = overtimeCodeFactory.CreateViewModels(OwnerContext, await DomainModel.GetProjectModelsAsync(department.Code)).ToList();
+        _Projects.Value = department.ProjectVisibility == ProjectVisibility.NotUsed ? [] : overtimeCodeFactory.CreateViewModels(OwnerContext, await DomainModel.GetProjectModelsAsync(department.Code)).ToList();
 
         _SelectedShiftCode.Value = ShiftCodes.FirstOrDefault(p => p.Key == request?.ShiftCodeKey);
         _SelectedShiftCategory.Value = ShiftCategories.FirstOrDefault(p => p.Key == request?.ShiftCategoryKey) ?? _SelectedShiftCategory.Value;
