@@ -701,6 +701,15 @@ namespace LanreRix.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to The request could not be saved..
+        /// </summary>
+        public static string Request_NotSaved {
+            get {
+                return ResourceManager.GetString("Request_NotSaved", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Reason code.
         /// </summary>
         public static string Request_ReasonCode {

@@ -2,6 +2,8 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using LanreRix.Constants;
+using LanreRix.Resources;
+using LanreRix.UI.Windows;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Graphics;
 using Galbemex.Wfm.Gat.MessageBus;
@@ -91,6 +93,26 @@ public abstract class AppPageViewModel : AppViewModelBase
         {
             EndWork();
         }
+    }
+
+    /// <summary>
+    ///     Saves a request; when the service refuses it (no request, or an error), the page stays and tells the user.
+    /// </summary>
+    protected async Task<T?> SaveRequestAsync<T>(Func<Task<T>> save) where T : class?
+    {
+        try
+        {
+            if (await save() is { } saved)
+            {
+                return saved;
+            }
+        }
+        catch (Exception)
+        {
+        }
+
+        await AppDialogs.DisplayAlert(string.Empty, AppLocalization.Request_NotSaved, AppLocalization.Command_Confirm);
+        return null;
     }
 
     protected void InvokeOnMainThread(Action action) => MainThread.BeginInvokeOnMainThread(action);

@@ -43,7 +43,7 @@ namespace LanreRix.UI.Pages.Absence.ViewModels
             await ProgressScopeAsync(async () =>
             {
                 var (interval, isAllDayEvent, numberOfDays) = GetPeriod();
-                var request = await DomainModel.CreateAbsenceRequest(
+                var request = await SaveRequestAsync(() => DomainModel.CreateAbsenceRequest(
                     interval,
                     isAllDayEvent,
                     numberOfDays,
@@ -52,7 +52,7 @@ namespace LanreRix.UI.Pages.Absence.ViewModels
                     isAllDayEvent ? null : SelectedShift?.Key,
                     Comment,
                     HasChildRequirement ? SelectedChild?.Key : null,
-                    AbsenceProperties.Select(p => p.ToValueModel()).ToList());
+                    AbsenceProperties.Select(p => p.ToValueModel()).ToList()));
 
                 if (request is not null)
                 {

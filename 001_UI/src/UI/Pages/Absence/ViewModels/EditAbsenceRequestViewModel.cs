@@ -72,7 +72,7 @@ namespace LanreRix.UI.Pages.Absence.ViewModels
             await ProgressScopeAsync(async () =>
             {
                 var (interval, isAllDayEvent, numberOfDays) = GetPeriod();
-                var request = await DomainModel.UpdateAbsenceRequest(
+                var request = await SaveRequestAsync(() => DomainModel.UpdateAbsenceRequest(
                     _AbsenceRequest.UniqueKey.Key,
                     interval,
                     isAllDayEvent,
@@ -82,7 +82,7 @@ namespace LanreRix.UI.Pages.Absence.ViewModels
                     isAllDayEvent ? null : SelectedShift?.Key,
                     Comment,
                     HasChildRequirement ? SelectedChild?.Key : null,
-                    AbsenceProperties.Select(p => p.ToValueModel()).ToList());
+                    AbsenceProperties.Select(p => p.ToValueModel()).ToList()));
 
                 if (request is not null)
                 {

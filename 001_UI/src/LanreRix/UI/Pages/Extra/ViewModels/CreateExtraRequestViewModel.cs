@@ -27,9 +27,9 @@ public sealed class CreateExtraRequestViewModel : ExtraRequestViewModelBase
         await ProgressScopeAsync(async () =>
         {
             var (from, to, pauseFrom, pauseHours) = GetTimes();
-            var request = await DomainModel.CreateExtraRequestAsync(
+            var request = await SaveRequestAsync(() => DomainModel.CreateExtraRequestAsync(
                 SelectedDepartment!.Code, SelectedReasonCode!.Key, Date, SelectedShiftCode?.Key!, from, to, pauseFrom, pauseHours,
-                SelectedShiftCategory?.Key!, Comment ?? string.Empty, TimeOffHours, SelectedProject?.Key!);
+                SelectedShiftCategory?.Key!, Comment ?? string.Empty, TimeOffHours, SelectedProject?.Key!));
             if (request is not null)
             {
                 await CompleteAsync(request, null);

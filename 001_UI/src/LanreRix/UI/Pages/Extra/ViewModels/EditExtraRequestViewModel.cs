@@ -43,9 +43,9 @@ public sealed class EditExtraRequestViewModel : ExtraRequestViewModelBase
         await ProgressScopeAsync(async () =>
         {
             var (from, to, pauseFrom, pauseHours) = GetTimes();
-            var request = await DomainModel.EditExtraRequestAsync(
+            var request = await SaveRequestAsync(() => DomainModel.EditExtraRequestAsync(
                 _ExtraRequest.UniqueKey.Key, SelectedDepartment!.Code, SelectedReasonCode!.Key, Date, SelectedShiftCode?.Key!, from, to, pauseFrom, pauseHours,
-                SelectedShiftCategory?.Key!, Comment ?? string.Empty, TimeOffHours, SelectedProject?.Key!);
+                SelectedShiftCategory?.Key!, Comment ?? string.Empty, TimeOffHours, SelectedProject?.Key!));
             if (request is not null)
             {
                 await CompleteAsync(request, _ExtraRequest.UniqueKey);
