@@ -1,5 +1,6 @@
 using Galbemex.Wfm.LanreRix.Logic.Calendar.Models;
 using Galbemex.Wfm.LanreRix.Logic.Common.Models;
+using Galbemex.Wfm.LanreRix.Logic.Extra.Enums;
 using LanreRix.Tests.Start;
 using LanreRix.UI.Pages.Absence.ViewModels;
 using LanreRix.UI.Pages.Calendar.ViewModels;
@@ -88,6 +89,18 @@ public class CalendarJobTests
         {
             Phone.Answer = null;
         }
+    }
+
+    [Fact]
+    public void A_several_day_vacation_is_listed_on_each_of_its_days()
+    {
+        using var app = new TestApp();
+        var calendar = MyShifts(app);
+        var vacation = calendar.ListViewEvents.OfType<PlannedAbsenceEventViewModel>().First(p => p.IsAllDayEvent && p.End > p.Start);
+
+        Assert.Equal(
+            Enumerable.Range(0, (vacation.End - vacation.Start).Days + 1).Select(days => vacation.Start.AddDays(days)),
+            calendar.ListViewEvents.Where(p => p.UniqueKey.Equals(vacation.UniqueKey)).Select(p => p.DisplayDate));
     }
 
     [Fact]
@@ -251,6 +264,40 @@ public class CalendarJobTests
 
         detail.DeleteRequestCommand.Execute();
         app.Until(() => app.Shell.CurrentPage!.BindingContext is MyShiftsCalendarViewModel && Request() is null);
+    }
+
+    [Fact]
+    public async Task The_edit_pages_open_with_the_requests_codes()
+    {
+        await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+        using var app = new TestApp(demo: false);
+        var calendar = Connect(app, server);
+
+        Open<AbsenceRequestDetailViewModel>(app, calendar).EditAbsenceRequestCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage!.BindingContext is EditAbsenceRequestViewModel { IsWorking: false });
+        app.Run(() => Task.Delay(500));
+        Assert.Equal("300", app.Page<EditAbsenceRequestViewModel>().SelectedAbsenceCode?.AbsenceCodeCode);
+
+        app.Run(() => app.Shell.GoToAsync("../.."));
+        Open<ExtraRequestDetailViewModel>(app, calendar).EditRequestCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage!.BindingContext is EditExtraRequestViewModel { IsWorking: false });
+        app.Run(() => Task.Delay(500));
+        var extra = app.Page<EditExtraRequestViewModel>();
+        Assert.Equal(("31", "61"), (extra.SelectedReasonCode?.Key, extra.SelectedShiftCode?.Key));
+    }
+
+    [Fact]
+    public void The_extra_requests_project_list_follows_the_department()
+    {
+        using var app = new TestApp();
+        MyShifts(app).NavigateToExtraPageCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage!.BindingContext is CreateExtraRequestViewModel { IsWorking: false });
+        var create = app.Page<CreateExtraRequestViewModel>();
+        Assert.Equal((ProjectVisibility.NotUsed, false, 0), (create.SelectedDepartment!.ProjectVisibility, create.IsProjectSelectionVisible, create.Projects.Count));
+
+        create.SelectedDepartment = create.Departments.First(p => p.ProjectVisibility == ProjectVisibility.Optional);
+        app.Until(() => create.Projects.Count > 0);
+        Assert.True(create.IsProjectSelectionVisible);
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Galbemex.Wfm.LanreRix.Logic.Calendar.Factories;
+using Galbemex.Wfm.LanreRix.Logic.Extra.Enums;
 using Galbemex.Wfm.LanreRix.Logic.Extra.Models;
 using Galbemex.Wfm.Mvvm.Interfaces;
 using LanreRix.ExtensionMethods;
@@ -34,6 +35,7 @@ public abstract class ExtraRequestViewModelBase : AppPageViewModel
     private readonly IProperty<TimeSpan?> _BreakEndTime;
     private readonly IProperty<double> _TimeOffHours;
     private readonly IProperty<string?> _Comment;
+    private Task _DepartmentCodesLoading = Task.CompletedTask;
 
     protected ExtraRequestViewModelBase(IOwnerContext ownerContext, CreateExtraRequestDomainModel extraDomainModel, Action<IEnumerable<CalendarEventOperation>> performedOperations)
         : base(ownerContext)
@@ -61,7 +63,7 @@ public abstract class ExtraRequestViewModelBase : AppPageViewModel
 
         NavigateBackCommand = Command("NavigateBackCommand", () => Shell.Current.GoBackAsync());
 
-        WhenChanged(_SelectedDepartment, async () => await LoadDepartmentCodesAsync(null));
+        WhenChanged(_SelectedDepartment, async () => await (_DepartmentCodesLoading = LoadDepartmentCodesAsync(null)));
         WhenChanged(_SelectedShiftCode, () =>
         {
             if (_SelectedShiftCode.Value is { } shiftCode)
@@ -98,7 +100,7 @@ public abstract class ExtraRequestViewModelBase : AppPageViewModel
     public bool IsShiftPeriodEnabled => SelectedShiftCode is null;
     public bool IsShiftCategoryEnabled => SelectedShiftCode is null;
     public bool IsBreakPeriodVisible => SelectedShiftCode is null;
-    public bool IsProjectSelectionVisible => Projects.Any();
+    public bool IsProjectSelectionVisible => SelectedDepartment is { ProjectVisibility: not ProjectVisibility.NotUsed };
     public string ShiftCodeNameProperty => nameof(ExtraShiftCodeModel.Code);
     public string ShiftCategoryNameProperty => nameof(ExtraShiftCategoryModel.Name);
     public string ReasonCodeNameProperty => nameof(ReasonCodeViewModel.DisplayName);
@@ -107,6 +109,7 @@ public abstract class ExtraRequestViewModelBase : AppPageViewModel
     public bool IsSaveButtonEnabled =>
         SelectedDepartment is not null &&
         SelectedReasonCode is not null &&
+        (SelectedDepartment.ProjectVisibility != ProjectVisibility.Mandatory || SelectedProject is not null) &&
         (SelectedShiftCode is not null || (FromTime is not null && ToTime is not null)) &&
         !IsWorking;
 
@@ -117,6 +120,7 @@ public abstract class ExtraRequestViewModelBase : AppPageViewModel
             .ToList();
         _Departments.Value = departments;
         _SelectedDepartment.Value = departments.FirstOrDefault(p => p.Code == departmentCode) ?? departments.FirstOrDefault();
+        await _DepartmentCodesLoading;
     }
 
     protected async Task LoadDepartmentCodesAsync(ExtraRequestModel? request)
@@ -130,7 +134,7 @@ public abstract class ExtraRequestViewModelBase : AppPageViewModel
         _ShiftCodes.Value = (await DomainModel.GetShiftCodeModelsAsync(department.Code)).ToList();
         _ShiftCategories.Value = (await DomainModel.GetShiftCategoryModelsAsync(department.Code)).ToList();
         _ReasonCodes.Value = overtimeCodeFactory.CreateViewModels(OwnerContext, await DomainModel.GetOvertimeCodeModelsAsync(department.Code)).ToList();
-        _Projects.Value = overtimeCodeFactory.CreateViewModels(OwnerContext, await DomainModel.GetProjectModelsAsync(department.Code)).ToList();
+        _Projects.Value = department.ProjectVisibility == ProjectVisibility.NotUsed ? [] : overtimeCodeFactory.CreateViewModels(OwnerContext, await DomainModel.GetProjectModelsAsync(department.Code)).ToList();
 
         _SelectedShiftCode.Value = ShiftCodes.FirstOrDefault(p => p.Key == request?.ShiftCodeKey);
         _SelectedShiftCategory.Value = ShiftCategories.FirstOrDefault(p => p.Key == request?.ShiftCategoryKey) ?? _SelectedShiftCategory.Value;
