@@ -1365,5 +1365,86 @@ namespace LanreRix.Resources {
                 return ResourceManager.GetString("UserSettings_LogOut", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Activate.
+        /// </summary>
+        public static string Command_Activate {
+            get {
+                return ResourceManager.GetString("Command_Activate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Continue.
+        /// </summary>
+        public static string Command_Continue {
+            get {
+                return ResourceManager.GetString("Command_Continue", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Reset settings.
+        /// </summary>
+        public static string Welcome_ResetSettings {
+            get {
+                return ResourceManager.GetString("Welcome_ResetSettings", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Create PIN code.
+        /// </summary>
+        public static string UserSettings_CreatePinCode {
+            get {
+                return ResourceManager.GetString("UserSettings_CreatePinCode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Change PIN code.
+        /// </summary>
+        public static string UserSettings_ChangePinCode {
+            get {
+                return ResourceManager.GetString("UserSettings_ChangePinCode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Remove PIN code.
+        /// </summary>
+        public static string UserSettings_RemovePinCode {
+            get {
+                return ResourceManager.GetString("UserSettings_RemovePinCode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unlock with.
+        /// </summary>
+        public static string UserSettings_BiometricOption {
+            get {
+                return ResourceManager.GetString("UserSettings_BiometricOption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Language.
+        /// </summary>
+        public static string UserSettings_Language {
+            get {
+                return ResourceManager.GetString("UserSettings_Language", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Start page.
+        /// </summary>
+        public static string UserSettings_StartupPage {
+            get {
+                return ResourceManager.GetString("UserSettings_StartupPage", resourceCulture);
+            }
+        }
     }
 }

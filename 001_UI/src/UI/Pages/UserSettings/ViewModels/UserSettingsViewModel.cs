@@ -30,6 +30,7 @@ public sealed class UserSettingsViewModel : AppPageViewModel
     private readonly IProperty<bool> _IsFingerprintAvailable;
     private readonly IProperty<bool> _IsFaceRecognitionAvailable;
     private readonly IProperty<BiometricOptions> _BiometricOption;
+    private readonly IReadableProperty<BiometricOptions[]> _AvailableBiometricOptions;
     private readonly IProperty<string> _SelectedCulture;
     private readonly IProperty<string> _SelectedStartupPage;
     private readonly IProperty<bool> _AcceptedAnonymousLogging;
@@ -45,6 +46,11 @@ public sealed class UserSettingsViewModel : AppPageViewModel
         _IsFingerprintAvailable = Property(nameof(IsFingerprintAvailable), false);
         _IsFaceRecognitionAvailable = Property(nameof(IsFaceRecognitionAvailable), false);
         _BiometricOption = Property(nameof(BiometricOption), BiometricOptions.None);
+        _AvailableBiometricOptions = Computed(nameof(AvailableBiometricOptions), () => Enum.GetValues<BiometricOptions>()
+            .Where(option => option == BiometricOptions.Off
+                || option == BiometricOptions.Fingerprint && _IsFingerprintAvailable.Value
+                || option == BiometricOptions.FaceRecognition && _IsFaceRecognitionAvailable.Value)
+            .ToArray());
         _SelectedCulture = Property(nameof(SelectedCulture), _DomainModel.SelectedCulture);
         _SelectedStartupPage = Property(nameof(SelectedStartupPage), _DomainModel.GetSelectedStartupPage());
         _AcceptedAnonymousLogging = Property(nameof(AcceptedAnonymousLogging), _DomainModel.AcceptedAnonymousLogging);
@@ -104,6 +110,9 @@ public sealed class UserSettingsViewModel : AppPageViewModel
     public bool IsFingerprintAvailable => _IsFingerprintAvailable.Value;
 
     public bool IsFaceRecognitionAvailable => _IsFaceRecognitionAvailable.Value;
+
+    // The biometric picker's options: off, and each method that the phone has and an employer allows.
+    public IReadOnlyList<BiometricOptions> AvailableBiometricOptions => _AvailableBiometricOptions.Value;
 
     // The biometric method that unlocks the app instead of the PIN code: chosen only once the phone has verified it.
     public BiometricOptions BiometricOption
