@@ -184,7 +184,7 @@ public class ActivationTests
 
         // The phone starts again with the PIN code: it is unlocked with the fingerprint.
         pinCodeSettings.SetBiometricMethod(BiometricOptions.Fingerprint);
-        typeof(Application).GetMethod("OnStart", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(app.Services.GetRequiredService<IApplication>(), null);
+        app.Restart();
         app.Until(() => app.Shell.CurrentPage is PinCodeVerificationPage);
         var unlock = app.Page<PinCodeVerificationViewModel>();
         unlock.ShowFingerprintDialogCommand.Execute();

@@ -8,6 +8,7 @@ using Galbemex.Wfm.Gat.MessageBus;
 using LanreRix.Services.Settings;
 using LanreRix.Tests.Start;
 using LanreRix.UI.Pages.Licenses.ViewModels;
+using LanreRix.UI.Pages.PinCode;
 using LanreRix.UI.Pages.PinCode.ViewModels;
 using LanreRix.UI.Pages.UserSettings.ViewModels;
 using Microsoft.Extensions.DependencyInjection;
@@ -73,6 +74,30 @@ public class SettingsTests
         Type(app, pinCode, "1234");
 
         app.Until(() => settings.IsPinCodeCreated);
+    }
+
+    [Fact]
+    public async Task Back_leaves_a_required_PIN_code_open_at_activation_and_at_start()
+    {
+        var seed = Path.Combine(Path.GetTempPath(), $"seed-{Guid.NewGuid():N}.json");
+        File.WriteAllText(seed, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")).Replace("\"requirePinCode\": false", "\"requirePinCode\": true"));
+        await using var server = global::Backend.BackendServer.Start(seed);
+        File.Delete(seed);
+        using var app = new TestApp(demo: false);
+        app.Connect(server);
+        app.Until(() => app.Shell.CurrentPage is PinCodeCreationPage);
+
+        app.Shell.SendBackButtonPressed();
+        var pinCode = app.Page<PinCodeCreationViewModel>();
+        Type(app, pinCode, "1357");
+        app.Until(() => pinCode.IsConfirming);
+        Type(app, pinCode, "1357");
+        app.Until(() => app.Shell.CurrentPage is not PinCodeCreationPage);
+
+        app.Restart();
+        app.Until(() => app.Shell.CurrentPage is PinCodeVerificationPage);
+        app.Shell.SendBackButtonPressed();
+        Assert.IsType<PinCodeVerificationPage>(app.Shell.CurrentPage);
     }
 
     [Fact]

@@ -70,6 +70,9 @@ internal sealed class TestApp : IDisposable
         Until(() => Shell.CurrentPage!.BindingContext is not ManualConnectionViewModel);
     }
 
+    /// <summary>The phone starts the app again (its OnStart) with what it has stored.</summary>
+    public void Restart() => typeof(Application).GetMethod("OnStart", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(Services.GetRequiredService<IApplication>(), null);
+
     /// <summary>Runs the action on the UI thread, pumped until it ends.</summary>
     public void Run(Func<Task> action)
     {

@@ -18,6 +18,17 @@ public partial class PinCodeVerificationPage : AppModalContentPage
         InitializeComponent();
     }
 
+    // The back button closes the page only where it may be closed, as its close button does; else it stays open.
+    protected override bool OnBackButtonPressed()
+    {
+        if (BindingContext is PinCodeVerificationViewModel { CanBeClosed: true } viewModel)
+        {
+            viewModel.NavigateBackCommand.Execute();
+        }
+
+        return true;
+    }
+
     private static PinCodeVerificationViewModel CreateStartViewModel(PinCodeVerificationDomainModel domainModel, IAppNavigationFlowService navigationFlowService)
     {
         domainModel.PageCallbackAction = async result =>
