@@ -1,6 +1,7 @@
 using System;
 using LanreRix.Configurations;
 using LanreRix.ExtensionMethods;
+using LanreRix.Services.Localization;
 using LanreRix.Services.Navigation;
 using LanreRix.Services.Settings;
 using LanreRix.UI.MainShell;
@@ -28,6 +29,7 @@ public partial class App : Application
     {
         ArgumentNullException.ThrowIfNull(serviceProvider);
         _ServiceProvider = serviceProvider;
+        serviceProvider.GetRequiredService<ILocalizationService>().ApplySelectedCulture();
 
         InitializeComponent();
 

@@ -5,8 +5,14 @@ using Galbemex.Wfm.LanreRix.ServiceLayer.Enums;
 using Galbemex.Wfm.LanreRix.ServiceLayer.Logic.BackgroundTask;
 using Galbemex.Wfm.LanreRix.ServiceLayer.Messages;
 using Galbemex.Wfm.Gat.MessageBus;
+using System.Globalization;
+using LanreRix.Constants;
+using LanreRix.Resources;
+using LanreRix.Services.Providers;
 using LanreRix.Services.Settings;
 using LanreRix.Tests.Start;
+using LanreRix.UI.Pages.Calendar.ViewModels;
+using LanreRix.UI.Pages.Common.Models;
 using LanreRix.UI.Pages.Licenses.ViewModels;
 using LanreRix.UI.Pages.PinCode;
 using LanreRix.UI.Pages.PinCode.ViewModels;
@@ -98,6 +104,37 @@ public class SettingsTests
         app.Until(() => app.Shell.CurrentPage is PinCodeVerificationPage);
         app.Shell.SendBackButtonPressed();
         Assert.IsType<PinCodeVerificationPage>(app.Shell.CurrentPage);
+    }
+
+    [Fact]
+    public void The_chosen_language_shows_the_calendar_in_it_at_once_and_at_the_next_start()
+    {
+        var phone = CultureInfo.CurrentUICulture;
+        using var app = new TestApp();
+        try
+        {
+            OpenSettings(app).SelectedCulture = LanguageCode.Norwegian;
+            var calendar = app.GoTo<MyShiftsCalendarViewModel>("//MyShiftsCalendarPage");
+            app.Until(() => calendar.ListViewEvents.OfType<PlannedShiftEventViewModel>().Any());
+            void ShowsNorwegian()
+            {
+                var shift = calendar.ListViewEvents.OfType<PlannedShiftEventViewModel>().First();
+                Assert.Equal(("Vakt", shift.DisplayDate.ToString("ddd", new CultureInfo(LanguageCode.Norwegian))), (shift.EventTypeDescription, shift.StartWeekDayName));
+            }
+
+            ShowsNorwegian();
+
+            // The phone starts the program again in its own language.
+            new LocalizationProvider().SetLocale(phone);
+            AppLocalization.Culture = phone;
+            MauiProgram.CreateMauiApp().Services.GetRequiredService<IApplication>();
+            ShowsNorwegian();
+        }
+        finally
+        {
+            new LocalizationProvider().SetLocale(phone);
+            AppLocalization.Culture = null;
+        }
     }
 
     [Fact]

@@ -7,6 +7,7 @@ using Galbemex.Wfm.Mvvm.Interfaces;
 using LanreRix.Constants;
 using LanreRix.ExtensionMethods;
 using LanreRix.Resources;
+using LanreRix.Services.Localization;
 using LanreRix.Services.Settings;
 using LanreRix.Services.Settings.Models;
 using LanreRix.UI.BaseClasses.ComponentModel;
@@ -25,6 +26,7 @@ public sealed class UserSettingsViewModel : AppPageViewModel
 
     private readonly UserSettingsDomainModel _DomainModel;
     private readonly IDemoAccountService _DemoAccountService;
+    private readonly ILocalizationService _LocalizationService;
     private readonly IProperty<IReadOnlyList<AccountViewModel>> _Accounts;
     private readonly IProperty<bool> _IsPinCodeCreated;
     private readonly IProperty<bool> _IsFingerprintAvailable;
@@ -35,11 +37,12 @@ public sealed class UserSettingsViewModel : AppPageViewModel
     private readonly IProperty<string> _SelectedStartupPage;
     private readonly IProperty<bool> _AcceptedAnonymousLogging;
 
-    public UserSettingsViewModel(UserSettingsDomainModel domainModel, IDemoAccountService demoAccountService, IOwnerContext? ownerContext = null)
+    public UserSettingsViewModel(UserSettingsDomainModel domainModel, IDemoAccountService demoAccountService, ILocalizationService localizationService, IOwnerContext? ownerContext = null)
         : base(ownerContext)
     {
         _DomainModel = domainModel ?? throw new ArgumentNullException(nameof(domainModel));
         _DemoAccountService = demoAccountService ?? throw new ArgumentNullException(nameof(demoAccountService));
+        _LocalizationService = localizationService ?? throw new ArgumentNullException(nameof(localizationService));
 
         _Accounts = Property<IReadOnlyList<AccountViewModel>>(nameof(Accounts), Array.Empty<AccountViewModel>());
         _IsPinCodeCreated = Property(nameof(IsPinCodeCreated), false);
@@ -55,7 +58,11 @@ public sealed class UserSettingsViewModel : AppPageViewModel
         _SelectedStartupPage = Property(nameof(SelectedStartupPage), _DomainModel.GetSelectedStartupPage());
         _AcceptedAnonymousLogging = Property(nameof(AcceptedAnonymousLogging), _DomainModel.AcceptedAnonymousLogging);
 
-        WhenChanged(_SelectedCulture, () => _DomainModel.SelectedCulture = _SelectedCulture.Value);
+        WhenChanged(_SelectedCulture, () =>
+        {
+            _DomainModel.SelectedCulture = _SelectedCulture.Value;
+            _LocalizationService.ApplySelectedCulture();
+        });
         WhenChanged(_SelectedStartupPage, () => _DomainModel.SetSelectedStartupPage(_SelectedStartupPage.Value));
         WhenChanged(_AcceptedAnonymousLogging, () =>
         {
