@@ -7,6 +7,7 @@ using Galbemex.Wfm.Mvvm.Interfaces;
 using LanreRix.Constants;
 using LanreRix.ExtensionMethods;
 using LanreRix.Resources;
+using LanreRix.Services.Localization;
 using LanreRix.Services.Settings;
 using LanreRix.Services.Settings.Models;
 using LanreRix.UI.BaseClasses.ComponentModel;
@@ -25,31 +26,43 @@ public sealed class UserSettingsViewModel : AppPageViewModel
 
     private readonly UserSettingsDomainModel _DomainModel;
     private readonly IDemoAccountService _DemoAccountService;
+    private readonly ILocalizationService _LocalizationService;
     private readonly IProperty<IReadOnlyList<AccountViewModel>> _Accounts;
     private readonly IProperty<bool> _IsPinCodeCreated;
     private readonly IProperty<bool> _IsFingerprintAvailable;
     private readonly IProperty<bool> _IsFaceRecognitionAvailable;
     private readonly IProperty<BiometricOptions> _BiometricOption;
+    private readonly IReadableProperty<BiometricOptions[]> _AvailableBiometricOptions;
     private readonly IProperty<string> _SelectedCulture;
     private readonly IProperty<string> _SelectedStartupPage;
     private readonly IProperty<bool> _AcceptedAnonymousLogging;
 
-    public UserSettingsViewModel(UserSettingsDomainModel domainModel, IDemoAccountService demoAccountService, IOwnerContext? ownerContext = null)
+    public UserSettingsViewModel(UserSettingsDomainModel domainModel, IDemoAccountService demoAccountService, ILocalizationService localizationService, IOwnerContext? ownerContext = null)
         : base(ownerContext)
     {
         _DomainModel = domainModel ?? throw new ArgumentNullException(nameof(domainModel));
         _DemoAccountService = demoAccountService ?? throw new ArgumentNullException(nameof(demoAccountService));
+        _LocalizationService = localizationService ?? throw new ArgumentNullException(nameof(localizationService));
 
         _Accounts = Property<IReadOnlyList<AccountViewModel>>(nameof(Accounts), Array.Empty<AccountViewModel>());
         _IsPinCodeCreated = Property(nameof(IsPinCodeCreated), false);
         _IsFingerprintAvailable = Property(nameof(IsFingerprintAvailable), false);
         _IsFaceRecognitionAvailable = Property(nameof(IsFaceRecognitionAvailable), false);
         _BiometricOption = Property(nameof(BiometricOption), BiometricOptions.None);
+        _AvailableBiometricOptions = Computed(nameof(AvailableBiometricOptions), () => Enum.GetValues<BiometricOptions>()
+            .Where(option => option == BiometricOptions.Off
+                || option == BiometricOptions.Fingerprint && _IsFingerprintAvailable.Value
+                || option == BiometricOptions.FaceRecognition && _IsFaceRecognitionAvailable.Value)
+            .ToArray());
         _SelectedCulture = Property(nameof(SelectedCulture), _DomainModel.SelectedCulture);
         _SelectedStartupPage = Property(nameof(SelectedStartupPage), _DomainModel.GetSelectedStartupPage());
         _AcceptedAnonymousLogging = Property(nameof(AcceptedAnonymousLogging), _DomainModel.AcceptedAnonymousLogging);
 
-        WhenChanged(_SelectedCulture, () => _DomainModel.SelectedCulture = _SelectedCulture.Value);
+        WhenChanged(_SelectedCulture, () =>
+        {
+            _DomainModel.SelectedCulture = _SelectedCulture.Value;
+            _LocalizationService.ApplySelectedCulture();
+        });
         WhenChanged(_SelectedStartupPage, () => _DomainModel.SetSelectedStartupPage(_SelectedStartupPage.Value));
         WhenChanged(_AcceptedAnonymousLogging, () =>
         {
@@ -104,6 +117,9 @@ public sealed class UserSettingsViewModel : AppPageViewModel
     public bool IsFingerprintAvailable => _IsFingerprintAvailable.Value;
 
     public bool IsFaceRecognitionAvailable => _IsFaceRecognitionAvailable.Value;
+
+    // The biometric picker's options: off, and each method that the phone has and an employer allows.
+    public IReadOnlyList<BiometricOptions> AvailableBiometricOptions => _AvailableBiometricOptions.Value;
 
     // The biometric method that unlocks the app instead of the PIN code: chosen only once the phone has verified it.
     public BiometricOptions BiometricOption
