@@ -1,23 +1,23 @@
 using System.Collections.Concurrent;
+using System.Diagnostics.Tracing;
 
 namespace LanreRix.Host;
 
-// The phone's main thread: runs one step of the user and what it set going, until the app is idle again.
+// The phone's main thread: runs one step of the user and what it set going, until the app is idle again: nothing
+// queued or running, no request to the server in flight and no delay the app set still pending. A command that waits for the
+// user's answer (a page the user completes) is then left waiting; its rest runs in the step that answers it.
 sealed class MainLoop : SynchronizationContext
 {
-    static readonly TimeSpan Quiet = TimeSpan.FromMilliseconds(150);
+    // Longer than the app's own short timers (its view models' deferred updates, up to 250 ms), which no event reports.
+    static readonly TimeSpan Quiet = TimeSpan.FromMilliseconds(300);
     static readonly TimeSpan Limit = TimeSpan.FromSeconds(60);
 
     readonly BlockingCollection<(SendOrPostCallback Callback, object? State)> _Queue = new();
-    int _Operations;
+    readonly PendingWork _Pending = new();
 
     public override void Post(SendOrPostCallback d, object? state) => _Queue.Add((d, state));
 
     public override void Send(SendOrPostCallback d, object? state) => d(state);
-
-    public override void OperationStarted() => Interlocked.Increment(ref _Operations);
-
-    public override void OperationCompleted() => Interlocked.Decrement(ref _Operations);
 
     public void Run(Func<Task> step)
     {
@@ -25,7 +25,6 @@ sealed class MainLoop : SynchronizationContext
         SetSynchronizationContext(this);
         try
         {
-            var baseline = Volatile.Read(ref _Operations);
             var task = Invoke(step);
             var reported = false;
             var started = DateTime.UtcNow;
@@ -47,7 +46,7 @@ sealed class MainLoop : SynchronizationContext
                     Console.WriteLine($"error: {task.Exception!.GetBaseException().Message}");
                 }
 
-                if (task.IsCompleted && Volatile.Read(ref _Operations) <= baseline)
+                if (!_Pending.Any)
                 {
                     break;
                 }
@@ -69,6 +68,59 @@ sealed class MainLoop : SynchronizationContext
         {
             Console.WriteLine($"error: {exception.GetBaseException().Message}");
             return Task.CompletedTask;
+        }
+    }
+
+    // The app's work that goes on outside the queue: requests over HTTP from their start to their stop and delays
+    // (Task.Delay) from their start to their end, as the runtime's events report them, and work on the thread pool.
+    sealed class PendingWork : EventListener
+    {
+        const EventKeywords AsyncCausalityOperation = (EventKeywords)8;
+
+        readonly ConcurrentDictionary<int, bool> _Delays = new();
+        int _Requests;
+
+        public bool Any => Volatile.Read(ref _Requests) > 0 || !_Delays.IsEmpty || ThreadPool.PendingWorkItemCount > 0 || BusyThreads > 0;
+
+        static int BusyThreads
+        {
+            get
+            {
+                ThreadPool.GetMaxThreads(out var threads, out _);
+                ThreadPool.GetAvailableThreads(out var available, out _);
+                return threads - available;
+            }
+        }
+
+        protected override void OnEventSourceCreated(EventSource source)
+        {
+            if (source.Name == "System.Net.Http")
+            {
+                EnableEvents(source, EventLevel.Informational);
+            }
+            else if (source.Name == "System.Threading.Tasks.TplEventSource")
+            {
+                EnableEvents(source, EventLevel.Informational, AsyncCausalityOperation);
+            }
+        }
+
+        protected override void OnEventWritten(EventWrittenEventArgs e)
+        {
+            switch (e.EventName)
+            {
+                case "RequestStart":
+                    Interlocked.Increment(ref _Requests);
+                    break;
+                case "RequestStop":
+                    Interlocked.Decrement(ref _Requests);
+                    break;
+                case "TraceOperationBegin" when e.Payload![1] is "Task.Delay":
+                    _Delays[(int)e.Payload[0]!] = true;
+                    break;
+                case "TraceOperationEnd":
+                    _Delays.TryRemove((int)e.Payload![0]!, out _);
+                    break;
+            }
         }
     }
 }
