@@ -66,12 +66,20 @@ static class Screen
             : type == typeof(object) ? text
             : TypeDescriptor.GetConverter(type).CanConvertFrom(typeof(string))
                 ? TypeDescriptor.GetConverter(type).ConvertFromString(null, CultureInfo.InvariantCulture, text)
-                // A selection: the item the index picks from the page's list of such items, as a selection list sets it.
-                : Properties(context!).Select(p => Read(p, context!)).OfType<IEnumerable>().Select(l => l.Cast<object?>().ToList())
-                    .FirstOrDefault(l => int.Parse(text) < l.Count && type.IsInstanceOfType(l[int.Parse(text)]))?[int.Parse(text)]
-                    ?? throw new ArgumentException($"no item {text}");
+                : Pick(context!, name, type, int.Parse(text));
         property.SetValue(context, value);
         return Task.CompletedTask;
+    }
+
+    // A selection: the item the index picks from its own list (SelectedProject: Projects, SelectedShiftCategory:
+    // ShiftCategories), else from the page's list of such items, as a selection list sets it.
+    static object Pick(object context, string name, Type type, int index)
+    {
+        var lists = Properties(context).Select(p => (p.Name, Value: Read(p, context))).Where(p => p.Value is IEnumerable and not string)
+            .Select(p => (p.Name, Items: ((IEnumerable)p.Value!).Cast<object?>().ToList())).ToList();
+        var own = lists.Where(l => l.Name.StartsWith(name.Replace("Selected", string.Empty).TrimEnd('y'), StringComparison.Ordinal)).ToList();
+        return (own.Count > 0 ? own : lists).Select(l => l.Items).FirstOrDefault(l => index < l.Count && type.IsInstanceOfType(l[index]))?[index]
+            ?? throw new ArgumentException($"no item {index}");
     }
 
     // Runs a command of the page's BindingContext (an index picks the parameter from the list beside it), or the
