@@ -25,17 +25,43 @@ public static class MainThread
         }
     }
 
-    public static Task InvokeOnMainThreadAsync(Action action)
+    public static Task InvokeOnMainThreadAsync(Action action) => InvokeOnMainThreadAsync(() =>
     {
         action();
-        return Task.CompletedTask;
+        return Task.FromResult(true);
+    });
+
+    public static Task<T> InvokeOnMainThreadAsync<T>(Func<T> func) => InvokeOnMainThreadAsync(() => Task.FromResult(func()));
+
+    public static Task InvokeOnMainThreadAsync(Func<Task> funcTask) => InvokeOnMainThreadAsync(async () =>
+    {
+        await funcTask();
+        return true;
+    });
+
+    // Runs inline on a thread with a synchronization context (the main thread's loop, or a test's); from the thread
+    // pool, posted to the main thread's context and awaited there.
+    public static Task<T> InvokeOnMainThreadAsync<T>(Func<Task<T>> funcTask)
+    {
+        if (IsMainThread || SynchronizationContext.Current is not null)
+        {
+            return funcTask();
+        }
+
+        var completion = new TaskCompletionSource<T>();
+        Context!.Post(async _ =>
+        {
+            try
+            {
+                completion.SetResult(await funcTask());
+            }
+            catch (Exception exception)
+            {
+                completion.SetException(exception);
+            }
+        }, null);
+        return completion.Task;
     }
-
-    public static Task<T> InvokeOnMainThreadAsync<T>(Func<T> func) => Task.FromResult(func());
-
-    public static Task InvokeOnMainThreadAsync(Func<Task> funcTask) => funcTask();
-
-    public static Task<T> InvokeOnMainThreadAsync<T>(Func<Task<T>> funcTask) => funcTask();
 }
 
 public static class Launcher

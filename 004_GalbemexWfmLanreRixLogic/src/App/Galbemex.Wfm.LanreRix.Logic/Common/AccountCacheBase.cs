@@ -1,5 +1,5 @@
 using System;
-using System.Collections.Generic;
+using System.Collections.Concurrent;
 using Galbemex.Wfm.Gat.MessageBus;
 using Galbemex.Wfm.LanreRix.Logic.Messages;
 
@@ -18,7 +18,7 @@ namespace Galbemex.Wfm.LanreRix.Logic.Common
     /// </summary>
     public abstract class AccountCacheBase<TItem>
     {
-        private readonly Dictionary<string, TItem> _CacheByAccount = [];
+        private readonly ConcurrentDictionary<string, TItem> _CacheByAccount = new();
 
         protected AccountCacheBase(IBus bus)
         {
