@@ -2,12 +2,18 @@
 // services, its window, OnStart), then reads the user's steps from standard input:
 //   go ROUTE | back | show | set NAME VALUE | do NAME [INDEX|TEXT] | answer TEXT | sleep | resume | quit
 // It prints the app's alerts and what the app asked the phone to open; `show` prints the current page.
+// `--phone DIR` keeps the phone's preferences and secure storage in that folder, for the app's next start.
 using LanreRix;
 using LanreRix.Host;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.StandIn;
+
+if (args is ["--phone", var folder])
+{
+    Phone.Folder = folder;
+}
 
 var answers = new Queue<string>();
 Phone.Answer = dialog => answers.Count > 0 ? answers.Dequeue() : null;

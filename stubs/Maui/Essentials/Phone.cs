@@ -10,6 +10,10 @@ public static class Phone
 {
     static readonly List<string> _Opened = new();
 
+    // The folder where the phone keeps the app's preferences and secure storage between starts; set before the app
+    // starts. Null (as in tests) keeps them in memory only.
+    public static string? Folder { get; set; }
+
     // Gives the button pressed (or, for a prompt, the text typed); null or no hook = cancel.
     public static Func<PhoneDialog, string?>? Answer { get; set; }
 

@@ -1,4 +1,6 @@
 using LanreRix.UI.MainShell;
+using LanreRix.UI.Pages.Requests;
+using LanreRix.UI.Pages.UserSettings.ViewModels;
 using Microsoft.Maui.Controls;
 
 namespace LanreRix.Tests.Start;
@@ -20,5 +22,19 @@ public class StartTests
 
         Assert.IsType<AppShell>(app.Shell);
         Assert.Same(app.Shell, Shell.Current);
+    }
+
+    [Fact]
+    public void Starts_again_on_the_chosen_start_page()
+    {
+        using (var first = new TestApp())
+        {
+            var settings = first.GoTo<UserSettingsViewModel>("//UserSettingsPage");
+            first.Until(() => settings.StartupPages.Contains("RequestsPage"));
+            settings.SelectedStartupPage = "RequestsPage";
+        }
+
+        using var app = new TestApp(cleanPhone: false);
+        app.Until(() => app.Shell.CurrentPage is RequestsPage);
     }
 }

@@ -12,7 +12,8 @@ using Microsoft.Maui.Storage;
 namespace LanreRix.Tests.Start;
 
 /// <summary>
-/// The program started as the phone starts it, on a clean phone: empty preferences and secure storage, and the app's
+/// The program started as the phone starts it, on a clean phone (or, with <c>cleanPhone: false</c>, on the phone as the
+/// last start left its preferences and secure storage): empty preferences and secure storage, and the app's
 /// bus (<see cref="Bus.Default"/>, one a process) without the subscribers of earlier tests' apps. The test's thread is
 /// the phone's UI thread: the app and its view models live on it, and its queue is pumped while the test waits.
 /// In demo mode the app's demo employer is selected before the window starts, as when the phone starts again in demo.
@@ -25,10 +26,14 @@ internal sealed class TestApp : IDisposable
     private readonly SynchronizationContext? _Previous = SynchronizationContext.Current;
     private readonly MauiApp _App;
 
-    public TestApp(bool demo = true)
+    public TestApp(bool demo = true, bool cleanPhone = true)
     {
-        Preferences.Clear();
-        SecureStorage.RemoveAll();
+        if (cleanPhone)
+        {
+            Preferences.Clear();
+            SecureStorage.RemoveAll();
+        }
+
         _ClearSubscribers.Invoke(Bus.Default, null);
         SynchronizationContext.SetSynchronizationContext(_UiThread);
 
