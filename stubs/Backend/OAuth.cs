@@ -1,8 +1,10 @@
 // Stand-in for the web API's sign-in (OAuth 2 device-code flow), which can't be had here: a device code is
-// granted at once, tokens are opaque random strings kept in memory, and refresh tokens are not rotated
-// (the app never saves a new one). Every other /api call needs a known bearer token, else 401.
+// granted at once, tokens are opaque random strings signed by the server (so they stay valid when it starts again,
+// as a real server's do), and refresh tokens are not rotated (the app never saves a new one). Every other /api call
+// needs a bearer token the server signed, else 401.
 using System.Collections.Concurrent;
 using System.Security.Cryptography;
+using System.Text;
 using System.Text.Json.Nodes;
 
 namespace Backend;
@@ -10,9 +12,8 @@ namespace Backend;
 public sealed class OAuth
 {
     private static readonly string[] _AnonymousPaths = ["/api/v1/oauth2/", "/api/v1/clientaccess/", "/api/v1/ping"];
+    private static readonly byte[] _SigningKey = Encoding.UTF8.GetBytes("LanreRix stub server tokens");
     private readonly ConcurrentDictionary<string, bool> _DeviceCodes = new();
-    private readonly ConcurrentDictionary<string, bool> _RefreshTokens = new();
-    private readonly ConcurrentDictionary<string, bool> _AccessTokens = new();
 
     public bool IsAllowed(HttpRequest request)
     {
@@ -24,7 +25,7 @@ public sealed class OAuth
         }
 
         var header = request.Headers.Authorization.ToString();
-        return header.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase) && _AccessTokens.ContainsKey(header[7..].Trim());
+        return header.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase) && IsSigned(header[7..].Trim(), "access");
     }
 
     public void Map(WebApplication app)
@@ -55,7 +56,7 @@ public sealed class OAuth
             if (fields.GetValueOrDefault("grant_type") == "refresh_token")
             {
                 var refreshToken = fields.GetValueOrDefault("refresh_token") ?? string.Empty;
-                return _RefreshTokens.ContainsKey(refreshToken) ? Tokens(refreshToken) : BackendServer.Error(400, "invalid_token");
+                return IsSigned(refreshToken, "refresh") ? Tokens(refreshToken) : BackendServer.Error(400, "invalid_token");
             }
 
             var deviceCode = fields.GetValueOrDefault("device_code");
@@ -69,19 +70,15 @@ public sealed class OAuth
                 return BackendServer.Error(400, "invalid_grant");
             }
 
-            var newRefreshToken = NewToken();
-            _RefreshTokens[newRefreshToken] = true;
-            return Tokens(newRefreshToken);
+            return Tokens(NewToken("refresh"));
         });
     }
 
     private IResult Tokens(string refreshToken)
     {
-        var accessToken = NewToken();
-        _AccessTokens[accessToken] = true;
         return Json.Result(new JsonObject
         {
-            ["access_token"] = accessToken,
+            ["access_token"] = NewToken("access"),
             ["refresh_token"] = refreshToken,
             ["token_type"] = "Bearer",
             ["expires_in"] = 3600
@@ -89,6 +86,18 @@ public sealed class OAuth
     }
 
     private static string NewToken() => Convert.ToHexString(RandomNumberGenerator.GetBytes(24)).ToLowerInvariant();
+
+    /// <summary>A new token of the kind (access, refresh), with the server's signature.</summary>
+    private static string NewToken(string kind)
+    {
+        var token = NewToken();
+        return $"{token}.{Signature(kind, token)}";
+    }
+
+    private static bool IsSigned(string token, string kind) => token.Split('.') is [var value, var signature] && signature == Signature(kind, value);
+
+    private static string Signature(string kind, string token)
+        => Convert.ToHexString(HMACSHA256.HashData(_SigningKey, Encoding.UTF8.GetBytes($"{kind}:{token}"))).ToLowerInvariant();
 
     /// <summary>The request's fields, sent as a form or as a JSON object.</summary>
     private static async Task<Dictionary<string, string?>> ReadFields(HttpRequest request)

@@ -1,7 +1,9 @@
 using Galbemex.Wfm.Gat.MessageBus;
 using Galbemex.Wfm.LanreRix.Logic.Absence.Factories;
 using Galbemex.Wfm.LanreRix.Logic.Config;
+using Galbemex.Wfm.LanreRix.Logic.Services.BackgroundTask.Tasks;
 using Galbemex.Wfm.LanreRix.ServiceLayer;
+using Galbemex.Wfm.LanreRix.ServiceLayer.Logic.BackgroundTask;
 using Galbemex.Wfm.Mvvm.Debugging;
 using LanreRix.MessageBus.Handlers;
 using LanreRix.MessageBus.Handlers.Errors;
@@ -13,13 +15,17 @@ using LanreRix.Tests.Start;
 using LanreRix.UI.MainShell;
 using LanreRix.UI.MainShell.Factories;
 using LanreRix.UI.MainShell.ViewModels;
+using LanreRix.UI.Pages.BankList.ViewModels;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.StandIn;
 
 namespace LanreRix.Tests.ShellMenu;
 
-/// <summary>The shell's menu entries follow the features of the demo and of the server; a refused request reaches the user.</summary>
+/// <summary>
+/// The shell's menu entries follow the features of the demo and of the server; a refused request reaches the user, and
+/// so does a server that can't be reached, which is pinged until it answers.
+/// </summary>
 [Collection(AppCollection.Name)]
 public class ShellTests
 {
@@ -114,6 +120,30 @@ public class ShellTests
             var alert = Assert.Single(alerts);
             Assert.Equal("Fravær", alert.Title);
             Assert.Contains("not_found", alert.Message);
+        }
+
+        [Fact]
+        public void A_stopped_server_is_pinged_until_it_answers_then_the_page_loads()
+        {
+            using var app = StoppedServerApp(out var baseAddress);
+            var tasks = app.Services.GetRequiredService<IBackgroundTaskService>();
+            var banks = app.GoTo<BankListViewModel>("//BankListPage");
+            app.Until(() => tasks.HasExistingTask<PingPollTask>());
+            Assert.Empty(banks.Banks);
+
+            var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"), baseAddress);
+            app.Until(() => !tasks.HasExistingTask<PingPollTask>() && banks.Banks.Count > 0);
+            app.Run(() => server.DisposeAsync().AsTask());
+        }
+
+        private static TestApp StoppedServerApp(out string baseAddress)
+        {
+            var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+            var app = new TestApp(demo: false);
+            app.Connect(server);
+            baseAddress = global::Backend.BackendServer.BaseAddress(server);
+            app.Run(() => server.DisposeAsync().AsTask());
+            return app;
         }
 
         public sealed class BanksOffFixture : BackendFixture

@@ -1,10 +1,12 @@
 using Galbemex.Wfm.Gat.MessageBus;
 using Galbemex.Wfm.LanreRix.Data.Messages;
+using Galbemex.Wfm.LanreRix.Logic.Messages;
 using Galbemex.Wfm.LanreRix.Logic.Services.AccountStore;
 using Galbemex.Wfm.LanreRix.Logic.Services.BackgroundTask.Tasks;
 using Galbemex.Wfm.LanreRix.Logic.Services.Ping;
 using Galbemex.Wfm.LanreRix.ServiceLayer.Logic.BackgroundTask;
 using Galbemex.Wfm.LanreRix.ServiceLayer.Messages;
+using Microsoft.Maui.ApplicationModel;
 
 namespace LanreRix.MessageBus.Handlers;
 
@@ -35,10 +37,14 @@ public sealed class ServiceReachabilityMessageHandler : IMessageHandler, ISubscr
 
     public void Notify(ServiceUnreachableMessage message)
     {
-        if (!_BackgroundTaskService.HasExistingTask<PingPollTask>())
+        // A failed request reports from any thread; the poll, and the pages' refresh it ends with, run on the main thread.
+        MainThread.BeginInvokeOnMainThread(() =>
         {
-            _BackgroundTaskService.RegisterTask(new PingPollTask(PingAsync));
-        }
+            if (!_BackgroundTaskService.HasExistingTask<PingPollTask>())
+            {
+                _BackgroundTaskService.RegisterTask(new PingPollTask(PingAsync));
+            }
+        });
     }
 
     private async void PingAsync()
@@ -47,6 +53,8 @@ public sealed class ServiceReachabilityMessageHandler : IMessageHandler, ISubscr
         if (baseUrl == null || await _PingService.PingWebApiAsync(baseUrl))
         {
             _BackgroundTaskService.UnregisterTask<PingPollTask>();
+            // What was cached while the service could not be reached is fetched again by the pages' refresh.
+            _Bus.Publish(new DataOutOfSyncMessage());
             _Bus.Publish(new ServiceReachableMessage());
         }
     }

@@ -84,6 +84,11 @@ public abstract class HttpClientBase
             // HttpClient cancels a request itself when its Timeout elapses.
             return new Result<HttpResponseMessage>(new RestRequestTimeoutException(resourceUrl, exception));
         }
+        catch (HttpRequestException exception) when (exception.HttpRequestError is HttpRequestError.ConnectionError or HttpRequestError.NameResolutionError)
+        {
+            // A server that can't be reached at all (refused, host unreachable or unknown) gives no answer either.
+            return new Result<HttpResponseMessage>(new RestRequestTimeoutException(resourceUrl, exception));
+        }
         catch (Exception exception)
         {
             return new Result<HttpResponseMessage>(new RestRequestException(resourceUrl, exception));

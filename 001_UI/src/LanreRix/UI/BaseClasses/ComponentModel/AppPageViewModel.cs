@@ -25,7 +25,8 @@ public abstract class AppPageViewModel : AppViewModelBase
         FeatureSettingsUpdated,
         AbsenceRequestUpdated,
         ApprovalUpdated,
-        FlexTimeUpdated
+        FlexTimeUpdated,
+        ServiceReachable
     }
 
     private readonly IProperty<bool> _IsWorking;
@@ -45,6 +46,7 @@ public abstract class AppPageViewModel : AppViewModelBase
         Disposables.Register(Bus.Default.Subscribe<AbsenceRequestDeletedMessage>(_ => OnDataRefreshRequest(RefreshRequestReason.AbsenceRequestUpdated)));
         Disposables.Register(Bus.Default.Subscribe<FlexBalanceUpdatedMessage>(_ => OnDataRefreshRequest(RefreshRequestReason.FlexTimeUpdated)));
         Disposables.Register(Bus.Default.Subscribe<FlexClockStatusUpdatedMessage>(_ => OnDataRefreshRequest(RefreshRequestReason.FlexTimeUpdated)));
+        Disposables.Register(Bus.Default.Subscribe<ServiceReachableMessage>(_ => OnDataRefreshRequest(RefreshRequestReason.ServiceReachable)));
     }
 
     public bool IsWorking => _IsWorking.Value;
