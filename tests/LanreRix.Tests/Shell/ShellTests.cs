@@ -16,6 +16,7 @@ using LanreRix.UI.MainShell;
 using LanreRix.UI.MainShell.Factories;
 using LanreRix.UI.MainShell.ViewModels;
 using LanreRix.UI.Pages.BankList.ViewModels;
+using LanreRix.UI.Pages.Colleagues.ViewModels;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.StandIn;
@@ -120,6 +121,28 @@ public class ShellTests
             var alert = Assert.Single(alerts);
             Assert.Equal("Fravær", alert.Title);
             Assert.Contains("not_found", alert.Message);
+        }
+
+        [Fact]
+        public void A_stopped_server_shows_one_connection_alert_for_the_pages_that_fail()
+        {
+            var alerts = new List<PhoneDialog>();
+            Phone.DialogShown += alerts.Add;
+            try
+            {
+                using var app = StoppedServerApp(out _);
+                app.GoTo<BankListViewModel>("//BankListPage");
+                app.GoTo<ColleaguesViewModel>("//PhoneListPage");
+                app.Until(() => alerts.Count > 0);
+                app.Run(() => Task.Delay(500));
+            }
+            finally
+            {
+                Phone.DialogShown -= alerts.Add;
+            }
+
+            var alert = Assert.Single(alerts);
+            Assert.Equal(("Connection problem", "OK"), (alert.Title, alert.Cancel));
         }
 
         [Fact]

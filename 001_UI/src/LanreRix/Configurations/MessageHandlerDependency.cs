@@ -12,5 +12,6 @@ public static class MessageHandlerDependency
     {
         container.AddSingleton<IMessageHandler, ValidationErrorMessageHandler>();
         container.AddSingleton<IMessageHandler, ServiceReachabilityMessageHandler>();
+        container.AddSingleton<IMessageHandler, ConnectionAlertMessageHandler>();
     }
 }

@@ -1365,5 +1365,59 @@ namespace LanreRix.Resources {
                 return ResourceManager.GetString("UserSettings_LogOut", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Connection problem.
+        /// </summary>
+        public static string Alert_Connection {
+            get {
+                return ResourceManager.GetString("Alert_Connection", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The server could not handle the request. Please try again la.
+        /// </summary>
+        public static string Alert_ConnectionCommunicationErrorMessage {
+            get {
+                return ResourceManager.GetString("Alert_ConnectionCommunicationErrorMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The server can't be reached. The page loads again as soon as.
+        /// </summary>
+        public static string Alert_ConnectionServiceUnreachableMessage {
+            get {
+                return ResourceManager.GetString("Alert_ConnectionServiceUnreachableMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The server no longer accepts this phone. Please connect the .
+        /// </summary>
+        public static string Alert_ConnectionUnauthorizedAccessMessage {
+            get {
+                return ResourceManager.GetString("Alert_ConnectionUnauthorizedAccessMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to You have no access to your employer's data. Please contact y.
+        /// </summary>
+        public static string Alert_ConnectionForbiddenAccessMessage {
+            get {
+                return ResourceManager.GetString("Alert_ConnectionForbiddenAccessMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The app could not sign in to the server. Please try again la.
+        /// </summary>
+        public static string Alert_ConnectionNewAccessTokenNotAcquiredMessage {
+            get {
+                return ResourceManager.GetString("Alert_ConnectionNewAccessTokenNotAcquiredMessage", resourceCulture);
+            }
+        }
     }
 }
