@@ -34,9 +34,9 @@ public sealed class AccountDemoService : IDemoAccountService
     public async Task SelectDemoAccountAsync()
     {
         var demoAccount = FindDemoAccount()?.Guid ?? _AccountService.CreateAccount(DemoCompanyName, DemoAddress, DemoAddress, DemoAddress);
+        _AppStates.CurrentState = AppState.Demo;
         await _AccountService.ChangeSelectedAccountAsync(demoAccount!);
         Preferences.Set(DemoAccountSelectedKey, true);
-        _AppStates.CurrentState = AppState.Demo;
         _Bus.Publish(new DataOutOfSyncMessage());
     }
 
