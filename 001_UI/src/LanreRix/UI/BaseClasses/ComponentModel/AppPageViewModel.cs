@@ -27,7 +27,8 @@ public abstract class AppPageViewModel : AppViewModelBase
         FeatureSettingsUpdated,
         AbsenceRequestUpdated,
         ApprovalUpdated,
-        FlexTimeUpdated
+        FlexTimeUpdated,
+        ServiceReachable
     }
 
     private readonly IProperty<bool> _IsWorking;
@@ -47,6 +48,7 @@ public abstract class AppPageViewModel : AppViewModelBase
         Disposables.Register(Bus.Default.Subscribe<AbsenceRequestDeletedMessage>(_ => OnDataRefreshRequest(RefreshRequestReason.AbsenceRequestUpdated)));
         Disposables.Register(Bus.Default.Subscribe<FlexBalanceUpdatedMessage>(_ => OnDataRefreshRequest(RefreshRequestReason.FlexTimeUpdated)));
         Disposables.Register(Bus.Default.Subscribe<FlexClockStatusUpdatedMessage>(_ => OnDataRefreshRequest(RefreshRequestReason.FlexTimeUpdated)));
+        Disposables.Register(Bus.Default.Subscribe<ServiceReachableMessage>(_ => OnDataRefreshRequest(RefreshRequestReason.ServiceReachable)));
     }
 
     public bool IsWorking => _IsWorking.Value;
