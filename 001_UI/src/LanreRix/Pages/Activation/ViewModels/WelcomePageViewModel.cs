@@ -10,6 +10,7 @@ using LanreRix.UI.Mvvm;
 using Microsoft.Extensions.DependencyInjection;
 using Galbemex.Wfm.Gat.MessageBus;
 using Galbemex.Wfm.LanreRix.Logic.Messages;
+using Galbemex.Wfm.LanreRix.Logic.Services.AccountStore;
 using Galbemex.Wfm.LanreRix.ServiceLayer;
 using Galbemex.Wfm.LanreRix.ServiceLayer.Logic.Api;
 
@@ -31,7 +32,7 @@ public sealed class WelcomePageViewModel : AppObservablePage
         _AppStates = appStates ?? throw new ArgumentNullException(nameof(appStates));
         _NavigationFlowService = navigationFlowService ?? throw new ArgumentNullException(nameof(navigationFlowService));
         _ApiResourceService = apiResourceService ?? throw new ArgumentNullException(nameof(apiResourceService));
-        GoToMainPageCommand = new AsyncRelayCommand(GoToMainPageCommandActivation);
+        GoToMainPageCommand = new AsyncRelayCommand(GoToMainPageCommandActivation, () => IsAccountSelected);
         GoToActivationWizardCommand = new AsyncRelayCommand(GoToActivationWizardCommandAction);
         ClearSettingsCommand = new RelayCommand(appSettings.ClearAllSettings);
         GoToDemoModeCommand = new AsyncRelayCommand(GoToDemoModeCommandAction);
@@ -73,6 +74,9 @@ public sealed class WelcomePageViewModel : AppObservablePage
             }
         }
     }
+
+    // Entering the app is offered only with a selected account: its pages read that account's data.
+    public bool IsAccountSelected => _ServiceProvider.GetRequiredService<IAccountService>().GetSelectedAccount() != null;
 
     public ICommand GoToMainPageCommand { get; }
     public ICommand GoToActivationWizardCommand { get; }

@@ -40,7 +40,14 @@ public abstract class AppPageViewModel : AppViewModelBase
         _IsWorking = Property(nameof(IsWorking), false);
 
         Disposables.RegisterPossibleDisposable(Bus.Default.AutoSubscribe(this));
-        Disposables.Register(Bus.Default.Subscribe<SelectedAccountChangedMessage>(_ => OnDataRefreshRequest(RefreshRequestReason.AccountChanged)));
+        // Without a selected account (the last one logged out) there is no data to refresh: the app goes to the welcome page.
+        Disposables.Register(Bus.Default.Subscribe<SelectedAccountChangedMessage>(message =>
+        {
+            if (message.AccountGuid != null)
+            {
+                OnDataRefreshRequest(RefreshRequestReason.AccountChanged);
+            }
+        }));
         Disposables.Register(Bus.Default.Subscribe<ApplicationResumedMessage>(_ => OnDataRefreshRequest(RefreshRequestReason.AppResumed)));
         Disposables.Register(Bus.Default.Subscribe<FeatureSettingsUpdatedMessage>(_ => OnDataRefreshRequest(RefreshRequestReason.FeatureSettingsUpdated)));
         Disposables.Register(Bus.Default.Subscribe<AbsenceRequestCreatedMessage>(_ => OnDataRefreshRequest(RefreshRequestReason.AbsenceRequestUpdated)));
