@@ -12,6 +12,7 @@ using LanreRix.Services.Providers;
 using LanreRix.Services.Settings;
 using LanreRix.Tests.Start;
 using LanreRix.UI.Pages.Calendar.ViewModels;
+using LanreRix.UI.Pages.Activation;
 using LanreRix.UI.Pages.Common.Models;
 using LanreRix.UI.Pages.Licenses.ViewModels;
 using LanreRix.UI.Pages.PinCode;
@@ -85,10 +86,7 @@ public class SettingsTests
     [Fact]
     public async Task Back_leaves_a_required_PIN_code_open_at_activation_and_at_start()
     {
-        var seed = Path.Combine(Path.GetTempPath(), $"seed-{Guid.NewGuid():N}.json");
-        File.WriteAllText(seed, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")).Replace("\"requirePinCode\": false", "\"requirePinCode\": true"));
-        await using var server = global::Backend.BackendServer.Start(seed);
-        File.Delete(seed);
+        await using var server = TestApp.StartServer("\"requirePinCode\": false", "\"requirePinCode\": true");
         using var app = new TestApp(demo: false);
         app.Connect(server);
         app.Until(() => app.Shell.CurrentPage is PinCodeCreationPage);
@@ -149,13 +147,51 @@ public class SettingsTests
         {
             settings.Accounts.Single(a => a.CustomName == employer).ShowMenuCommand.Execute();
             app.Until(() => settings.Accounts.Count == count - 1);
+            Assert.DoesNotContain(app.Services.GetRequiredService<IAccountService>().AvailableAccounts, a => a.CompanyName == employer);
+
+            // The last one: the welcome page, and the app's queued work runs without a data refresh for no account.
+            settings.Accounts.Single().ShowMenuCommand.Execute();
+            app.Until(() => app.Shell.CurrentPage is WelcomePage);
+            app.Run(() => Task.Delay(100));
+        }
+        finally
+        {
+            Phone.Answer = null;
+        }
+    }
+
+    [Fact]
+    public async Task Switches_between_the_demo_and_an_activated_employer_and_logs_out_of_the_latter()
+    {
+        await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+        using var app = new TestApp();
+        var demo = app.Services.GetRequiredService<IDemoAccountService>();
+        var appStates = app.Services.GetRequiredService<IAppStates>();
+        app.Connect(server);
+        Assert.False(demo.IsDemoAccountSelected);
+        var settings = OpenSettings(app);
+
+        settings.Accounts.Single(a => a.IsDemo).SelectAccountAsActiveAccountCommand.Execute();
+        app.Until(() => settings.Accounts.Single(a => a.IsSelected).IsDemo);
+        Assert.Equal((AppState.Demo, true), (appStates.CurrentState, demo.IsDemoAccountSelected));
+        settings.Accounts.Single(a => !a.IsDemo).SelectAccountAsActiveAccountCommand.Execute();
+        app.Until(() => !settings.Accounts.Single(a => a.IsSelected).IsDemo);
+        Assert.NotEqual(AppState.Demo, appStates.CurrentState);
+        Assert.False(demo.IsDemoAccountSelected);
+
+        Phone.Answer = dialog => dialog.Destruction;
+        try
+        {
+            settings.Accounts.Single(a => !a.IsDemo).ShowMenuCommand.Execute();
+            app.Until(() => settings.Accounts.Count == 1);
         }
         finally
         {
             Phone.Answer = null;
         }
 
-        Assert.DoesNotContain(app.Services.GetRequiredService<IAccountService>().AvailableAccounts, a => a.CompanyName == employer);
+        Assert.True(settings.Accounts.Single().IsDemo);
+        Assert.Equal(AppState.Demo, appStates.CurrentState);
     }
 
     [Fact]

@@ -75,6 +75,21 @@ internal sealed class TestApp : IDisposable
         Until(() => Shell.CurrentPage!.BindingContext is not ManualConnectionViewModel);
     }
 
+    /// <summary>The stub server started on its seed with one setting of it replaced.</summary>
+    public static Microsoft.AspNetCore.Builder.WebApplication StartServer(string setting, string replacement)
+    {
+        var seed = Path.Combine(Path.GetTempPath(), $"seed-{Guid.NewGuid():N}.json");
+        File.WriteAllText(seed, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")).Replace(setting, replacement));
+        try
+        {
+            return global::Backend.BackendServer.Start(seed);
+        }
+        finally
+        {
+            File.Delete(seed);
+        }
+    }
+
     /// <summary>The phone starts the app again (its OnStart) with what it has stored.</summary>
     public void Restart() => typeof(Application).GetMethod("OnStart", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(Services.GetRequiredService<IApplication>(), null);
 

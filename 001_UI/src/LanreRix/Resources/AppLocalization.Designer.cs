@@ -1403,6 +1403,15 @@ namespace LanreRix.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Add employer.
+        /// </summary>
+        public static string UserSettings_AddEmployer {
+            get {
+                return ResourceManager.GetString("UserSettings_AddEmployer", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Create PIN code.
         /// </summary>
         public static string UserSettings_CreatePinCode {

@@ -27,31 +27,40 @@ public sealed class AccountDemoService : IDemoAccountService
         _AccountService = accountService ?? throw new ArgumentNullException(nameof(accountService));
         _AppStates = appStates ?? throw new ArgumentNullException(nameof(appStates));
         _Bus = bus ?? throw new ArgumentNullException(nameof(bus));
+        // The demo state follows the selected account before the pages load its data: the demo employer selected (also
+        // when another one is logged out) puts the app in it; another employer selected or activated, or none, leaves it.
+        _Bus.Subscribe<SelectedAccountChangedMessage>(registration => registration.WithPriority(1).AsAction(OnSelectedAccountChanged));
     }
 
     public bool IsDemoAccountSelected => Preferences.Get(DemoAccountSelectedKey, false);
 
+    public IAppAccount? DemoAccount =>
+        _AccountService.AvailableAccounts.FirstOrDefault(account => account.CompanyName == DemoCompanyName && account.OnPremiseUrl == DemoAddress);
+
     public async Task SelectDemoAccountAsync()
     {
-        var demoAccount = FindDemoAccount()?.Guid ?? _AccountService.CreateAccount(DemoCompanyName, DemoAddress, DemoAddress, DemoAddress);
-        _AppStates.CurrentState = AppState.Demo;
+        var demoAccount = DemoAccount?.Guid ?? _AccountService.CreateAccount(DemoCompanyName, DemoAddress, DemoAddress, DemoAddress);
         await _AccountService.ChangeSelectedAccountAsync(demoAccount!);
-        Preferences.Set(DemoAccountSelectedKey, true);
         _Bus.Publish(new DataOutOfSyncMessage());
     }
 
     public async Task RemoveDemoAccountAsync()
     {
-        if (FindDemoAccount() is { } demoAccount)
+        if (DemoAccount is { } demoAccount)
         {
             await _AccountService.LogoutAccountAsync(demoAccount.Guid);
         }
 
-        Preferences.Remove(DemoAccountSelectedKey);
-        _AppStates.CurrentState = AppState.Registration;
         _Bus.Publish(new DataOutOfSyncMessage());
     }
 
-    private IAppAccount? FindDemoAccount() =>
-        _AccountService.AvailableAccounts.FirstOrDefault(account => account.CompanyName == DemoCompanyName && account.OnPremiseUrl == DemoAddress);
+    private void OnSelectedAccountChanged(SelectedAccountChangedMessage message)
+    {
+        var isDemo = message.AccountGuid != null && message.AccountGuid == DemoAccount?.Guid;
+        if (isDemo || IsDemoAccountSelected)
+        {
+            Preferences.Set(DemoAccountSelectedKey, isDemo);
+            _AppStates.CurrentState = isDemo ? AppState.Demo : message.AccountGuid == null ? AppState.Registration : AppState.Activated;
+        }
+    }
 }

@@ -1,3 +1,5 @@
+using Galbemex.Wfm.LanreRix.Logic.Services.AccountStore.Entities;
+
 namespace LanreRix.Services.Settings;
 
 /// <summary>
@@ -7,6 +9,8 @@ namespace LanreRix.Services.Settings;
 public interface IDemoAccountService
 {
     bool IsDemoAccountSelected { get; }
+
+    IAppAccount? DemoAccount { get; }
 
     Task SelectDemoAccountAsync();
 

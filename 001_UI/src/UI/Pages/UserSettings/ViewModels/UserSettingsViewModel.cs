@@ -11,13 +11,14 @@ using LanreRix.Services.Localization;
 using LanreRix.Services.Settings;
 using LanreRix.Services.Settings.Models;
 using LanreRix.UI.BaseClasses.ComponentModel;
+using LanreRix.UI.Pages.Activation;
 using LanreRix.UI.Pages.Licenses;
 using LanreRix.UI.Pages.UserSettings.DomainModels;
 
 namespace LanreRix.UI.Pages.UserSettings.ViewModels;
 
 /// <summary>
-///     The settings: the employers (switch to another, log out of one), the PIN code and biometric unlocking, the
+///     The settings: the employers (switch to another, log out of one, add one), the PIN code and biometric unlocking, the
 ///     language, the start page, anonymous logging, the app's version and the third-party licences.
 /// </summary>
 public sealed class UserSettingsViewModel : AppPageViewModel
@@ -82,6 +83,8 @@ public sealed class UserSettingsViewModel : AppPageViewModel
             await _DomainModel.RemovePinCodeAsync(true);
             await LoadPinCodeSettingsAsync();
         }));
+        // Another employer is activated as from the welcome page, from the activation methods.
+        AddAccountCommand = Command(nameof(AddAccountCommand), async () => await Shell.Current.GoToAsync<DeviceRegistrationPage>());
         ShowLicensesCommand = Command(nameof(ShowLicensesCommand), async () => await Shell.Current.GoToAsync<LicensePage>());
     }
 
@@ -134,6 +137,8 @@ public sealed class UserSettingsViewModel : AppPageViewModel
 
     public ICommand RemovePinCodeCommand { get; }
 
+    public ICommand AddAccountCommand { get; }
+
     public ICommand ShowLicensesCommand { get; }
 
     public override async void OnPageAppearing()
@@ -153,9 +158,9 @@ public sealed class UserSettingsViewModel : AppPageViewModel
     private void LoadAccounts()
     {
         var selectedGuid = _DomainModel.GetSelectedAccount()?.Guid;
-        var isDemo = _DemoAccountService.IsDemoAccountSelected;
+        var demoGuid = _DemoAccountService.DemoAccount?.Guid;
         _Accounts.Value = _DomainModel.AvailableAccounts
-            .Select(account => new AccountViewModel(account, account.Guid == selectedGuid, isDemo && account.Guid == selectedGuid,
+            .Select(account => new AccountViewModel(account, account.Guid == selectedGuid, account.Guid == demoGuid,
                 SelectAccountAsActiveAccountAsync, ShowMenuAsync, OwnerContext))
             .ToList();
     }
@@ -197,13 +202,14 @@ public sealed class UserSettingsViewModel : AppPageViewModel
         await ProgressScopeAsync(async () =>
         {
             // The employer's web API decides whether this version of the app may use it; unreachable, it is not asked.
-            if (await _DomainModel.IsAccountApAvailableAsync(account.Guid) && !await _DomainModel.CheckClientAccessAsync(account.Account.OnPremiseUrl))
+            // The demo employer has none: it is selected with the app's demo state.
+            if (!account.IsDemo && await _DomainModel.IsAccountApAvailableAsync(account.Guid) && !await _DomainModel.CheckClientAccessAsync(account.Account.OnPremiseUrl))
             {
                 await _DomainModel.DisplayNoAccessAlert(account.CustomName);
                 return;
             }
 
-            await _DomainModel.ChangeSelectedAccountAsync(account.Guid);
+            await (account.IsDemo ? _DemoAccountService.SelectDemoAccountAsync() : _DomainModel.ChangeSelectedAccountAsync(account.Guid));
             LoadAccounts();
             await _DomainModel.GoToMainContentPageAsync();
         });
