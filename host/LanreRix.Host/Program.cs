@@ -2,7 +2,8 @@
 // services, its window, OnStart), then reads the user's steps from standard input:
 //   go ROUTE | back | show | set NAME VALUE | do NAME [INDEX|TEXT] | answer TEXT | sleep | resume | quit
 // It prints the app's alerts and what the app asked the phone to open; `show` prints the current page.
-// `--phone DIR` keeps the phone's preferences and secure storage in that folder, for the app's next start.
+// `--phone DIR` keeps the phone's preferences and secure storage in that folder, for the app's next start;
+// `--answer TEXT` (repeated) answers the alerts of the app's start, in turn.
 using LanreRix;
 using LanreRix.Host;
 using Microsoft.Extensions.DependencyInjection;
@@ -10,12 +11,18 @@ using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.StandIn;
 
-if (args is ["--phone", var folder])
-{
-    Phone.Folder = folder;
-}
-
 var answers = new Queue<string>();
+for (var i = 0; i + 1 < args.Length; i += 2)
+{
+    if (args[i] == "--phone")
+    {
+        Phone.Folder = args[i + 1];
+    }
+    else if (args[i] == "--answer")
+    {
+        answers.Enqueue(args[i + 1]);
+    }
+}
 Phone.Answer = dialog => answers.Count > 0 ? answers.Dequeue() : null;
 Phone.DialogShown += dialog => Console.WriteLine(
     $"alert: {dialog.Title}{(dialog.Message is null ? string.Empty : " - " + dialog.Message)} [{string.Join(" | ", dialog.Buttons.Append(dialog.Destruction).Append(dialog.Cancel).OfType<string>())}]");

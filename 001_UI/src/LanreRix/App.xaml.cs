@@ -1,6 +1,7 @@
 using System;
 using LanreRix.Configurations;
 using LanreRix.ExtensionMethods;
+using LanreRix.Services.ClientAccess;
 using LanreRix.Services.Localization;
 using LanreRix.Services.Navigation;
 using LanreRix.Services.Settings;
@@ -53,14 +54,14 @@ public partial class App : Application
         var hasAccount = accountService.GetSelectedAccount() != null;
         appStates.CurrentState = isDemo ? AppState.Demo : hasAccount ? AppState.Startup : AppState.Registration;
 
-        if (!isDemo && !hasAccount)
+        if (!isDemo && (!hasAccount || !await HasClientAccessAsync(accountService)))
         {
-            await GoToRouteIfRegisteredAsync(WelcomePageRoute);
+            await Shell.Current!.GoToAsync(WelcomePageRoute);
         }
         else if (!isDemo && _ServiceProvider.GetService<IPinCodeSettings>()?.GetPinCodeIsCreated() == true)
         {
             appStates.CurrentState = AppState.Unauthorized;
-            await GoToRouteIfRegisteredAsync(PinCodeVerificationPageRoute);
+            await Shell.Current!.GoToAsync(PinCodeVerificationPageRoute);
         }
         else
         {
@@ -68,16 +69,32 @@ public partial class App : Application
         }
     }
 
-    // Pages of later work: until the page is registered for its route, the app stays on the shell.
-    private static async Task GoToRouteIfRegisteredAsync(string route)
+    // The selected employer's server decides whether this version of the app may use it; when it refuses, the first
+    // other employer with access is offered (the demo employer has no server), else the user is told that none has.
+    private async Task<bool> HasClientAccessAsync(IAccountService accountService)
     {
-        try
+        var clientAccessService = _ServiceProvider.GetRequiredService<IClientAccessService>();
+        var selectedAccount = accountService.GetSelectedAccount()!;
+        if (await clientAccessService.CheckClientAccessAsync(selectedAccount.OnPremiseUrl))
         {
-            await Shell.Current!.GoToAsync(route);
+            return true;
         }
-        catch (ArgumentException)
+
+        var demoGuid = _ServiceProvider.GetRequiredService<IDemoAccountService>().DemoAccount?.Guid;
+        var accountWithAccess = await clientAccessService.GetFirstAccountWithAccess(accountService.AvailableAccounts.Where(account => account.Guid != demoGuid).ToList(), selectedAccount);
+        if (accountWithAccess == null)
         {
+            await clientAccessService.DisplayNoAvailableAccountsAlert();
+            return false;
         }
+
+        if (!await clientAccessService.DisplayTrySecondaryAccessAlert())
+        {
+            return false;
+        }
+
+        await accountService.ChangeSelectedAccountAsync(accountWithAccess.Guid);
+        return true;
     }
 
     protected override void OnSleep()

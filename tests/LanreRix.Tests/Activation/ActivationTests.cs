@@ -134,11 +134,7 @@ public class ActivationTests
     [Fact]
     public async Task The_scanned_QR_code_activates_against_the_server_and_the_logging_consent_is_asked()
     {
-        var seed = Path.Combine(Path.GetTempPath(), $"seed-{Guid.NewGuid():N}.json");
-        File.WriteAllText(seed, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json"))
-            .Replace("\"allowUsageAndErrorReportingToThirdParty\": false", "\"allowUsageAndErrorReportingToThirdParty\": true"));
-        await using var server = global::Backend.BackendServer.Start(seed);
-        File.Delete(seed);
+        await using var server = TestApp.StartServer("\"allowUsageAndErrorReportingToThirdParty\": false", "\"allowUsageAndErrorReportingToThirdParty\": true");
         using var app = new TestApp(demo: false);
         var qrCode = app.GoTo<QrCodeActivationViewModel>("QrCodeActivationPage");
 

@@ -1,7 +1,12 @@
+using Galbemex.Wfm.LanreRix.Logic.Services.AccountStore;
+using LanreRix.Resources;
 using LanreRix.UI.MainShell;
+using LanreRix.UI.Pages.Activation;
 using LanreRix.UI.Pages.Requests;
 using LanreRix.UI.Pages.UserSettings.ViewModels;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Controls;
+using Microsoft.Maui.StandIn;
 
 namespace LanreRix.Tests.Start;
 
@@ -36,5 +41,38 @@ public class StartTests
 
         using var app = new TestApp(cleanPhone: false);
         app.Until(() => app.Shell.CurrentPage is RequestsPage);
+    }
+
+    [Fact]
+    public async Task A_start_refused_for_the_app_version_offers_the_other_employer()
+    {
+        await using var outdated = TestApp.StartServer("\"minimumAppVersion\": \"1.0.0\"", "\"minimumAppVersion\": \"9.0\"");
+        await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+        string other;
+        using (var first = new TestApp(demo: false))
+        {
+            first.Connect(server);
+            var accounts = first.Services.GetRequiredService<IAccountService>();
+            other = accounts.GetSelectedAccount()!.Guid;
+            first.Run(() => accounts.ChangeSelectedAccountAsync(accounts.CreateAccount("Outdated", global::Backend.BackendServer.BaseAddress(outdated), "token", "refresh")!));
+        }
+
+        var alerts = new List<string?>();
+        Phone.Answer = dialog =>
+        {
+            alerts.Add(dialog.Message);
+            return AppLocalization.Term_Yes;
+        };
+        try
+        {
+            using var app = new TestApp(demo: false, cleanPhone: false);
+            app.Until(() => app.Services.GetRequiredService<IAccountService>().GetSelectedAccount()!.Guid == other && app.Shell.CurrentPage is not WelcomePage);
+        }
+        finally
+        {
+            Phone.Answer = null;
+        }
+
+        Assert.Contains(AppLocalization.Alert_OutdatedVersionMultipleMessage, alerts);
     }
 }
