@@ -1,7 +1,7 @@
 // Stand-in for the app's web API server (not to be had here): the versioned resources, api/{v}/{resource}/...,
 // as the app's data services call them (analysis/rest_api.md). A version is served where the seed's about lists
-// it; version 1.x of calendar, callouts, banks and available shifts names the key "id"/"shiftId". Reads filter the
-// store by their query; writes change it, and the calendar shows the self-service requests as events.
+// it. Reads filter the store by their query; writes change it, and the calendar shows the self-service requests
+// as events.
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 
@@ -19,7 +19,7 @@ public static class ApiRoutes
 
     public static void Map(WebApplication app, Store store)
     {
-        RouteGroupBuilder Resource(string name, string keyName = "key", string v1KeyName = "key") =>
+        RouteGroupBuilder Resource(string name) =>
             app.MapGroup("api/{v}/" + name).AddEndpointFilter(async (context, next) =>
             {
                 var match = Regex.Match((string?)context.HttpContext.GetRouteValue("v") ?? "", @"^v(\d+)(\.\d+)?$");
@@ -32,17 +32,11 @@ public static class ApiRoutes
                 await store.Gate.WaitAsync();
                 try
                 {
-                    var result = await next(context);
-                    if (result is JsonNode node && version.StartsWith("1.") && keyName != v1KeyName)
-                    {
-                        Json.Rename(node, keyName, v1KeyName);
-                    }
-
-                    return result switch
+                    return await next(context) switch
                     {
                         null => BackendServer.Error(404, "not_found"),
                         JsonNode json => Json.Result(json),
-                        _ => result
+                        var result => result
                     };
                 }
                 catch (BadHttpRequestException exception)
@@ -63,23 +57,26 @@ public static class ApiRoutes
         JsonArray ForDepartment(string list, HttpRequest request) => store.Items(list).Match(request, "departmentCode", "departmentCodes").ToJsonArray();
         JsonNode? One(string list, string path, string key) => Json.Clone(store.Find(list, path, key));
 
+        // A self-service request: read, created, changed and deleted by its key; build makes the stored request from a body.
+        void MapSelfServices(RouteGroupBuilder group, string list, string keyPath, Func<Store, JsonNode?, JsonObject?, JsonObject> build, Func<object> deleted)
+        {
+            group.MapGet("/selfservices/{key}", (string key) => One(list, keyPath, key));
+            group.MapPost("/selfservices", async (HttpRequest request) => Json.Clone(store.Add(list, build(store, await Json.ReadBody(request), null))));
+            group.MapPut("/selfservices/{key}", async (string key, HttpRequest request) =>
+                store.Find(list, keyPath, key) is { } old ? Json.Clone(store.Replace(list, old, build(store, await Json.ReadBody(request), old))) : null);
+            group.MapDelete("/selfservices/{key}", object? (string key) => store.Remove(list, keyPath, key) ? deleted() : null);
+        }
+
         var about = Resource("about");
         about.MapGet("/", () => Json.Clone(store["about"]));
-        about.MapGet("/{resourceName}", object? (string resourceName) =>
-        {
-            if (Json.Same(resourceName, "companyName"))
-            {
-                return Results.Text(Json.Str(store["companyName"], ""));
-            }
-
-            return Json.At(store["about"], "apiResourceVersions." + resourceName) is JsonArray versions
+        about.MapGet("/{resourceName}", (string resourceName) =>
+            Json.At(store["about"], "apiResourceVersions." + resourceName) is JsonArray versions
                 ? new JsonObject
                 {
                     ["resourceName"] = resourceName,
                     ["resourceVersions"] = versions.Select(v => (JsonNode)new JsonObject { ["versionString"] = Json.Clone(v) }).ToJsonArray()
                 }
-                : null;
-        });
+                : null);
 
         var config = Resource("config");
         config.MapGet("/features", () => Json.Clone(store["features"]));
@@ -87,24 +84,10 @@ public static class ApiRoutes
         config.MapGet("/accessibledepartments", () => All("departments"));
 
         var absences = Resource("absences");
-        absences.MapGet("/absenceCodeGroups", () => All("absenceCodeGroups"));
         absences.MapGet("/absenceCodes", (HttpRequest request) => ForDepartment("absenceCodes", request));
-        absences.MapGet("/absenceCodeGroups/{group}/absenceCodes", (string group, HttpRequest request) =>
-            store.Items("absenceCodes").Where(c => Json.Same(Json.Str(c, "absenceGroup.key"), group))
-                .Match(request, "departmentCode", "departmentCodes").ToJsonArray());
-        absences.MapGet("/absenceCodes/{code}", (string code) => One("absenceCodes", "code", code));
         absences.MapGet("/departments", () => All("departments"));
         absences.MapGet("/children", () => All("children"));
-        absences.MapGet("/selfservices", (HttpRequest request) =>
-            store.Items("absenceRequests").Window(request, "fromDate", "toDate", "from", "to").Limit(request, "count").ToJsonArray());
-        absences.MapGet("/selfservices/{key}", (string key) => One("absenceRequests", "selfServiceKey", key));
-        absences.MapPost("/selfservices", async (HttpRequest request) =>
-            Json.Clone(store.Add("absenceRequests", SelfServices.AbsenceRequest(store, await Json.ReadBody(request), null))));
-        absences.MapPut("/selfservices/{key}", async (string key, HttpRequest request) =>
-            store.Find("absenceRequests", "selfServiceKey", key) is { } old
-                ? Json.Clone(store.Replace("absenceRequests", old, SelfServices.AbsenceRequest(store, await Json.ReadBody(request), old)))
-                : null);
-        absences.MapDelete("/selfservices/{key}", (string key) => store.Remove("absenceRequests", "selfServiceKey", key) ? JsonValue.Create(true) : null);
+        MapSelfServices(absences, "absenceRequests", "selfServiceKey", SelfServices.AbsenceRequest, () => JsonValue.Create(true));
 
         var availability = Resource("availability");
         availability.MapGet("/", (HttpRequest request) => store.Items("availability").Window(request, "startDate", "endDate", "Date").ToJsonArray());
@@ -119,7 +102,7 @@ public static class ApiRoutes
             return registrations;
         });
 
-        var availableShifts = Resource("availableshifts", "shiftKey", "shiftId");
+        var availableShifts = Resource("availableshifts");
         availableShifts.MapGet("/", (HttpRequest request) =>
             store.Items("availableShifts").Window(request, "startDate", "endDate", "Start", "End").Limit(request, "limit").ToJsonArray());
         availableShifts.MapGet("/{key}/yesplease", (string key) => One("availableShifts", "ShiftKey", key));
@@ -130,9 +113,9 @@ public static class ApiRoutes
         });
         availableShifts.MapDelete("/{key}/yesplease", (string key) => Json.Clone(SelfServices.YesPlease(store, key, false, null)));
 
-        Resource("banks", "key", "id").MapGet("/", () => All("banks"));
+        Resource("banks").MapGet("/", () => All("banks"));
 
-        var calendar = Resource("calendar", "key", "id");
+        var calendar = Resource("calendar");
         calendar.MapGet("/events", (HttpRequest request) =>
         {
             var types = int.TryParse(request.Query["types"], out var flags) && flags != 0 ? flags : ~0;
@@ -144,15 +127,8 @@ public static class ApiRoutes
             Json.Clone(SelfServices.CalendarEvents(store).FirstOrDefault(e =>
                 Json.Str(e, "key") == key && Json.Str(e, "kind") == Uri.UnescapeDataString(kind))));
 
-        var callouts = Resource("callouts", "key", "id");
-        callouts.MapGet("/selfservices/{key}", (string key) => One("callouts", "key", key));
-        callouts.MapPost("/selfservices", async (HttpRequest request) =>
-            Json.Clone(store.Add("callouts", SelfServices.Callout(store, await Json.ReadBody(request), null))));
-        callouts.MapPut("/selfservices/{key}", async (string key, HttpRequest request) =>
-            store.Find("callouts", "key", key) is { } old
-                ? Json.Clone(store.Replace("callouts", old, SelfServices.Callout(store, await Json.ReadBody(request), old)))
-                : null);
-        callouts.MapDelete("/selfservices/{key}", (string key) => store.Remove("callouts", "key", key) ? Results.Text("true") : null);
+        var callouts = Resource("callouts");
+        MapSelfServices(callouts, "callouts", "key", SelfServices.Callout, () => Results.Text("true"));
         callouts.MapGet("/reasoncodes", (HttpRequest request) => ForDepartment("reasonCodes", request));
         callouts.MapGet("/shiftcategories", (HttpRequest request) => ForDepartment("shiftCategories", request));
         callouts.MapGet("/defaultValues", () => Json.Clone(store["calloutDefaultValues"]));
@@ -165,14 +141,7 @@ public static class ApiRoutes
         extra.MapGet("/shiftcategories", (HttpRequest request) => ForDepartment("extraShiftCategories", request));
         extra.MapGet("/shiftcodes", (HttpRequest request) => ForDepartment("extraShiftCodes", request));
         extra.MapGet("/projects", (HttpRequest request) => ForDepartment("extraProjects", request));
-        extra.MapGet("/selfservices/{key}", (string key) => One("extraRequests", "Key", key));
-        extra.MapPost("/selfservices", async (HttpRequest request) =>
-            Json.Clone(store.Add("extraRequests", SelfServices.ExtraRequest(store, await Json.ReadBody(request), null))));
-        extra.MapPut("/selfservices/{key}", async (string key, HttpRequest request) =>
-            store.Find("extraRequests", "Key", key) is { } old
-                ? Json.Clone(store.Replace("extraRequests", old, SelfServices.ExtraRequest(store, await Json.ReadBody(request), old)))
-                : null);
-        extra.MapDelete("/selfservices/{key}", (string key) => store.Remove("extraRequests", "Key", key) ? JsonValue.Create(true) : null);
+        MapSelfServices(extra, "extraRequests", "Key", SelfServices.ExtraRequest, () => JsonValue.Create(true));
 
         var flexitime = Resource("flexitime");
         flexitime.MapGet("/balance", () => Json.Clone(Json.At(store["flexitime"], "balance")));
@@ -202,7 +171,6 @@ public static class ApiRoutes
 
             return Results.Text("true");
         });
-        requests.MapGet("/hasunread", () => JsonValue.Create(store.Items("requests").Any(r => Json.Str(r, "IsUnread") == "true")));
 
         var timesheets = Resource("timesheets");
         timesheets.MapGet("/", (HttpRequest request) => store.Items("timesheets")
@@ -214,7 +182,6 @@ public static class ApiRoutes
         var workSchedule = Resource("workschedule");
         workSchedule.MapGet("/workingShifts", (HttpRequest request) => store.Items("workingShifts")
             .Window(request, "fromDate", "toDate", "DisplayDate").Match(request, "departmentCodes", "Department.Code").ToJsonArray());
-        workSchedule.MapGet("/shift/{key}", (string key) => One("workingShifts", "ShiftKey", key));
         workSchedule.MapGet("/offDutyEmployees", (HttpRequest request) => store.Items("offDutyEmployees")
             .Window(request, "fromDate", "toDate", "displayDate").Match(request, "departmentCodes", "department.code").ToJsonArray());
     }

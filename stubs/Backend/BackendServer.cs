@@ -34,7 +34,7 @@ public static class BackendServer
         });
 
         oauth.Map(app);
-        app.MapMethods("api/v1/ping", ["GET", "HEAD"], () => Results.Json(true));
+        app.MapGet("api/v1/ping", () => Results.Json(true));
         app.MapGet("api/v1/clientaccess/{clientId}/{clientVersion}", (string clientId, string clientVersion) =>
             Results.Json(Version.TryParse(clientVersion, out var version)
                 && Version.TryParse(Json.Str(store["minimumAppVersion"], "") ?? "0.0", out var minimum)

@@ -99,31 +99,6 @@ public static class Json
     public static IEnumerable<JsonObject> Limit(this IEnumerable<JsonObject> items, HttpRequest request, string name) =>
         int.TryParse(request.Query[name], out var count) && count > 0 ? items.Take(count) : items;
 
-    /// <summary>Renames a property everywhere in the tree (older API versions name <c>key</c> as <c>id</c>);
-    /// an integer text becomes a number.</summary>
-    public static void Rename(JsonNode? node, string from, string to)
-    {
-        if (node is JsonArray array)
-        {
-            foreach (var item in array)
-            {
-                Rename(item, from, to);
-            }
-        }
-        else if (node is JsonObject obj)
-        {
-            foreach (var (name, value) in obj.ToList())
-            {
-                Rename(value, from, to);
-                if (Same(name, from))
-                {
-                    obj.Remove(name);
-                    obj[to] = long.TryParse(Str(value, ""), out var number) ? number : value;
-                }
-            }
-        }
-    }
-
     public static async Task<JsonNode?> ReadBody(HttpRequest request)
     {
         using var reader = new StreamReader(request.Body);

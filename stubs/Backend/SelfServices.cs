@@ -32,16 +32,16 @@ public static class SelfServices
         };
     }
 
-    /// <summary>A callout request on an on-call shift; v1 names the shift dayDataId, v2.1 the reason code overtimeCodeKey.</summary>
+    /// <summary>A callout request on an on-call shift.</summary>
     public static JsonObject Callout(Store store, JsonNode? body, JsonObject? old)
     {
-        var shiftKey = Json.Str(body, "dayDataKey") ?? Json.Str(body, "dayDataId");
+        var shiftKey = Json.Str(body, "dayDataKey");
         var shift = store.Find("events", "key", shiftKey) ?? throw Invalid("shift_not_found");
         var department = store.Find("departments", "code", Json.Str(body, "departmentCode") ?? Json.Str(shift, "extendedProperties.departmentCode"))
             ?? throw Invalid("invalid_department");
         var from = Json.Date(body, "fromTime") ?? throw Invalid("invalid_period");
         var to = Json.Date(body, "toTime") ?? throw Invalid("invalid_period");
-        var reasonCode = store.Find("reasonCodes", "key", Json.Str(body, "reasonCodeKey") ?? Json.Str(body, "overtimeCodeKey"));
+        var reasonCode = store.Find("reasonCodes", "key", Json.Str(body, "reasonCodeKey"));
         return new JsonObject(Json.Options)
         {
             ["key"] = Json.Str(old, "key") ?? store.NewKey(),

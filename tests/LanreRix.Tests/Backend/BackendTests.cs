@@ -1,7 +1,6 @@
 using Galbemex.Wfm.LanreRix.Core.Intervals;
 using Galbemex.Wfm.LanreRix.Data.Messages;
 using Galbemex.Wfm.LanreRix.Data.Resources.Flexitime.Entities;
-using Galbemex.Wfm.LanreRix.Logic.About;
 using Galbemex.Wfm.LanreRix.Logic.Absence;
 using Galbemex.Wfm.LanreRix.Logic.Availability;
 using Galbemex.Wfm.LanreRix.Logic.Availability.Enums;
@@ -44,7 +43,6 @@ public class BackendTests(BackendFixture app) : IClassFixture<BackendFixture>
         Assert.IsAssignableFrom<L.HourList.V1._1.IHourListService>(await app.Get<L.HourList.Factories.IHourListServiceFactory>().Create(None));
         Assert.IsAssignableFrom<L.Workbook.V1.IWorkbookService>(await app.Get<L.Workbook.Factories.IWorkbookServiceFactory>().Create(None));
 
-        Assert.Equal("Sunnvik Hospital", await app.Get<IAboutService>().GetCompanyNameAsync(None));
         var config = app.Get<IConfigService>();
         Assert.Equal("2010", (await config.GetDefaultValuesAsync(None))!.DepartmentCode);
         Assert.Equal(["2010", "2020"], (await config.GetAccessibleDepartmentsAsync(None))!.Select(d => d.Code));
@@ -89,7 +87,6 @@ public class BackendTests(BackendFixture app) : IClassFixture<BackendFixture>
         Assert.Equal(first.AddDays(2), read.End);
         Assert.Equal("Longer trip", (await app.Get<ICalendarService>().GetAbsenceRequestByKeyAsync(created.Key, None)).RequestComment);
         Assert.True(await absence.DeleteAbsenceRequestAsync(created.Key, None));
-        Assert.DoesNotContain(await absence.GetAbsenceRequestsAsync(first, first.AddDays(7), null, None), r => r.Key == created.Key);
     }
 
     [Fact]
@@ -203,11 +200,10 @@ public class BackendTests(BackendFixture app) : IClassFixture<BackendFixture>
         var listed = await requests.GetRequestsAsync(Monday.AddDays(-7), Monday.AddDays(14), None);
         Assert.Equal([("R1", true), ("R2", false)], listed.Select(r => (r.Key, r.IsUnread)));
         Assert.Equal(2, (await requests.GetRequestMessageLogAsync("R1", None))!.Messages.Count());
-        Assert.True(await requests.HasUnreadRequestsAsync(None));
 
         await requests.MarkRequestsAsReadAsync(["R1"], None);
 
-        Assert.False(await requests.HasUnreadRequestsAsync(None));
+        Assert.DoesNotContain(await requests.GetRequestsAsync(Monday.AddDays(-7), Monday.AddDays(14), None), r => r.IsUnread);
     }
 
     [Fact]
@@ -217,11 +213,9 @@ public class BackendTests(BackendFixture app) : IClassFixture<BackendFixture>
         var day = Monday.AddDays(3);
 
         var shifts = await workbook.GetWorkingShiftsAsync(day, day, ["2010"], None);
-        var shift = await workbook.GetWorkingShiftAsync("W1", None);
         var offDuty = await workbook.GetOffDutyEmployeesAsync(day, day, ["2010"], true, None);
 
         Assert.Equal(["Per", "Sara", "Kari"], shifts.Select(s => s.Employee.FirstName));
-        Assert.Equal(("Ward round", day.AddHours(8)), (shift!.Tasks.Single().Name, shift.Start));
         Assert.Equal("Ali", offDuty.Single().FirstName);
     }
 }

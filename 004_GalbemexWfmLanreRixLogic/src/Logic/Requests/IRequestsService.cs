@@ -14,7 +14,5 @@ public interface IRequestsService
 
     Task MarkRequestsAsReadAsync(IEnumerable<string> requestKeys, CancellationToken cancellationToken);
 
-    Task<bool> HasUnreadRequestsAsync(CancellationToken cancellationToken);
-
     Task<bool> IsRequestsAvailable(CancellationToken cancellationToken);
 }

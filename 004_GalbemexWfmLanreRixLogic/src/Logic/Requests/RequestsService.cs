@@ -37,12 +37,6 @@ public sealed class RequestsService : IRestRequestsService
         }
     }
 
-    public async Task<bool> HasUnreadRequestsAsync(CancellationToken cancellationToken)
-    {
-        var requestsService = await _RequestsServiceFactory.Create(cancellationToken);
-        return requestsService is not null && await requestsService.HasUnreadRequestsAsync(cancellationToken);
-    }
-
     public async Task<bool> IsRequestsAvailable(CancellationToken cancellationToken)
     {
         var requestsService = await _RequestsServiceFactory.Create(cancellationToken);

@@ -43,13 +43,6 @@ public abstract class RequestsServiceBase : RestServiceBase
         return _RequestsDataService.MarkRequestAsRead(requestKeys, cancellationToken);
     }
 
-    public async Task<bool> HasUnreadRequestsAsync(CancellationToken cancellationToken)
-    {
-        var result = await _RequestsDataService.GetHasUnreadRequests(cancellationToken);
-
-        return HandleResult(result, false);
-    }
-
     public Task<bool> IsRequestsAvailable(CancellationToken cancellationToken)
     {
         return Task.FromResult(true);
