@@ -139,10 +139,6 @@ public abstract class BindableObject : INotifyPropertyChanged
 
     public void SetValue(BindableProperty property, object? value) => SetValueCore(property, value, false);
 
-    public void ClearValue(BindableProperty property) => SetValueCore(property, property.DefaultValue, false);
-
-    public bool IsSet(BindableProperty property) => _Values.ContainsKey(property);
-
     internal void SetValueCore(BindableProperty property, object? value, bool fromBinding)
     {
         ArgumentNullException.ThrowIfNull(property);

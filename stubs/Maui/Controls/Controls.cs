@@ -145,9 +145,6 @@ public class GestureRecognizer : Element, IGestureRecognizer
 
 public sealed class TappedEventArgs : EventArgs
 {
-    public TappedEventArgs(object? parameter) => Parameter = parameter;
-
-    public object? Parameter { get; }
 }
 
 public class TapGestureRecognizer : GestureRecognizer
@@ -158,17 +155,8 @@ public class TapGestureRecognizer : GestureRecognizer
     public ICommand Command { get => (ICommand)GetValue(CommandProperty)!; set => SetValue(CommandProperty, value); }
     public object CommandParameter { get => GetValue(CommandParameterProperty)!; set => SetValue(CommandParameterProperty, value); }
 
-    public event EventHandler<TappedEventArgs>? Tapped;
-
-    // What a tap does: the Tapped handlers, then the command.
-    public void SendTapped(View sender)
-    {
-        Tapped?.Invoke(sender, new TappedEventArgs(CommandParameter));
-        if (Command?.CanExecute(CommandParameter) == true)
-        {
-            Command.Execute(CommandParameter);
-        }
-    }
+    // Nothing is drawn, so nothing is tapped: the handlers are not kept.
+    public event EventHandler<TappedEventArgs>? Tapped { add { } remove { } }
 }
 
 public static class AutomationProperties

@@ -47,9 +47,7 @@ namespace Microsoft.Maui.Controls
         public IList<ColumnDefinition> ColumnDefinitions { get; } = new List<ColumnDefinition>();
 
         public static void SetRow(BindableObject bindable, int value) => bindable.SetValue(RowProperty, value);
-        public static int GetRow(BindableObject bindable) => (int)bindable.GetValue(RowProperty)!;
         public static void SetColumn(BindableObject bindable, int value) => bindable.SetValue(ColumnProperty, value);
-        public static int GetColumn(BindableObject bindable) => (int)bindable.GetValue(ColumnProperty)!;
     }
 
     public sealed class RowDefinition

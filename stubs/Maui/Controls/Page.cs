@@ -9,10 +9,6 @@ public interface INavigation
     IReadOnlyList<Page> NavigationStack { get; }
     IReadOnlyList<Page> ModalStack { get; }
     void RemovePage(Page page);
-    Task PushAsync(Page page);
-    Task<Page?> PopAsync();
-    Task PushModalAsync(Page page);
-    Task<Page?> PopModalAsync();
 }
 
 public class Page : VisualElement
@@ -42,9 +38,6 @@ public class Page : VisualElement
 
     internal string? Route { get; set; }
 
-    public event EventHandler? Appearing;
-    public event EventHandler? Disappearing;
-
     protected virtual void OnAppearing()
     {
     }
@@ -60,13 +53,11 @@ public class Page : VisualElement
     public virtual void SendAppearing()
     {
         OnAppearing();
-        Appearing?.Invoke(this, EventArgs.Empty);
     }
 
     public virtual void SendDisappearing()
     {
         OnDisappearing();
-        Disappearing?.Invoke(this, EventArgs.Empty);
     }
 
     public Task DisplayAlert(string title, string message, string cancel)

@@ -20,7 +20,5 @@ namespace Microsoft.Maui.Controls.Internals
     [AttributeUsage(AttributeTargets.All)]
     public sealed class PreserveAttribute : Attribute
     {
-        public bool AllMembers;
-        public bool Conditional;
     }
 }

@@ -39,14 +39,6 @@ public static class Routing
         }
     }
 
-    public static void UnRegisterRoute(string route)
-    {
-        lock (_Routes)
-        {
-            _Routes.Remove(route);
-        }
-    }
-
     internal static Page? CreatePage(string route)
     {
         Type? type;
@@ -154,8 +146,6 @@ public class Shell : Page
 
     public ShellContent? CurrentContent { get; private set; }
 
-    public ShellItem? CurrentItem => CurrentContent?.Parent?.Parent as ShellItem;
-
     public Page? CurrentPage => _Navigation.Top;
 
     public override INavigation Navigation => _Navigation;
@@ -167,8 +157,6 @@ public class Shell : Page
     // The flyout's groups: one for each visible shell item, holding its contents.
     public IEnumerable<IEnumerable> FlyoutItems
         => Items.Where(i => i.IsVisible).Select(i => i.Items.Where(s => s.IsVisible).SelectMany(s => s.Items).ToList()).ToList();
-
-    public event EventHandler? Navigated;
 
     public Task GoToAsync(ShellNavigationState state) => GoToAsync(state, true, null);
 
@@ -237,7 +225,6 @@ public class Shell : Page
             after?.SendAppearing();
         }
 
-        Navigated?.Invoke(this, EventArgs.Empty);
         return Task.CompletedTask;
     }
 
@@ -313,7 +300,6 @@ sealed class ShellNavigation : INavigation
 {
     readonly Shell? _Shell;
     readonly List<Page> _Stack = new();
-    readonly List<Page> _Modal = new();
 
     public ShellNavigation(Shell? shell, Page? root)
     {
@@ -325,43 +311,39 @@ sealed class ShellNavigation : INavigation
     }
 
     public IReadOnlyList<Page> NavigationStack => _Stack;
-    public IReadOnlyList<Page> ModalStack => _Modal;
+    // The app pushes no modal pages.
+    public IReadOnlyList<Page> ModalStack => [];
     internal Page? Root => _Stack.FirstOrDefault();
-    internal Page? Top => _Modal.LastOrDefault() ?? _Stack.LastOrDefault();
+    internal Page? Top => _Stack.LastOrDefault();
 
     internal void Reset(Page? root)
     {
-        foreach (var page in _Stack.Skip(1).Concat(_Modal))
+        foreach (var page in _Stack.Skip(1))
         {
             _Shell?.RemoveLogicalChild(page);
         }
 
         _Stack.Clear();
-        _Modal.Clear();
         if (root is not null)
         {
             _Stack.Add(root);
         }
     }
 
-    internal void Push(Page page, bool modal = false)
+    internal void Push(Page page)
     {
-        (modal ? _Modal : _Stack).Add(page);
+        _Stack.Add(page);
         _Shell?.AddLogicalChild(page);
     }
 
-    internal Page? Pop()
+    internal void Pop()
     {
-        var list = _Modal.Count > 0 ? _Modal : _Stack.Count > 1 ? _Stack : null;
-        if (list is null)
+        if (_Stack.Count > 1)
         {
-            return null;
+            var page = _Stack[^1];
+            _Stack.RemoveAt(_Stack.Count - 1);
+            _Shell?.RemoveLogicalChild(page);
         }
-
-        var page = list[^1];
-        list.RemoveAt(list.Count - 1);
-        _Shell?.RemoveLogicalChild(page);
-        return page;
     }
 
     public void RemovePage(Page page)
@@ -370,36 +352,5 @@ sealed class ShellNavigation : INavigation
         {
             _Shell?.RemoveLogicalChild(page);
         }
-    }
-
-    public Task PushAsync(Page page) => Show(() => Push(page));
-
-    public Task PushModalAsync(Page page) => Show(() => Push(page, true));
-
-    public async Task<Page?> PopAsync()
-    {
-        Page? popped = null;
-        await Show(() => popped = _Modal.Count == 0 ? Pop() : null);
-        return popped;
-    }
-
-    public async Task<Page?> PopModalAsync()
-    {
-        Page? popped = null;
-        await Show(() => popped = _Modal.Count > 0 ? Pop() : null);
-        return popped;
-    }
-
-    Task Show(Action change)
-    {
-        var before = Top;
-        change();
-        if (Top != before)
-        {
-            before?.SendDisappearing();
-            Top?.SendAppearing();
-        }
-
-        return Task.CompletedTask;
     }
 }

@@ -1,31 +1,14 @@
-// Stands in for MAUI's dispatcher (Microsoft.Maui.Core is not served here): there is no UI thread on the host, so work
-// runs inline and timers tick on the thread pool.
+// Stands in for MAUI's dispatcher (Microsoft.Maui.Core is not served here): the app only starts timers on it, which
+// tick on the starting thread's synchronization context where there is one, else on the thread pool.
 namespace Microsoft.Maui.Dispatching;
 
 public interface IDispatcher
 {
-    bool IsDispatchRequired { get; }
-    bool Dispatch(Action action);
-    bool DispatchDelayed(TimeSpan delay, Action action);
 }
 
 sealed class InlineDispatcher : IDispatcher
 {
     public static readonly InlineDispatcher Instance = new();
-
-    public bool IsDispatchRequired => false;
-
-    public bool Dispatch(Action action)
-    {
-        action();
-        return true;
-    }
-
-    public bool DispatchDelayed(TimeSpan delay, Action action)
-    {
-        Task.Delay(delay).ContinueWith(_ => action(), TaskScheduler.Default);
-        return true;
-    }
 }
 
 public static class DispatcherExtensions

@@ -45,7 +45,6 @@ namespace Microsoft.Maui.Controls
         public static readonly LayoutOptions Center = new(LayoutAlignment.Center, false);
         public static readonly LayoutOptions End = new(LayoutAlignment.End, false);
         public static readonly LayoutOptions Fill = new(LayoutAlignment.Fill, false);
-        public static readonly LayoutOptions StartAndExpand = new(LayoutAlignment.Start, true);
         public static readonly LayoutOptions CenterAndExpand = new(LayoutAlignment.Center, true);
         public static readonly LayoutOptions EndAndExpand = new(LayoutAlignment.End, true);
         public static readonly LayoutOptions FillAndExpand = new(LayoutAlignment.Fill, true);

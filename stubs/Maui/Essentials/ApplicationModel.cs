@@ -97,6 +97,4 @@ public static class AppInfo
     public static string PackageName => Name;
 
     public static string VersionString => App.GetName().Version?.ToString(3) ?? "1.0.0";
-
-    public static string BuildString => App.GetName().Version?.Revision.ToString() ?? "0";
 }
