@@ -1,31 +1,27 @@
 using Backend;
 using Galbemex.Wfm.Gat.MessageBus;
-using Galbemex.Wfm.LanreRix.Data.Common;
 using Galbemex.Wfm.LanreRix.Data.Common.Factories;
-using Galbemex.Wfm.LanreRix.Data.Common.Interfaces;
 using Galbemex.Wfm.LanreRix.Data.Common.Models;
 using Galbemex.Wfm.LanreRix.Data.Resources.Activation.DataServices;
-using Galbemex.Wfm.LanreRix.Logic.Configuration;
 using Galbemex.Wfm.LanreRix.Logic.Configurations;
 using Galbemex.Wfm.LanreRix.Logic.Constants;
 using Galbemex.Wfm.LanreRix.Logic.Repositories;
 using Galbemex.Wfm.LanreRix.Logic.Services.AccountStore;
 using Galbemex.Wfm.LanreRix.Logic.Services.Settings;
 using Galbemex.Wfm.LanreRix.ServiceLayer;
-using Galbemex.Wfm.LanreRix.ServiceLayer.Data.Authentication;
 using Galbemex.Wfm.LanreRix.ServiceLayer.DeviceProviders;
 using Galbemex.Wfm.LanreRix.ServiceLayer.Logic.Connection;
 using Galbemex.Wfm.LanreRix.ServiceLayer.Storage;
-using LanreRix.Configurations;
+using LanreRix.ExtensionMethods;
 using LanreRix.Tests.Logic;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Maui.Hosting;
 
 namespace LanreRix.Tests.Backend;
 
 /// <summary>
-/// The stub server on a free loopback port, and the app's Logic and Data registrations with the HTTP clients and
-/// data-service configuration as the app registers them; the account is activated through the device-code flow.
+/// The stub server on a free loopback port, and the app's registrations; the account is activated through the device-code flow.
 /// The app's platform services (settings, secure storage, connectivity, device information) are small fakes.
 /// </summary>
 public class BackendFixture : IAsyncLifetime
@@ -45,15 +41,7 @@ public class BackendFixture : IAsyncLifetime
         _Server = BackendServer.Start(SeedPath);
         var baseUrl = _Server.BaseAddress();
 
-        var services = new ServiceCollection();
-        ServiceDependency.Register(services);
-        DataServiceDependency.Register(services);
-
-        services.AddHttpClient<IAppHttpClient, OnPremiseAppHttpClient>(client => client.Timeout = TimeSpan.FromMinutes(2));
-        services.AddHttpClient<IOauthHttpClient, OnPremiseOauthHttpClient>(client => client.Timeout = TimeSpan.FromSeconds(15));
-        services.AddHttpClient<IPingHttpClient, PingHttpClient>(client => client.Timeout = TimeSpan.FromSeconds(15));
-        services.AddTransient<IDataServiceConfiguration, DataServiceConfiguration>();
-        services.AddTransient<IAppDataServiceFactory, AppDataServiceFactory>();
+        var services = MauiApp.CreateBuilder().RegisterServices().Services;
         services.AddSingleton<IAppStates>(new AppStates { CurrentState = AppState.OnPremise });
         services.AddSingleton<IBus>(new Bus());
         services.AddSingleton<IAccountStoreService, AccountStore>();
@@ -64,8 +52,6 @@ public class BackendFixture : IAsyncLifetime
         services.AddSingleton(Fake.Of<IAppVersionProvider>(m => m.Name == "get_AppVersion" ? "1.0.0" : null));
         services.AddSingleton(Fake.Of<IDeviceMetadataFactory>(_ => new DeviceMetadata { Model = "Test", PlatformName = "Test" }));
         services.AddSingleton(Fake.Of<IConnectionService>(m => m.Name == "get_HasInternetConnection" ? true : null));
-
-        LogicServiceTests.AddAppRegistrations(services);
         _Services = services.BuildServiceProvider();
 
         var activation = Get<IActivationDataService>();
@@ -84,17 +70,6 @@ public class BackendFixture : IAsyncLifetime
         {
             await _Server.DisposeAsync();
         }
-    }
-
-    private sealed class AppDataServiceFactory(IDataServiceConfiguration configuration, IAppHttpClient restClient, ITokenHandler tokenHandler,
-        IConnectionService connectionService, IBus bus, IAppStates appStates) : IAppDataServiceFactory
-    {
-        public IDataServiceConfiguration Configuration => configuration;
-        public IAppHttpClient RestClient => restClient;
-        public ITokenHandler TokenHandler => tokenHandler;
-        public IConnectionService ConnectionService => connectionService;
-        public IBus Bus => bus;
-        public IAppStates AppStates => appStates;
     }
 
     /// <summary>The phone's secure storage, in memory.</summary>

@@ -1,57 +1,43 @@
 using System.Reflection;
 using Galbemex.Wfm.Gat.MessageBus;
-using Galbemex.Wfm.LanreRix.Data.Common.Demo;
-using Galbemex.Wfm.LanreRix.Data.Common.Entities;
 using Galbemex.Wfm.LanreRix.Data.Common.Factories;
 using Galbemex.Wfm.LanreRix.Data.Common.Interfaces;
 using Galbemex.Wfm.LanreRix.Logic.About;
 using Galbemex.Wfm.LanreRix.Logic.About.Models;
-using Galbemex.Wfm.LanreRix.Logic.AvailableShifts.Factories;
-using Galbemex.Wfm.LanreRix.Logic.AvailableShifts.Models;
-using Galbemex.Wfm.LanreRix.Logic.BankList.Factories;
-using Galbemex.Wfm.LanreRix.Logic.BankList.Models;
 using Galbemex.Wfm.LanreRix.Logic.Calendar;
 using Galbemex.Wfm.LanreRix.Logic.Calendar.Enums;
 using Galbemex.Wfm.LanreRix.Logic.Calendar.Models;
 using Galbemex.Wfm.LanreRix.Logic.Callouts.Factories;
 using Galbemex.Wfm.LanreRix.Logic.Colleagues;
-using Galbemex.Wfm.LanreRix.Logic.Colleagues.Factories;
-using Galbemex.Wfm.LanreRix.Logic.Colleagues.Models;
 using Galbemex.Wfm.LanreRix.Logic.Common.Models;
 using Galbemex.Wfm.LanreRix.Logic.Config;
-using Galbemex.Wfm.LanreRix.Logic.Config.Factories;
 using Galbemex.Wfm.LanreRix.Logic.Configuration;
 using Galbemex.Wfm.LanreRix.Logic.Configurations;
 using Galbemex.Wfm.LanreRix.Logic.Messages;
 using Galbemex.Wfm.LanreRix.Logic.Services.AccountStore;
 using Galbemex.Wfm.LanreRix.Logic.Services.AccountStore.Entities;
-using Galbemex.Wfm.LanreRix.Logic.Services.ApiResources;
 using Galbemex.Wfm.LanreRix.Logic.Services.PinCode;
 using Galbemex.Wfm.LanreRix.Logic.Services.Settings;
 using Galbemex.Wfm.LanreRix.ServiceLayer;
 using Galbemex.Wfm.LanreRix.ServiceLayer.DeviceProviders;
-using Galbemex.Wfm.LanreRix.ServiceLayer.Logic;
-using Galbemex.Wfm.LanreRix.ServiceLayer.Logic.Api;
 using Galbemex.Wfm.LanreRix.ServiceLayer.Logic.BackgroundTask;
 using Galbemex.Wfm.LanreRix.ServiceLayer.Storage;
+using LanreRix.ExtensionMethods;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Maui.Hosting;
 using L = Galbemex.Wfm.LanreRix.Logic;
 
 namespace LanreRix.Tests.Logic;
 
 public class LogicServiceTests
 {
-    /// <summary>The Logic and Data registrations, plus what the app's registrations add; the app's platform services are empty fakes.</summary>
+    /// <summary>The app's registrations (Logic, Data and the app's own); the app's platform services are empty fakes.</summary>
     private static ServiceProvider Build(AppState state, Dictionary<string, string[]>? versions = null, Dictionary<string, object>? features = null,
         Action<IServiceCollection>? replace = null)
     {
-        var services = new ServiceCollection();
-        ServiceDependency.Register(services);
-        DataServiceDependency.Register(services);
-
+        var services = MauiApp.CreateBuilder().RegisterServices().Services;
         services.AddSingleton<IAppStates>(new AppStates { CurrentState = state });
         services.AddSingleton<IBus>(new Bus());
-        AddAppRegistrations(services);
         services.AddSingleton(Fake.Of<IAccountService>(m => m.Name == nameof(IAccountService.GetSelectedAccount) ? new AccountEntity { Guid = "account" } : null));
 
         foreach (var type in new[] { typeof(IUserSettingsService), typeof(IPinCodeSettings), typeof(IAccountStoreService), typeof(IBiometricDeviceProvider),
@@ -68,27 +54,6 @@ public class LogicServiceTests
 
         replace?.Invoke(services);
         return services.BuildServiceProvider();
-    }
-
-    /// <summary>What the app's registrations add for the Logic services: the demo data, the API resources and the model factories.</summary>
-    internal static void AddAppRegistrations(IServiceCollection services)
-    {
-        services.AddSingleton<IDemoDataService, DemoDataService>();
-        services.AddSingleton<IApiResourceService, ApiResourceService>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Common.Entities.V1.EventEntity, EventModelBase>, L.Calendar.Factories.V1.EventModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Common.Entities.V2.EventEntity, EventModelBase>, L.Calendar.Factories.V2.EventModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.AvailableShifts.Entities.V1.AvailableShiftEntity, AvailableShiftEventModelBase>, AvailableShiftModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.AvailableShifts.Entities.V2.AvailableShiftEntity, AvailableShiftEventModelBase>, AvailableShiftModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.AvailableShifts.Entities.V3.AvailableShiftEntity, AvailableShiftEventModelBase>, AvailableShiftModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.BankList.Entities.V1.BankEntity, BankModel>, BankModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.BankList.Entities.V2.BankEntity, BankModel>, BankModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.BankList.Entities.V2._1.BankEntity, BankModel>, BankModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.Colleagues.Entities.V1._1.ColleaguesEntity, ColleagueModel>, ColleaguesModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities.V1.CalloutEntity, CalloutRequestEventModelBase>, CalloutModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities.V2.CalloutEntity, CalloutRequestEventModelBase>, CalloutModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities.V2._1.CalloutEntity, CalloutRequestEventModelBase>, CalloutModelFactory>();
-        services.AddSingleton<IModelFactory<Galbemex.Wfm.LanreRix.Data.Resources.Callouts.Entities.V3.CalloutEntity, CalloutRequestEventModelBase>, CalloutModelFactory>();
-        services.AddSingleton<IModelFactory<Department, DepartmentModel>, DepartmentModelFactory>();
     }
 
     private static async Task<object?> CreateService(IServiceProvider provider, Type factoryType)

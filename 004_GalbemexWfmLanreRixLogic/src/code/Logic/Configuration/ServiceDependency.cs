@@ -89,10 +89,10 @@ namespace Galbemex.Wfm.LanreRix.Logic.Configuration
             container.AddTransient<IAboutService, CachedAboutService>();
             container.AddSingleton<IAboutServiceFactory, AboutServiceFactory>();
 
-            container.AddTransient<About.Demo.IAboutService, About.Demo.AboutService>();
+            container.AddTransient<About.Demo.IAboutService>(services => ActivatorUtilities.CreateInstance<About.V1._1.AboutService>(services,
+                services.GetRequiredService<Data.Resources.About.DataServices.Demo.IAboutDataService>()));
             container.AddTransient<About.V1.IAboutService, About.V1.AboutService>();
             container.AddTransient<About.V1._1.IAboutService, About.V1._1.AboutService>();
-            container.AddTransient<About.Demo.IAboutService, About.Demo.AboutService>();
 
             container.AddTransient<IModelFactory<Data.Resources.About.Entities.AboutEntity, About.Models.AboutModel>, About.Factories.AboutModelFactory>();
             container.AddTransient<IModelFactory<Data.Resources.About.Entities.AboutResourceEntity, About.Models.AboutResourceModel>, About.Factories.AboutResourceModelFactory>();

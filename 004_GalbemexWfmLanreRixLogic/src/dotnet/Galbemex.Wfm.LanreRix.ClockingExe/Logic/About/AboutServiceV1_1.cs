@@ -10,7 +10,8 @@ namespace Galbemex.Wfm.LanreRix.Logic.About.V1._1;
 public sealed class AboutService
     :
         AboutServiceBase<AboutEntity, AboutResourceEntity>,
-        IAboutService
+        IAboutService,
+        Demo.IAboutService
 {
     private readonly IAboutDataService _AboutDataService;
 
