@@ -9,6 +9,7 @@ using LanreRix.MessageBus.Handlers;
 using LanreRix.MessageBus.Handlers.Errors;
 using LanreRix.MessageBus.Handlers.Errors.Absence;
 using LanreRix.MessageBus.Handlers.Errors.Callout;
+using LanreRix.Resources;
 using LanreRix.Services.Availability;
 using LanreRix.Tests.Backend;
 using LanreRix.Tests.Start;
@@ -119,7 +120,7 @@ public class ShellTests
             }
 
             var alert = Assert.Single(alerts);
-            Assert.Equal("Fravær", alert.Title);
+            Assert.Equal(AppLocalization.Term_Absence, alert.Title);
             Assert.Contains("not_found", alert.Message);
         }
 

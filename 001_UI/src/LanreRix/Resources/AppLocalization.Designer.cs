@@ -1509,5 +1509,77 @@ namespace LanreRix.Resources {
                 return ResourceManager.GetString("Alert_ConnectionNewAccessTokenNotAcquiredMessage", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Error.
+        /// </summary>
+        public static string Alert_Error {
+            get {
+                return ResourceManager.GetString("Alert_Error", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The request was refused..
+        /// </summary>
+        public static string Alert_RequestRefused {
+            get {
+                return ResourceManager.GetString("Alert_RequestRefused", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The request was refused ({0})..
+        /// </summary>
+        public static string Alert_RequestRefusedWithCode {
+            get {
+                return ResourceManager.GetString("Alert_RequestRefusedWithCode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The data has changed since it was fetched. It is fetched aga.
+        /// </summary>
+        public static string Alert_DataOutOfSync {
+            get {
+                return ResourceManager.GetString("Alert_DataOutOfSync", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The callout starts outside the shift..
+        /// </summary>
+        public static string Alert_CalloutStartsOutsideShift {
+            get {
+                return ResourceManager.GetString("Alert_CalloutStartsOutsideShift", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The callout overlaps a shift that does not allow callouts..
+        /// </summary>
+        public static string Alert_CalloutOverlapsShiftNotAllowingCallout {
+            get {
+                return ResourceManager.GetString("Alert_CalloutOverlapsShiftNotAllowingCallout", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The callout overlaps a callout request you have already sent.
+        /// </summary>
+        public static string Alert_CalloutOverlapsCalloutRequest {
+            get {
+                return ResourceManager.GetString("Alert_CalloutOverlapsCalloutRequest", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The callout overlaps a registered callout..
+        /// </summary>
+        public static string Alert_CalloutOverlapsCallout {
+            get {
+                return ResourceManager.GetString("Alert_CalloutOverlapsCallout", resourceCulture);
+            }
+        }
     }
 }

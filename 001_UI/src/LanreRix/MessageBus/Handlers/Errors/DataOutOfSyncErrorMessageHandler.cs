@@ -1,5 +1,6 @@
 using Galbemex.Wfm.Gat.MessageBus;
 using Galbemex.Wfm.LanreRix.Logic.Messages;
+using LanreRix.Resources;
 
 namespace LanreRix.MessageBus.Handlers.Errors;
 
@@ -11,7 +12,7 @@ public sealed class DataOutOfSyncErrorMessageHandler : ErrorCodeMessageHandlerBa
     private readonly IBus _Bus;
 
     public DataOutOfSyncErrorMessageHandler(IBus bus)
-        : base("data_out_of_sync", "Dataene er endret siden de ble hentet. De hentes på nytt.")
+        : base("data_out_of_sync", () => AppLocalization.Alert_DataOutOfSync)
     {
         _Bus = bus ?? throw new ArgumentNullException(nameof(bus));
     }

@@ -1,3 +1,5 @@
+using LanreRix.Resources;
+
 namespace LanreRix.MessageBus.Handlers.Errors;
 
 /// <summary>
@@ -6,18 +8,19 @@ namespace LanreRix.MessageBus.Handlers.Errors;
 public abstract class ErrorCodeMessageHandlerBase : ErrorMessageHandlerBase
 {
     private readonly string _ErrorCode;
-    private readonly string _Message;
+    private readonly Func<string> _Message;
 
-    protected ErrorCodeMessageHandlerBase(string errorCode, string message)
+    /// <param name="message">The message in the app's language when the error comes.</param>
+    protected ErrorCodeMessageHandlerBase(string errorCode, Func<string> message)
     {
         _ErrorCode = errorCode ?? throw new ArgumentNullException(nameof(errorCode));
         _Message = message ?? throw new ArgumentNullException(nameof(message));
     }
 
-    protected override string Title => "Feil";
+    protected override string Title => AppLocalization.Alert_Error;
 
     protected override bool CanHandle(string resourceUrl, string? errorCode)
         => string.Equals(errorCode, _ErrorCode, StringComparison.OrdinalIgnoreCase);
 
-    protected override string GetMessage(string? errorCode) => _Message;
+    protected override string GetMessage(string? errorCode) => _Message();
 }

@@ -1,4 +1,5 @@
 using Galbemex.Wfm.LanreRix.Core.Clients.Rest.Exceptions;
+using LanreRix.Resources;
 using LanreRix.UI.Windows;
 
 namespace LanreRix.MessageBus.Handlers.Errors;
@@ -8,8 +9,6 @@ namespace LanreRix.MessageBus.Handlers.Errors;
 /// </summary>
 public abstract class ErrorMessageHandlerBase : IErrorMessageHandler
 {
-    protected const string ConfirmText = "OK";
-
     public bool Handle(RestRequestValidationErrorException exception)
     {
         ArgumentNullException.ThrowIfNull(exception);
@@ -21,7 +20,7 @@ public abstract class ErrorMessageHandlerBase : IErrorMessageHandler
         }
 
         OnHandle(errorCode);
-        AppDialogs.Alert(GetMessage(errorCode), Title, ConfirmText);
+        AppDialogs.Alert(GetMessage(errorCode), Title, AppLocalization.Command_Confirm);
         return true;
     }
 

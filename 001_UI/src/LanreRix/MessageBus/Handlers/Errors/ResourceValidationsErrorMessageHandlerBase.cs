@@ -1,3 +1,5 @@
+using LanreRix.Resources;
+
 namespace LanreRix.MessageBus.Handlers.Errors;
 
 /// <summary>
@@ -17,6 +19,6 @@ public abstract class ResourceValidationsErrorMessageHandlerBase : ErrorMessageH
 
     protected override string GetMessage(string? errorCode)
         => string.IsNullOrWhiteSpace(errorCode)
-            ? "Forespørselen ble avvist."
-            : $"Forespørselen ble avvist ({errorCode}).";
+            ? AppLocalization.Alert_RequestRefused
+            : string.Format(AppLocalization.Alert_RequestRefusedWithCode, errorCode);
 }

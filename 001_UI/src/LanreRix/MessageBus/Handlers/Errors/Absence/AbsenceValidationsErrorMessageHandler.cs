@@ -1,3 +1,5 @@
+using LanreRix.Resources;
+
 namespace LanreRix.MessageBus.Handlers.Errors.Absence;
 
 /// <summary>
@@ -10,5 +12,5 @@ public sealed class AbsenceValidationsErrorMessageHandler : ResourceValidationsE
     {
     }
 
-    protected override string Title => "Fravær";
+    protected override string Title => AppLocalization.Term_Absence;
 }

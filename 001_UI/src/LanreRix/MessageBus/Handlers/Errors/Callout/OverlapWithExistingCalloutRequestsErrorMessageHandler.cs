@@ -1,9 +1,11 @@
+using LanreRix.Resources;
+
 namespace LanreRix.MessageBus.Handlers.Errors.Callout;
 
 public sealed class OverlapWithExistingCalloutRequestsErrorMessageHandler : ErrorCodeMessageHandlerBase
 {
     public OverlapWithExistingCalloutRequestsErrorMessageHandler()
-        : base("overlap_with_existing_callout_requests", "Utrykningen overlapper med en utrykningsforespørsel du allerede har sendt.")
+        : base("overlap_with_existing_callout_requests", () => AppLocalization.Alert_CalloutOverlapsCalloutRequest)
     {
     }
 }

@@ -1,9 +1,11 @@
+using LanreRix.Resources;
+
 namespace LanreRix.MessageBus.Handlers.Errors.Callout;
 
 public sealed class OverlapWithExistingCalloutsErrorMessageHandler : ErrorCodeMessageHandlerBase
 {
     public OverlapWithExistingCalloutsErrorMessageHandler()
-        : base("overlap_with_existing_callouts", "Utrykningen overlapper med en registrert utrykning.")
+        : base("overlap_with_existing_callouts", () => AppLocalization.Alert_CalloutOverlapsCallout)
     {
     }
 }

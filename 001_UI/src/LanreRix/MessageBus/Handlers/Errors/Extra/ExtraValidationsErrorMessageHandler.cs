@@ -1,3 +1,5 @@
+using LanreRix.Resources;
+
 namespace LanreRix.MessageBus.Handlers.Errors.Extra;
 
 /// <summary>
@@ -10,5 +12,5 @@ public sealed class ExtraValidationsErrorMessageHandler : ResourceValidationsErr
     {
     }
 
-    protected override string Title => "Ekstravakt";
+    protected override string Title => AppLocalization.Term_Extra;
 }
