@@ -3,7 +3,8 @@ using Galbemex.Wfm.LanreRix.ServiceLayer.DeviceProviders;
 namespace LanreRix.Platforms.Providers;
 
 /// <summary>
-///     The status bar of the phone: the stand-in phone has none to draw, so only its state is kept.
+///     Stands in for the phone's status bar, which a platform would give and plain .NET has not: nothing is drawn,
+///     only its state is kept.
 /// </summary>
 public sealed class StatusBarProvider : IStatusBarProvider
 {

@@ -4,7 +4,8 @@ using LanreRix.UI.Pages.Activation.ViewModels;
 namespace LanreRix.UI.Pages.Activation;
 
 /// <summary>
-///     Activation with the employer's QR code; the phone has no camera here, so the scanned text is given as input.
+///     Activation with the employer's QR code. Stands in for the camera's QR scan, which plain .NET has not: the
+///     scanned text is typed in.
 /// </summary>
 public partial class QrCodeActivationPage : AppRootContentPage
 {
