@@ -116,7 +116,7 @@ static class Screen
     {
         if (!command.CanExecute(parameter))
         {
-            Console.WriteLine("error: the command can't run now");
+            Console.WriteLine("disabled: the command can't run now (its button is off)");
             return Task.CompletedTask;
         }
 
