@@ -13,7 +13,7 @@ public class FlexTimeTests
     [Fact]
     public async Task Clocking_in_at_a_chosen_time_with_a_comment()
     {
-        await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+        await using var server = TestApp.StartServer();
         using var app = new TestApp(demo: false);
         app.Connect(server);
         var flex = app.GoTo<CustomizedFlexViewModel>(nameof(CustomizedFlexPage));

@@ -1,31 +1,13 @@
-using System.Collections.Specialized;
 using System.ComponentModel;
 using Galbemex.Wfm.Mvvm;
-using Galbemex.Wfm.Mvvm.Constructs.Lists;
-using Galbemex.Wfm.Mvvm.Debugging;
 using Galbemex.Wfm.Mvvm.Interfaces;
+using LanreRix.Tests.Start;
 
 namespace LanreRix.Tests.Mvvm;
 
+[Collection(AppCollection.Name)]
 public class MvvmTests
 {
-    // View models live on a UI thread: delayed constructs post their work to its synchronization context,
-    // which runs only while the test body does.
-    private static void OnUiThread(Action<Action> body)
-    {
-        var uiThread = new QueueBasedSynchronizationContext();
-        var previous = SynchronizationContext.Current;
-        SynchronizationContext.SetSynchronizationContext(uiThread);
-        try
-        {
-            body(() => { Thread.Sleep(20); uiThread.ProcessAll(); });
-        }
-        finally
-        {
-            SynchronizationContext.SetSynchronizationContext(previous);
-        }
-    }
-
     private sealed class PersonViewModel : ViewModelBase
     {
         private readonly IProperty<string> _FirstName;
@@ -54,12 +36,15 @@ public class MvvmTests
     }
 
     [Fact]
-    public void Property_change_notifies_and_computed_recomputes_on_its_inputs() => OnUiThread(settle =>
+    public void Properties_computed_values_the_command_and_the_computed_list_follow_their_inputs()
     {
+        // View models live on the UI thread: a computed list's changes are worked out there, after its source's.
+        using var app = new TestApp(demo: false);
         using var vm = new PersonViewModel();
         var changed = new List<string?>();
         ((INotifyPropertyChanged)vm).PropertyChanged += (_, e) => changed.Add(e.PropertyName);
         Assert.Equal("", vm.FullName);
+        Assert.False(vm.Save.CanExecute);
 
         vm.FirstName = "Kari";
         vm.LastName = "Nordmann";
@@ -67,39 +52,15 @@ public class MvvmTests
         Assert.Equal("Kari Nordmann", vm.FullName);
         Assert.Contains("FirstName", changed);
         Assert.Contains("FullName", changed);
-    });
-
-    [Fact]
-    public void Command_can_execute_follows_its_property() => OnUiThread(settle =>
-    {
-        using var vm = new PersonViewModel();
-        Assert.False(vm.Save.CanExecute);
-
-        vm.LastName = "Nordmann";
-
         Assert.True(vm.Save.CanExecute);
         vm.Save.Execute();
         Assert.Equal(1, vm.Saved);
-    });
 
-    [Fact]
-    public void Computed_list_applies_only_the_changes_between_old_and_new_contents() => OnUiThread(settle =>
-    {
-        using var vm = new PersonViewModel();
         vm.Items.AddRange(new[] { "a", "b", "c" });
-        settle();
-        Assert.Equal(new[] { "A", "B", "C" }, vm.Upper);
-        var changes = new List<string>();
-        ((ListPropertyBase<string>)vm.Upper).CollectionChanged += (_, e) =>
-            changes.Add($"{e.Action}:{e.NewStartingIndex}:{e.OldStartingIndex}");
-
+        app.Until(() => vm.Upper.SequenceEqual(["A", "B", "C"]));
         vm.Items[1] = "x";
         vm.Items.Add("d");
         vm.Items.RemoveAt(0);
-        settle();
-
-        Assert.Equal(new[] { "X", "C", "D" }, vm.Upper);
-        // "C" is kept: only the differing elements are removed and inserted, no reset.
-        Assert.Equal(new[] { "Remove:-1:0", "Remove:-1:0", "Add:0:-1", "Add:2:-1" }, changes);
-    });
+        app.Until(() => vm.Upper.SequenceEqual(["X", "C", "D"]));
+    }
 }

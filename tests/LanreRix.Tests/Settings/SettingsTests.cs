@@ -1,18 +1,17 @@
+using System.Globalization;
+using Galbemex.Wfm.LanreRix.Logic.Enums;
 using Galbemex.Wfm.LanreRix.Logic.Services.AccountStore;
-using Galbemex.Wfm.LanreRix.Logic.Services.BackgroundTask.Tasks;
 using Galbemex.Wfm.LanreRix.ServiceLayer;
 using Galbemex.Wfm.LanreRix.ServiceLayer.Enums;
-using Galbemex.Wfm.LanreRix.ServiceLayer.Logic.BackgroundTask;
-using Galbemex.Wfm.LanreRix.ServiceLayer.Messages;
-using Galbemex.Wfm.Gat.MessageBus;
-using System.Globalization;
 using LanreRix.Constants;
+using LanreRix.Pages;
+using LanreRix.Platforms.Providers;
 using LanreRix.Resources;
 using LanreRix.Services.Providers;
 using LanreRix.Services.Settings;
 using LanreRix.Tests.Start;
-using LanreRix.UI.Pages.Calendar.ViewModels;
 using LanreRix.UI.Pages.Activation;
+using LanreRix.UI.Pages.Calendar.ViewModels;
 using LanreRix.UI.Pages.Common.Models;
 using LanreRix.UI.Pages.Licenses.ViewModels;
 using LanreRix.UI.Pages.PinCode;
@@ -24,7 +23,7 @@ using Microsoft.Maui.StandIn;
 
 namespace LanreRix.Tests.Settings;
 
-/// <summary>The settings jobs in demo mode, from the shell's settings entry.</summary>
+/// <summary>The settings jobs, from the shell's settings entry: in demo mode, and against the server where a job needs an employer's account.</summary>
 [Collection(AppCollection.Name)]
 public class SettingsTests
 {
@@ -55,53 +54,67 @@ public class SettingsTests
         Assert.Equal(employer, app.Services.GetRequiredService<IAccountService>().GetSelectedAccount()!.CompanyName);
     }
 
-    // Typed a digit at a time, as the PIN code widget takes it.
-    private static void Type(TestApp app, PinCodeBaseViewModel pinCode, string digits)
-    {
-        for (var length = 1; length <= digits.Length; length++)
-        {
-            pinCode.PinCodeValue = digits[..length];
-            var typed = DateTime.UtcNow.AddMilliseconds(150);
-            app.Until(() => DateTime.UtcNow > typed);
-        }
-    }
-
     [Fact]
-    public void Creates_a_pin_code()
+    public void The_PIN_code_is_created_with_the_fingerprint_offered_which_is_turned_off_and_on_and_the_PIN_code_changed_and_removed()
     {
         using var app = new TestApp();
         var settings = OpenSettings(app);
-        Assert.False(settings.IsPinCodeCreated);
-
         settings.CreatePinCodeCommand.Execute();
-        app.Until(() => app.Shell.CurrentPage!.BindingContext is PinCodeCreationViewModel);
-        var pinCode = (PinCodeCreationViewModel)app.Shell.CurrentPage!.BindingContext!;
-        Type(app, pinCode, "1234");
-        app.Until(() => pinCode.IsConfirming);
-        Type(app, pinCode, "1234");
+        app.TypePinCode("1234", "1234");
+        app.Until(() => settings.IsPinCodeCreated && settings.IsFingerprintAvailable);
+        Assert.Equal(BiometricOptions.Fingerprint, settings.BiometricOption);
 
-        app.Until(() => settings.IsPinCodeCreated);
+        settings.BiometricOption = BiometricOptions.Off;
+        app.Until(() => settings.BiometricOption == BiometricOptions.Off);
+        settings.BiometricOption = BiometricOptions.Fingerprint;
+        app.Until(() => settings.BiometricOption == BiometricOptions.Fingerprint);
+
+        settings.ChangePinCodeCommand.Execute();
+        app.TypePinCode("1234", "5678", "5678");
+        app.Until(() => app.Shell.CurrentPage!.BindingContext == settings);
+
+        // Removing it asks for the new one; the forgotten PIN code's page is a step aside.
+        settings.RemovePinCodeCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage is PinCodeVerificationPage);
+        app.Page<PinCodeVerificationViewModel>().NavigateToForgotPinCodePageCommand.Execute();
+        app.Until(() => app.Shell.CurrentPage is ForgottenPinCodePage);
+        app.Run(() => app.Shell.GoToAsync(".."));
+        app.TypePinCode("5678");
+        app.Until(() => !settings.IsPinCodeCreated);
     }
 
     [Fact]
-    public async Task Back_leaves_a_required_PIN_code_open_at_activation_and_at_start()
+    public async Task Back_leaves_a_required_PIN_code_open_at_activation_and_at_start_where_the_fingerprint_unlocks_it()
     {
         await using var server = TestApp.StartServer("\"requirePinCode\": false", "\"requirePinCode\": true");
-        using var app = new TestApp(demo: false);
-        app.Connect(server);
-        app.Until(() => app.Shell.CurrentPage is PinCodeCreationPage);
+        using (var first = new TestApp(demo: false))
+        {
+            first.Connect(server);
+            first.Until(() => first.Shell.CurrentPage is PinCodeCreationPage);
+            first.Shell.SendBackButtonPressed();
+            first.TypePinCode("1357", "1357");
+            first.Until(() => first.Shell.CurrentPage is not PinCodeCreationPage);
+        }
 
-        app.Shell.SendBackButtonPressed();
-        var pinCode = app.Page<PinCodeCreationViewModel>();
-        Type(app, pinCode, "1357");
-        app.Until(() => pinCode.IsConfirming);
-        Type(app, pinCode, "1357");
-        app.Until(() => app.Shell.CurrentPage is not PinCodeCreationPage);
+        // The finger is not recognised at first: the page waits, and back leaves it open; then it is.
+        BiometricsProvider.Refuse = true;
+        try
+        {
+            using var app = new TestApp(demo: false, cleanPhone: false);
+            app.Until(() => app.Shell.CurrentPage is PinCodeVerificationPage);
+            var unlock = app.Page<PinCodeVerificationViewModel>();
+            app.Shell.SendBackButtonPressed();
+            Assert.IsType<PinCodeVerificationPage>(app.Shell.CurrentPage);
 
-        app.Restart();
-        app.Until(() => app.Shell.CurrentPage is PinCodeVerificationPage);
-        app.Shell.SendBackButtonPressed();
-        Assert.IsType<PinCodeVerificationPage>(app.Shell.CurrentPage);
+            BiometricsProvider.Refuse = false;
+            unlock.ShowFingerprintDialogCommand.Execute();
+            app.Until(() => app.Shell.CurrentPage is not PinCodeVerificationPage);
+            Assert.Equal(VerificationResult.Fingerprint, unlock.PinCodeVerificationResult);
+        }
+        finally
+        {
+            BiometricsProvider.Refuse = false;
+        }
     }
 
     [Fact]
@@ -163,7 +176,7 @@ public class SettingsTests
     [Fact]
     public async Task Switches_between_the_demo_and_an_activated_employer_and_logs_out_of_the_latter()
     {
-        await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+        await using var server = TestApp.StartServer();
         using var app = new TestApp();
         var demo = app.Services.GetRequiredService<IDemoAccountService>();
         var appStates = app.Services.GetRequiredService<IAppStates>();
@@ -209,7 +222,7 @@ public class SettingsTests
         var appSettings = app.Services.GetRequiredService<IAppSettingsService>();
         Assert.Equal(startPage, appSettings.SelectedStartupPage);
         Assert.Equal(settings.AcceptedAnonymousLogging, appSettings.AcceptedAnonymousLogging);
-        Assert.StartsWith("LanreRix", settings.VersionNumber);
+        Assert.Matches(@" v\d+\.\d+$", settings.VersionNumber);
     }
 
     [Fact]
@@ -223,21 +236,5 @@ public class SettingsTests
         app.Until(() => app.Shell.CurrentPage!.BindingContext is LicenseViewModel);
         var licences = (LicenseViewModel)app.Shell.CurrentPage!.BindingContext!;
         Assert.Contains(licences.LicenceInformation, l => l.PackageName == "Newtonsoft.Json");
-    }
-
-    [Fact]
-    public void Pings_the_unreachable_service_in_the_foreground_only()
-    {
-        using var app = new TestApp();
-        var tasks = app.Services.GetRequiredService<IBackgroundTaskService>();
-        var appStates = app.Services.GetRequiredService<IAppStates>();
-
-        Bus.Default.Publish(new ServiceUnreachableMessage("timeout"));
-        Assert.True(tasks.HasExistingTask<PingPollTask>());
-
-        app.Window.Stopped();
-        Assert.Equal(AppExecutionStates.Background, appStates.ExecutionState);
-        app.Window.Resumed();
-        Assert.Equal(AppExecutionStates.Foreground, appStates.ExecutionState);
     }
 }

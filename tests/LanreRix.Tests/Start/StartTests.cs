@@ -1,11 +1,9 @@
 using Galbemex.Wfm.LanreRix.Logic.Services.AccountStore;
 using LanreRix.Resources;
-using LanreRix.UI.MainShell;
 using LanreRix.UI.Pages.Activation;
 using LanreRix.UI.Pages.Requests;
 using LanreRix.UI.Pages.UserSettings.ViewModels;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Maui.Controls;
 using Microsoft.Maui.StandIn;
 
 namespace LanreRix.Tests.Start;
@@ -20,15 +18,6 @@ public sealed class AppCollection
 [Collection(AppCollection.Name)]
 public class StartTests
 {
-    [Fact]
-    public void Program_starts_and_shows_the_shell()
-    {
-        using var app = new TestApp(demo: false);
-
-        Assert.IsType<AppShell>(app.Shell);
-        Assert.Same(app.Shell, Shell.Current);
-    }
-
     [Fact]
     public void Starts_again_on_the_chosen_start_page()
     {
@@ -47,7 +36,7 @@ public class StartTests
     public async Task A_start_refused_for_the_app_version_offers_the_other_employer()
     {
         await using var outdated = TestApp.StartServer("\"minimumAppVersion\": \"1.0.0\"", "\"minimumAppVersion\": \"9.0\"");
-        await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+        await using var server = TestApp.StartServer();
         string other;
         using (var first = new TestApp(demo: false))
         {

@@ -1,8 +1,11 @@
 using System.Reflection;
+using Backend;
 using Galbemex.Wfm.Gat.MessageBus;
 using Galbemex.Wfm.Mvvm.Debugging;
 using LanreRix.Services.Settings;
 using LanreRix.UI.Pages.Activation.ViewModels;
+using LanreRix.UI.Pages.PinCode.ViewModels;
+using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
@@ -65,33 +68,53 @@ internal sealed class TestApp : IDisposable
         return Page<T>();
     }
 
-    /// <summary>Connects the phone to the server on the manual connection page, as the user activates it there.</summary>
-    public void Connect(Microsoft.AspNetCore.Builder.WebApplication server)
+    /// <summary>Connects the phone to the server on the manual connection page, as the user activates it there from the activation methods.</summary>
+    public void Connect(WebApplication server)
     {
-        var connection = GoTo<ManualConnectionViewModel>("ManualConnectionPage");
-        connection.ManualUrl = global::Backend.BackendServer.BaseAddress(server);
+        GoTo<DeviceRegistrationViewModel>("DeviceRegistrationPage").GoToConnectManuallyCommand.Execute();
+        Until(() => Shell.CurrentPage!.BindingContext is ManualConnectionViewModel);
+        var connection = Page<ManualConnectionViewModel>();
+        connection.ManualUrl = server.BaseAddress();
         Until(() => connection.ConnectCommand.CanExecute);
         connection.ConnectCommand.Execute();
         Until(() => Shell.CurrentPage!.BindingContext is not ManualConnectionViewModel);
     }
 
-    /// <summary>The stub server started on its seed with one setting of it replaced.</summary>
-    public static Microsoft.AspNetCore.Builder.WebApplication StartServer(string setting, string replacement)
+    /// <summary>The stub server started on its seed (with one setting of it replaced, where one is given) at the address given, else on a free port.</summary>
+    public static WebApplication StartServer(string? setting = null, string replacement = "", string url = "http://127.0.0.1:0")
     {
-        var seed = Path.Combine(Path.GetTempPath(), $"seed-{Guid.NewGuid():N}.json");
-        File.WriteAllText(seed, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")).Replace(setting, replacement));
+        var seed = Path.Combine(AppContext.BaseDirectory, "seed.json");
+        if (setting is null)
+        {
+            return BackendServer.Start(seed, url);
+        }
+
+        var changed = Path.Combine(Path.GetTempPath(), $"seed-{Guid.NewGuid():N}.json");
+        File.WriteAllText(changed, File.ReadAllText(seed).Replace(setting, replacement));
         try
         {
-            return global::Backend.BackendServer.Start(seed);
+            return BackendServer.Start(changed, url);
         }
         finally
         {
-            File.Delete(seed);
+            File.Delete(changed);
         }
     }
 
-    /// <summary>The phone starts the app again (its OnStart) with what it has stored.</summary>
-    public void Restart() => typeof(Application).GetMethod("OnStart", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(Services.GetRequiredService<IApplication>(), null);
+    /// <summary>Types each PIN code on the PIN code page shown, a digit at a time, once the page has taken the code before.</summary>
+    public void TypePinCode(params string[] pinCodes)
+    {
+        foreach (var pinCode in pinCodes)
+        {
+            Until(() => Shell.CurrentPage!.BindingContext is PinCodeBaseViewModel { PinCodeValue: "" });
+            var page = Page<PinCodeBaseViewModel>();
+            for (var length = 1; length <= pinCode.Length; length++)
+            {
+                page.PinCodeValue = pinCode[..length];
+                Run(() => Task.Delay(150));
+            }
+        }
+    }
 
     /// <summary>Runs the action on the UI thread, pumped until it ends.</summary>
     public void Run(Func<Task> action)

@@ -56,7 +56,7 @@ public class WorkbookTests
     {
         // The seed's second department has nobody working and Sara Berg off duty on the seed week's Saturday.
         var saturday = DateTime.Today.AddDays(5 - ((int)DateTime.Today.DayOfWeek + 6) % 7);
-        await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+        await using var server = TestApp.StartServer();
         using var app = new TestApp(demo: false);
         app.Connect(server);
         var workbook = app.GoTo<WorkbookViewModel>(nameof(WorkbookPage));
