@@ -1,4 +1,3 @@
-using Galbemex.Wfm.LanreRix.Logic.Calendar.Models;
 using Galbemex.Wfm.LanreRix.Logic.Common.Models;
 using Galbemex.Wfm.LanreRix.Logic.Extra.Enums;
 using LanreRix.Tests.Start;
@@ -9,6 +8,7 @@ using LanreRix.UI.Pages.Callouts.ViewModels;
 using LanreRix.UI.Pages.Common.Models;
 using LanreRix.UI.Pages.Extra.ViewModels;
 using LanreRix.UI.Pages.YesPlease.ViewModels;
+using Microsoft.AspNetCore.Builder;
 using Microsoft.Maui.StandIn;
 
 namespace LanreRix.Tests.Calendar;
@@ -17,7 +17,6 @@ namespace LanreRix.Tests.Calendar;
 [Collection(AppCollection.Name)]
 public class CalendarJobTests
 {
-
     private static T Open<T>(TestApp app, CalendarViewModelBase calendar) where T : class
         => Open<T>(app, calendar, calendar.ListViewEvents.First(MatchesPage<T>));
 
@@ -27,8 +26,6 @@ public class CalendarJobTests
         nameof(AbsenceRequestDetailViewModel) => eventViewModel is AbsenceRequestEventViewModel,
         nameof(PlannedAbsenceDetailViewModel) => eventViewModel is PlannedAbsenceEventViewModel,
         nameof(ExtraRequestDetailViewModel) => eventViewModel is ExtraRequestEventViewModel,
-        nameof(CalloutRequestDetailViewModel) => eventViewModel is CalloutRequestEventViewModel,
-        nameof(PlannedCalloutDetailViewModel) => eventViewModel is PlannedCalloutEventViewModel,
         nameof(CreateYesPleaseRequestViewModel) => eventViewModel is AvailableShiftEventViewModel { YesPlease: false },
         _ => false
     };
@@ -40,7 +37,7 @@ public class CalendarJobTests
         return app.Page<T>();
     }
 
-    private static MyShiftsCalendarViewModel Connect(TestApp app, Microsoft.AspNetCore.Builder.WebApplication server)
+    private static MyShiftsCalendarViewModel Connect(TestApp app, WebApplication server)
     {
         app.Connect(server);
         return MyShifts(app);
@@ -136,7 +133,7 @@ public class CalendarJobTests
     [Fact]
     public async Task The_on_call_shift_from_the_server_opens_its_callout_and_its_callout_request_is_edited_and_deleted()
     {
-        await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+        await using var server = TestApp.StartServer();
         using var app = new TestApp(demo: false);
         var calendar = Connect(app, server);
 
@@ -167,7 +164,7 @@ public class CalendarJobTests
     [Fact]
     public async Task A_vacant_shifts_remark_shows_beside_the_users_comment_and_a_yes_please_from_the_server_is_updated()
     {
-        await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+        await using var server = TestApp.StartServer();
         using var app = new TestApp(demo: false);
         Connect(app, server);
         var calendar = app.GoTo<AvailableShiftsCalendarViewModel>("//AvailableShiftsPage");
@@ -211,7 +208,7 @@ public class CalendarJobTests
     [Fact]
     public async Task An_absence_request_is_edited_and_deleted_on_the_server()
     {
-        await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+        await using var server = TestApp.StartServer();
         using var app = new TestApp(demo: false);
         var calendar = Connect(app, server);
         var request = calendar.ListViewEvents.OfType<AbsenceRequestEventViewModel>().First();
@@ -236,7 +233,7 @@ public class CalendarJobTests
     public async Task An_extra_request_is_created_opened_edited_and_deleted_on_the_server()
     {
         // The demo's extra data service answers no created or edited request, so the job runs against the server.
-        await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+        await using var server = TestApp.StartServer();
         using var app = new TestApp(demo: false);
         var calendar = Connect(app, server);
         var date = DateTime.Today.AddDays(8);
@@ -269,7 +266,7 @@ public class CalendarJobTests
     [Fact]
     public async Task The_edit_pages_open_with_the_requests_codes()
     {
-        await using var server = global::Backend.BackendServer.Start(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+        await using var server = TestApp.StartServer();
         using var app = new TestApp(demo: false);
         var calendar = Connect(app, server);
 

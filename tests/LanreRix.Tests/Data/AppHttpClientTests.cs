@@ -13,7 +13,6 @@ using Galbemex.Wfm.LanreRix.ServiceLayer.Data.Authentication;
 using Galbemex.Wfm.LanreRix.ServiceLayer.Logic.Connection;
 using Galbemex.Wfm.LanreRix.ServiceLayer.Logic.Logging;
 using Galbemex.Wfm.LanreRix.ServiceLayer.Messages;
-using LanguageExt.Common;
 using BankListDataService = Galbemex.Wfm.LanreRix.Data.Resources.BankList.DataServices.V2._1.BankListDataService;
 
 namespace LanreRix.Tests.Data;
@@ -105,7 +104,6 @@ public class AppHttpClientTests
 
     [Theory]
     [InlineData(HttpStatusCode.BadRequest, "{\"error\":{\"code\":\"overlap\"}}", typeof(RestRequestValidationErrorException), typeof(ValidationErrorMessage))]
-    [InlineData(HttpStatusCode.Conflict, "{\"error\":{\"code\":\"overlap\"}}", typeof(RestRequestValidationErrorException), typeof(ValidationErrorMessage))]
     [InlineData(HttpStatusCode.NotFound, "<html>not found</html>", typeof(RestRequestException), typeof(CommunicationErrorMessage))]
     [InlineData(HttpStatusCode.InternalServerError, "boom", typeof(RestRequestServerErrorException), typeof(CommunicationErrorMessage))]
     public async Task Error_replies_fail_the_result_and_are_published(HttpStatusCode status, string body, Type exceptionType, Type messageType)

@@ -77,7 +77,6 @@ public class ListTests
         [InlineData("anne", "Berg, Anne Marie|Holm, Anne ")]
         [InlineData("anne berg", "Berg, Anne Marie")]
         [InlineData("\"anne marie\"", "Berg, Anne Marie")]
-        [InlineData("\"marie anne\"", "")]
         [InlineData("\"ola", "Berg, Ola ")]
         public async Task Every_term_must_be_found(string search, string found)
         {

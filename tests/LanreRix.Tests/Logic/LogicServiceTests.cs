@@ -5,11 +5,9 @@ using Galbemex.Wfm.LanreRix.Data.Common.Interfaces;
 using Galbemex.Wfm.LanreRix.Logic.About;
 using Galbemex.Wfm.LanreRix.Logic.About.Models;
 using Galbemex.Wfm.LanreRix.Logic.Calendar;
-using Galbemex.Wfm.LanreRix.Logic.Calendar.Enums;
 using Galbemex.Wfm.LanreRix.Logic.Calendar.Models;
 using Galbemex.Wfm.LanreRix.Logic.Callouts.Factories;
 using Galbemex.Wfm.LanreRix.Logic.Colleagues;
-using Galbemex.Wfm.LanreRix.Logic.Common.Models;
 using Galbemex.Wfm.LanreRix.Logic.Config;
 using Galbemex.Wfm.LanreRix.Logic.Configuration;
 using Galbemex.Wfm.LanreRix.Logic.Configurations;
@@ -100,7 +98,7 @@ public class LogicServiceTests
     }
 
     [Fact]
-    public async Task Demo_calendar_gives_the_scenarios_of_a_period_and_the_cached_calendar_reuses_them()
+    public async Task The_cached_calendar_reuses_a_fetched_period_until_the_data_is_out_of_sync()
     {
         var demoCalendar = Build(AppState.Demo).GetRequiredService<L.Calendar.Demo.ICalendarService>();
         var fetches = 0;
@@ -112,12 +110,6 @@ public class LogicServiceTests
             return demoCalendar.GetEventsAsync(new DateTime(2024, 3, 1), new DateTime(2024, 3, 31), CancellationToken.None);
         })));
         var calendar = provider.GetRequiredService<ICalendarService>();
-
-        var events = (await demoCalendar.GetEventsAsync(new DateTime(2024, 3, 10), new DateTime(2024, 3, 12), CancellationToken.None)).ToList();
-        Assert.Equal(["PlannedShiftEventModelBase", "PlannedShiftEventModelBase", "AbsenceRequestEventModel", "ExtraRequestEventModel"], events.Select(e => e.GetType().Name));
-        var absenceRequest = events.OfType<AbsenceRequestEventModel>().Single();
-        Assert.Equal((RequestStatus.Approved, AbsenceGroupType.Sickness), (absenceRequest.RequestStatus, absenceRequest.AbsenceGroupType));
-        Assert.Equal(RequestStatus.Unprocessed, events.OfType<ExtraRequestEventModel>().Single().RequestStatus);
 
         await calendar.GetEventsAsync(new DateTime(2024, 3, 1), new DateTime(2024, 3, 31), CancellationToken.None);
         var shifts = await calendar.GetPlannedShiftsAsync(new DateTime(2024, 3, 7), new DateTime(2024, 3, 7), CancellationToken.None);

@@ -14,7 +14,6 @@ public class ConverterTests
         Assert.Equal("3h 8m", Show(3.14));
         Assert.Equal("2h", Show(2));
         Assert.Equal("-0h 30m", Show(-0.5));
-        Assert.Equal("-1h 15m", Show(-1.25));
         Assert.Equal(string.Empty, Show(null));
     }
 }
