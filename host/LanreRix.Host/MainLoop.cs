@@ -11,6 +11,9 @@ sealed class MainLoop : SynchronizationContext
     // Longer than the app's own short timers (its view models' deferred updates, up to 250 ms), which no event reports.
     static readonly TimeSpan Quiet = TimeSpan.FromMilliseconds(300);
     static readonly TimeSpan Limit = TimeSpan.FromSeconds(60);
+    // Delays hold a step only in its first seconds: a poll that the app keeps going (the ping poll while the server can't
+    // be reached) re-arms its delay for as long as it runs, and the user goes on meanwhile.
+    static readonly TimeSpan DelaysHold = TimeSpan.FromSeconds(5);
 
     readonly BlockingCollection<(SendOrPostCallback Callback, object? State)> _Queue = new();
     readonly PendingWork _Pending = new();
@@ -32,11 +35,7 @@ sealed class MainLoop : SynchronizationContext
             {
                 if (_Queue.TryTake(out var work, Quiet))
                 {
-                    Invoke(() =>
-                    {
-                        work.Callback(work.State);
-                        return Task.CompletedTask;
-                    });
+                    RunQueued(work);
                     continue;
                 }
 
@@ -46,7 +45,7 @@ sealed class MainLoop : SynchronizationContext
                     Console.WriteLine($"error: {task.Exception!.GetBaseException().Message}");
                 }
 
-                if (!_Pending.Any)
+                if (!_Pending.Any(DateTime.UtcNow - started < DelaysHold))
                 {
                     break;
                 }
@@ -57,6 +56,36 @@ sealed class MainLoop : SynchronizationContext
             SetSynchronizationContext(previous);
         }
     }
+
+    // Between steps, while the user reads or types, the main thread goes on with what the app queues (a poll it keeps
+    // going), as a phone's does.
+    public string? Idle(Task<string?> input)
+    {
+        var previous = Current;
+        SetSynchronizationContext(this);
+        try
+        {
+            while (!input.IsCompleted)
+            {
+                if (_Queue.TryTake(out var work, 50))
+                {
+                    RunQueued(work);
+                }
+            }
+        }
+        finally
+        {
+            SetSynchronizationContext(previous);
+        }
+
+        return input.Result;
+    }
+
+    static void RunQueued((SendOrPostCallback Callback, object? State) work) => Invoke(() =>
+    {
+        work.Callback(work.State);
+        return Task.CompletedTask;
+    });
 
     static Task Invoke(Func<Task> step)
     {
@@ -80,7 +109,7 @@ sealed class MainLoop : SynchronizationContext
         readonly ConcurrentDictionary<int, bool> _Delays = new();
         int _Requests;
 
-        public bool Any => Volatile.Read(ref _Requests) > 0 || !_Delays.IsEmpty || ThreadPool.PendingWorkItemCount > 0 || BusyThreads > 0;
+        public bool Any(bool delays) => Volatile.Read(ref _Requests) > 0 || (delays && !_Delays.IsEmpty) || ThreadPool.PendingWorkItemCount > 0 || BusyThreads > 0;
 
         static int BusyThreads
         {

@@ -38,7 +38,7 @@ loop.Run(() =>
     return Task.CompletedTask;
 });
 
-while (Console.ReadLine() is { } line)
+while (loop.Idle(Task.Run(Console.ReadLine)) is { } line)
 {
     var words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
     if (words.Length == 0)
