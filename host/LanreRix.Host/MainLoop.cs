@@ -4,8 +4,9 @@ using System.Diagnostics.Tracing;
 namespace LanreRix.Host;
 
 // The phone's main thread: runs one step of the user and what it set going, until the app is idle again: nothing
-// queued or running, no request to the server in flight and no delay the app set still pending. A command that waits for the
-// user's answer (a page the user completes) is then left waiting; its rest runs in the step that answers it.
+// queued or running (a repeating timer's ticks aside), no request to the server in flight and no delay the app set still
+// pending. A command that waits for the user's answer (a page the user completes) is then left waiting; its rest runs in
+// the step that answers it.
 sealed class MainLoop : SynchronizationContext
 {
     // Longer than the app's own short timers (its view models' deferred updates, up to 250 ms), which no event reports.
@@ -36,7 +37,12 @@ sealed class MainLoop : SynchronizationContext
                 if (_Queue.TryTake(out var work, Quiet))
                 {
                     RunQueued(work);
-                    continue;
+                    // A tick of a repeating timer of the app (it carries its timer) does not hold the step; the next ticks
+                    // run between steps.
+                    if (work.State is not Timer)
+                    {
+                        continue;
+                    }
                 }
 
                 if (task.IsFaulted && !reported)

@@ -14,7 +14,7 @@ sealed class InlineDispatcher : IDispatcher
 public static class DispatcherExtensions
 {
     // Calls the callback every interval until it returns false; on the starting thread's synchronization context (the
-    // UI thread's loop) where there is one, as MAUI's timers tick on the UI thread.
+    // UI thread's loop) where there is one, as MAUI's timers tick on the UI thread; a tick posted there carries its timer.
     public static void StartTimer(this IDispatcher dispatcher, TimeSpan interval, Func<bool> callback)
     {
         ArgumentNullException.ThrowIfNull(callback);
@@ -32,7 +32,7 @@ public static class DispatcherExtensions
         {
             if (context != null)
             {
-                context.Post(_ => Tick(), null);
+                context.Post(_ => Tick(), timer);
             }
             else
             {
