@@ -322,7 +322,7 @@ public abstract class CalendarViewModelBase
 
     private void SetSelectedDateByIndex(int eventItemIndex)
     {
-        if (eventItemIndex < 0 || !_AvailableViewEvents.Any() || !_IsListViewVisible.Value)
+        if (eventItemIndex < 0 || !_AvailableViewEvents.Any() || eventItemIndex >= _AvailableViewEvents.Count || !_IsListViewVisible.Value)
         {
             return;
         }
