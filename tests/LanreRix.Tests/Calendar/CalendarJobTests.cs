@@ -81,6 +81,11 @@ public class CalendarJobTests
         {
             calendar.PromptDateSelectionCommand.Execute();
             app.Until(() => calendar.SelectedDate == prompted);
+
+            var extra = calendar.ListViewEvents.OfType<ExtraRequestEventViewModel>().First(p => p.IsActive);
+            Phone.Answer = _ => extra.DisplayDate.ToString("yyyy-MM-dd");
+            calendar.PromptDateSelectionCommand.Execute();
+            app.Until(() => calendar.DayViewEvents.Any(p => p.UniqueKey.Equals(extra.UniqueKey)));
         }
         finally
         {

@@ -52,7 +52,7 @@ namespace LanreRix.UI.Pages.Calendar.ViewModels
         {
             return eventViewModel is PlannedShiftEventViewModel
                 || eventViewModel is AbsenceRequestEventViewModel { IsActive: true }
-                || eventViewModel is AbsenceRequestEventViewModel { IsActive: true }
+                || eventViewModel is ExtraRequestEventViewModel { IsActive: true }
                 || eventViewModel is PlannedAbsenceEventViewModel
                 || eventViewModel is HolidayEventViewModel;
         }
