@@ -46,7 +46,7 @@ namespace LanreRix.UI.Pages.Calendar.ViewModels
         protected override bool WorkHoursSectionFilter(IEventViewModel eventViewModel)
         {
             return eventViewModel is PlannedShiftEventViewModel
-                || eventViewModel is AbsenceRequestEventViewModel {IsActive: true}
+                || eventViewModel is ExtraRequestEventViewModel {IsActive: true}
                 || eventViewModel is AbsenceRequestEventViewModel { IsActive: true }
                 || eventViewModel is PlannedAbsenceEventViewModel
                 || eventViewModel is HolidayEventViewModel;
