@@ -230,8 +230,16 @@ namespace LanreRix.UI.Pages.HourList.ViewModels
 
         async void RefreshViewModelAsync()
         {
-            var account = await _HourListService.GetAccountingItem(_Model.Value.Key, System.Threading.CancellationToken.None);
-            if (account == null)
+            AccountingItemModel account;
+            try
+            {
+                account = await _HourListService.GetAccountingItem(_Model.Value.Key, System.Threading.CancellationToken.None);
+            }
+            catch (Exception)
+            {
+                return;
+            }
+            if (account == null || IsDisposed)
                 return;
 
             _Model.Value = account;
