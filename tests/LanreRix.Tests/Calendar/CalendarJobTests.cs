@@ -1,5 +1,7 @@
 using Galbemex.Wfm.LanreRix.Logic.Common.Models;
+using Galbemex.Wfm.LanreRix.Logic.Extra;
 using Galbemex.Wfm.LanreRix.Logic.Extra.Enums;
+using Galbemex.Wfm.LanreRix.Logic.Extra.Models;
 using LanreRix.Tests.Start;
 using LanreRix.UI.Pages.Absence.ViewModels;
 using LanreRix.UI.Pages.Calendar.ViewModels;
@@ -9,6 +11,7 @@ using LanreRix.UI.Pages.Common.Models;
 using LanreRix.UI.Pages.Extra.ViewModels;
 using LanreRix.UI.Pages.YesPlease.ViewModels;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.StandIn;
 
 namespace LanreRix.Tests.Calendar;
@@ -260,9 +263,14 @@ public class CalendarJobTests
         detail.EditRequestCommand.Execute();
         app.Until(() => app.Shell.CurrentPage!.BindingContext is EditExtraRequestViewModel { FromTime: not null });
         var edit = app.Page<EditExtraRequestViewModel>();
+        edit.FromTime = TimeSpan.FromHours(22);
         edit.ToTime = TimeSpan.FromHours(13);
+        (edit.BreakStartTime, edit.BreakEndTime) = (new TimeSpan(23, 30, 0), new TimeSpan(0, 30, 0));
         edit.EditRequestCommand.Execute();
         app.Until(() => app.Shell.CurrentPage!.BindingContext is ExtraRequestDetailViewModel && detail.ToTime == TimeSpan.FromHours(13));
+        ExtraRequestModel? saved = null;
+        app.Run(async () => saved = await app.Services.GetRequiredService<IExtraService>().GetExtraRequestAsync(Request()!.UniqueKey.Key, CancellationToken.None));
+        Assert.Equal((date.AddHours(23.5), date.AddDays(1).AddHours(0.5)), (saved!.PauseFromTime, saved.PauseToTime));
 
         detail.DeleteRequestCommand.Execute();
         app.Until(() => app.Shell.CurrentPage!.BindingContext is MyShiftsCalendarViewModel && Request() is null);

@@ -161,7 +161,12 @@ public abstract class ExtraRequestViewModelBase : AppPageViewModel
         }
 
         DateTime? pauseFrom = BreakStartTime is { } breakStart ? Date + breakStart : null;
-        double? pauseHours = BreakStartTime is { } start && BreakEndTime is { } end ? (end - start).TotalHours : null;
+        if (pauseFrom < from)
+        {
+            pauseFrom = pauseFrom.Value.AddDays(1);
+        }
+
+        double? pauseHours = BreakStartTime is { } start && BreakEndTime is { } end ? (end - start).TotalHours + (end < start ? 24 : 0) : null;
         return (from, to, pauseFrom, pauseHours);
     }
 
