@@ -19,6 +19,7 @@ public sealed class RequestsViewModel : AppPageViewModel
     private readonly IListProperty<Interval<DateTime>> _DateIntervals;
     private readonly IProperty<Interval<DateTime>> _SelectedDateInterval;
     private readonly IListProperty<RequestDetailViewModel> _Requests;
+    private bool _RefreshPending;
 
     public RequestsViewModel(IRequestsService requestsService) : base(null)
     {
@@ -55,7 +56,14 @@ public sealed class RequestsViewModel : AppPageViewModel
 
     private async Task RefreshRequestsAsync()
     {
-        if (IsWorking || SelectedDateInterval is not { } interval) return;
+        if (IsWorking)
+        {
+            _RefreshPending = true;
+            return;
+        }
+
+        _RefreshPending = false;
+        if (SelectedDateInterval is not { } interval) return;
 
         await ProgressScopeAsync(async () =>
         {
@@ -64,5 +72,7 @@ public sealed class RequestsViewModel : AppPageViewModel
             _Requests.Clear();
             _Requests.AddRange(requests.Select(request => new RequestDetailViewModel(OwnerContext, _RequestsService, request)).ToList());
         });
+
+        if (_RefreshPending) await RefreshRequestsAsync();
     }
 }
