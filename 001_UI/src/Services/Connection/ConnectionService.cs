@@ -15,8 +15,7 @@ namespace LanreRix.Services.Connection
         }
 
         public bool HasInternetConnection => _AppStates.CurrentState == AppState.OnPremise ||
-                                             (_AppStates.CurrentState == AppState.Cloud ||
-                                              Connectivity.Current.NetworkAccess == NetworkAccess.Internet);
+                                             Connectivity.Current.NetworkAccess == NetworkAccess.Internet;
 
         public bool IsServiceUnreachable => !_AppStates.IsInDebugMode && _AppStates.IsServiceUnreachable;
     }
