@@ -290,7 +290,8 @@ public sealed class PinCodeVerificationViewModel : PinCodeBaseViewModel
             {
                 var verificationResult = VerificationMethod(result.BiometricMethod);
 
-                _CorrectPinCodeSignal.Pulse();
+                _IsVerified.Value = true;
+                _DomainModel.SetInvalidPinCodeFailCount(0);
                 _PinCodeVerificationResult.Value = verificationResult;
                 _DomainModel.ExecutePageCallbackAction(verificationResult);
 
