@@ -12,7 +12,7 @@ namespace LanreRix.UI.Converters
         /// <inheritdoc />
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return DateTimeToHeaderDisplayDateConverter.DoConvert(value)?.ToString();
+            return DateTimeToHeaderDisplayDateConverter.DoConvert(value)?.ToString()?.ToUpper();
         }
 
         /// <inheritdoc />
