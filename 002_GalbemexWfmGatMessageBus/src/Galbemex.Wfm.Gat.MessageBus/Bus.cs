@@ -92,7 +92,9 @@ namespace Galbemex.Wfm.Gat.MessageBus
             {
                 if (!_Subscribers.TryGetValue(type, out var subscriberEntries))
                 {
-                    disposableMessage?.Dispose();
+                    var typeSet = GetTypeSetForMessageType(message.GetType());
+                    if (type == typeSet[typeSet.Length - 1] && !typeSet.Any(_Subscribers.ContainsKey))
+                        disposableMessage?.Dispose();
                     return Enumerable.Empty<Exception>();
                 }
 
