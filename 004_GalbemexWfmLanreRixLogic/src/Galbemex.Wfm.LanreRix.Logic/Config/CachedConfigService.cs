@@ -52,7 +52,7 @@ namespace Galbemex.Wfm.LanreRix.Logic.Config
 
         public async Task<FeatureSettings> GetUpdatedFeatureSettingsAsync(CancellationToken cancellationToken)
         {
-            return await _FeaturesSettingsCache.GetCachedItem(GetSelectedAccountGuid(), cancellationToken).ConfigureAwait(false) ?? new FeatureSettings();
+            return await _ConfigService.GetUpdatedFeatureSettingsAsync(cancellationToken).ConfigureAwait(false) ?? new FeatureSettings();
         }
 
         public void UpdateFeatureSettings(FeatureSettings features, CancellationToken cancellationToken)
