@@ -78,7 +78,7 @@ namespace Galbemex.Wfm.LanreRix.Logic.Config
 
             var newSettings = new FeatureSettings()
             {
-                FlexitimeStrict = !GetBooleanFeatureValue(features, "flexitime:strict"),
+                FlexitimeStrict = GetBooleanFeatureValue(features, "flexitime:strict"),
                 FlexitimeCommentLength = GetIntFeatureValue(features, "flexitime:changecommentminlength"),
                 AllowAbsenceRequestRegistration = GetBooleanFeatureValue(features, "registerabsence"),
                 AllowExtraRequestRegistration = GetBooleanFeatureValue(features, "extra"),

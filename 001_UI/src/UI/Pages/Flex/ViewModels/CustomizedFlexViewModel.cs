@@ -150,7 +150,7 @@ public sealed class CustomizedFlexViewModel : AppPageViewModel
         await ProgressScopeAsync(async () =>
         {
             var featureSettings = await _ConfigService.GetFeatureSettingsAsync(CancellationToken.None);
-            _TimeChangeAllowed.Value = featureSettings?.FlexitimeStrict ?? false;
+            _TimeChangeAllowed.Value = featureSettings is { FlexitimeStrict: false };
             _CommentMinLength.Value = featureSettings?.FlexitimeCommentLength ?? 0;
             _Now.Value = CurrentTimeOfDay();
             _FlexBalance.Value = await _FlexitimeService.GetBalanceAsync(CancellationToken.None);
