@@ -68,6 +68,17 @@ namespace Galbemex.Wfm.LanreRix.Logic.Services.AccountStore
             }
 
             _AccountStoreService.SaveRefreshToken(currentAccount.Guid, refreshToken);
+
+            if (refreshToken is null)
+            {
+                _RefreshTokenCache.TryRemove(currentAccount.Guid, out _);
+            }
+            else
+            {
+                _RefreshTokenCache.AddOrUpdate(currentAccount.Guid,
+                    new RefreshTokenCache(currentAccount.Guid, refreshToken),
+                    (key, _) => new RefreshTokenCache(key, refreshToken));
+            }
         }
 
         public string GetAccessToken()
