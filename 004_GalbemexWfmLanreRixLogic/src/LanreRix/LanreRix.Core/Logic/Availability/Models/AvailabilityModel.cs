@@ -37,6 +37,7 @@ public sealed class AvailabilityModel
 
     private AvailabilityStatus GetStatus(string status)
     {
+        if (string.IsNullOrEmpty(status)) return AvailabilityStatus.Undecided;
         if (status.Equals("Available", StringComparison.InvariantCultureIgnoreCase)) return AvailabilityStatus.Available;
         if (status.Equals("Unavailable", StringComparison.InvariantCultureIgnoreCase)) return AvailabilityStatus.Unavailable;
         return AvailabilityStatus.Undecided;
