@@ -146,8 +146,9 @@ namespace Galbemex.Wfm.LanreRix.Logic.Services.BackgroundTask
                 return false;
             }
 
-            return _BackgroundTask.ExecuteInForeground &&
-                   _AppStates.ExecutionState == AppExecutionStates.Foreground;
+            return _AppStates.ExecutionState == AppExecutionStates.Background ||
+                   (_BackgroundTask.ExecuteInForeground &&
+                    _AppStates.ExecutionState == AppExecutionStates.Foreground);
         }
     }
 }
