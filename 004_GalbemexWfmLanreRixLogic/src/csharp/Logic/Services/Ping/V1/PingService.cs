@@ -28,15 +28,15 @@ namespace Galbemex.Wfm.LanreRix.Logic.Services.Ping.V1
         }
 
         /// <inheritdoc />
-        public Task<bool> PingWebApiAsync(string baseUrl)
+        public async Task<bool> PingWebApiAsync(string baseUrl)
         {
             try
             {
-                return _DataService.PingWebApiAsync(baseUrl);
+                return await _DataService.PingWebApiAsync(baseUrl);
             }
             catch (RestRequestException)
             {
-                return Task.FromResult(false);
+                return false;
             }
         }
     }
