@@ -15,7 +15,7 @@ namespace Galbemex.Wfm.Mvvm.ExtensionMethods
 
 			if (otherProperty == property)
 				return true;
-			return property.GetDependencies().OfType<Interfaces.Implementation.IDependentProperty>().Any(dependentProperty => dependentProperty != null && dependentProperty.RecursiveDependsOn(otherProperty));
+			return property.GetDependencies().Any(dependency => dependency == otherProperty || (dependency is Interfaces.Implementation.IDependentProperty && ((Interfaces.Implementation.IDependentProperty)dependency).RecursiveDependsOn(otherProperty)));
 		}
 
 		public static IEnumerable<Interfaces.IProperty> GetRecursiveDependencies(this Interfaces.Implementation.IDependentProperty property)
