@@ -54,7 +54,7 @@ namespace Galbemex.Wfm.Mvvm.ExtensionMethods
 
 		public static IDisposable SubscribeToChanging(this IProperty property, Action action)
 		{
-			return new PropertyChangeSubscription(property, null, action);
+			return new PropertyChangeSubscription(property, action, null);
 		}
 
 		public static bool TryGetValue(this IProperty property, out object value)
