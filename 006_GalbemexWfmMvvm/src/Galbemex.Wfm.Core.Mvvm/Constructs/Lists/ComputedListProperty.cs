@@ -160,6 +160,7 @@ namespace Galbemex.Wfm.Mvvm.Constructs.Lists
         {
             DisposeAllOwned();
             Clear();
+            _OwnedElements.Clear();
         }
 
         void DisposeAllOwned()
