@@ -16,8 +16,7 @@ namespace Galbemex.Wfm.Mvvm.Constructs.Lists
 		: SourcedListProperty<TSource, TTarget>
 	{
 		private readonly Func<TSource, ComputedResult<TTarget>> _MapDelegate;
-		private readonly Dictionary<TSource, ComputedResult<TTarget>> _ComputedResults
-			= new Dictionary<TSource, ComputedResult<TTarget>>();
+		private readonly Dictionary<TSource, ComputedResult<TTarget>> _ComputedResults;
 
 		private readonly IEqualityComparer<TSource> _SourceEqualityComparer;
 
@@ -43,6 +42,7 @@ namespace Galbemex.Wfm.Mvvm.Constructs.Lists
 			}
 			_MapDelegate = mapDelegate;
 			_SourceEqualityComparer = sourceEqualityComparer ?? EqualityComparer<TSource>.Default;
+			_ComputedResults = new Dictionary<TSource, ComputedResult<TTarget>>( _SourceEqualityComparer );
 			InternalResetItems( sourceList );
 		}
 
