@@ -70,7 +70,7 @@ namespace Galbemex.Wfm.Mvvm.Debugging
 
 		public override SynchronizationContext CreateCopy()
 		{
-			return new QueueBasedSynchronizationContext();
+			return this;
 		}
 
 		public void Run()
