@@ -79,7 +79,7 @@ namespace Galbemex.Wfm.Mvvm.PropertyObservation
 			foreach (var monitor in _Monitors)
 				monitor.OnRead(property);
 
-			foreach (var observer in _ReadObservers)
+			foreach (var observer in _ReadObservers.ToArray())
 				observer.OnRead(property);
 
 			if (!_ReadTrackers.Any())
