@@ -93,7 +93,8 @@ namespace Galbemex.Wfm.Mvvm.Constructs.Signals
 
 			Pulse();
 
-			_Delayer.StartDelay();
+			if (_Delayer != null)
+				_Delayer.StartDelay();
 		}
 
 		protected override void Dispose(bool disposing)
