@@ -29,16 +29,16 @@ namespace LanreRix.UI.Pages.Availability.Views
 					new global::Microsoft.Maui.Controls.Binding("."));
 				stackLayout.GestureRecognizers.Add(tapGestureRecognizer);
 
-				var label = new global::Microsoft.Maui.Controls.Label();
-				label.SetBinding(global::Microsoft.Maui.Controls.Label.TextProperty, new global::Microsoft.Maui.Controls.Binding("LongName"));
-				label.SetDynamicResource(global::Microsoft.Maui.Controls.VisualElement.StyleProperty, "AvailabilityCategoryLabel");
-				stackLayout.Children.Add(label);
+				var longNameLabel = new global::Microsoft.Maui.Controls.Label();
+				longNameLabel.SetBinding(global::Microsoft.Maui.Controls.Label.TextProperty, new global::Microsoft.Maui.Controls.Binding("LongName"));
+				longNameLabel.SetDynamicResource(global::Microsoft.Maui.Controls.VisualElement.StyleProperty, "AvailabilityCategoryLabel");
+				stackLayout.Children.Add(longNameLabel);
 
-				var label_0 = new global::Microsoft.Maui.Controls.Label();
-				label_0.SetBinding(global::Microsoft.Maui.Controls.Label.TextProperty, new global::Microsoft.Maui.Controls.Binding("CommentDisplayText"));
-				label_0.SetDynamicResource(global::Microsoft.Maui.Controls.VisualElement.StyleProperty, "AvailabilityCommentLabel");
-				label_0.LineBreakMode = global::Microsoft.Maui.LineBreakMode.TailTruncation;
-				stackLayout.Children.Add(label_0);
+				var commentLabel = new global::Microsoft.Maui.Controls.Label();
+				commentLabel.SetBinding(global::Microsoft.Maui.Controls.Label.TextProperty, new global::Microsoft.Maui.Controls.Binding("CommentDisplayText"));
+				commentLabel.SetDynamicResource(global::Microsoft.Maui.Controls.VisualElement.StyleProperty, "AvailabilityCommentLabel");
+				commentLabel.LineBreakMode = global::Microsoft.Maui.LineBreakMode.TailTruncation;
+				stackLayout.Children.Add(commentLabel);
 
 				grid.Children.Add(stackLayout);
 
@@ -46,18 +46,18 @@ namespace LanreRix.UI.Pages.Availability.Views
 				global::Microsoft.Maui.Controls.Grid.SetColumn(view, 1);
 				view.Padding = new global::Microsoft.Maui.Thickness(8D, 0D);
 
-				var tapGestureRecognizer_0 = new global::Microsoft.Maui.Controls.TapGestureRecognizer();
-				tapGestureRecognizer_0.SetBinding(
+				var arrowTapGestureRecognizer = new global::Microsoft.Maui.Controls.TapGestureRecognizer();
+				arrowTapGestureRecognizer.SetBinding(
 					global::Microsoft.Maui.Controls.TapGestureRecognizer.CommandProperty,
 					new global::Microsoft.Maui.Controls.Binding(
 						"NavigateToDetailsCommand",
 						source: new global::Microsoft.Maui.Controls.RelativeBindingSource(
 							global::Microsoft.Maui.Controls.RelativeBindingSourceMode.FindAncestor,
 							typeof(global::LanreRix.UI.Pages.Availability.Views.AvailabilityCalendarView))));
-				tapGestureRecognizer_0.SetBinding(
+				arrowTapGestureRecognizer.SetBinding(
 					global::Microsoft.Maui.Controls.TapGestureRecognizer.CommandParameterProperty,
 					new global::Microsoft.Maui.Controls.Binding("."));
-				view.GestureRecognizers.Add(tapGestureRecognizer_0);
+				view.GestureRecognizers.Add(arrowTapGestureRecognizer);
 
 				var arrowImage = new global::Microsoft.Maui.Controls.Image();
 				arrowImage.Source = global::Microsoft.Maui.Controls.ImageSource.FromFile("arrow_right_7px.png");
