@@ -59,9 +59,9 @@ namespace LanreRix.UI.Pages.Calendar.Services.Navigation
             return _CalloutNavigationService.NavigateToPlannedCalloutDetailPageAsync(ownerContext, plannedCalloutEvent, calloutParent);
         }
 
-        public Task NavigateToCalloutRequestDetailPageAsync(IOwnerContext ownerContext, CalloutRequestEventViewModel plannedCalloutEvent, PlannedShiftEventViewModel calloutParent, Action<IEnumerable<CalendarEventOperation>> performedOperations)
+        public Task NavigateToCalloutRequestDetailPageAsync(IOwnerContext ownerContext, CalloutRequestEventViewModel calloutRequestEvent, PlannedShiftEventViewModel calloutParent, Action<IEnumerable<CalendarEventOperation>> performedOperations)
         {
-            return _CalloutNavigationService.NavigateToCalloutRequestDetailPageAsync(ownerContext, plannedCalloutEvent, calloutParent, performedOperations);
+            return _CalloutNavigationService.NavigateToCalloutRequestDetailPageAsync(ownerContext, calloutRequestEvent, calloutParent, performedOperations);
         }
 
         public Task NavigateToPlannedAbsenceDetailPageAsync(IOwnerContext ownerContext, PlannedAbsenceEventViewModel plannedAbsenceEventViewModel, IListProperty<IEventViewModel> calendarEvents)
