@@ -10,7 +10,7 @@ namespace LanreRix.UI.Pages.BankList.ViewModels
     public string Department { get; set; }
     public bool IsLocalBank => !string.IsNullOrEmpty(Department);
 
-    public BankViewModel() : base((IOwnerContext)null)
+    public BankViewModel() : base(null)
     {
     }
   }
