@@ -153,9 +153,7 @@ public sealed class ColleaguesViewModel : AppPageViewModel
 
     private IEnumerable<ColleagueEntryViewModel> CreateColleagueEntryViewModels(IEnumerable<ColleagueModel> colleaguesModels) 
     {
-        var newItems = colleaguesModels.Select(p => new ColleagueEntryViewModel(OwnerContext, p)).ToList();
-
-        return newItems;
+        return colleaguesModels.Select(p => new ColleagueEntryViewModel(OwnerContext, p)).ToList();
     }
 
     private IEnumerable<ColleagueViewModelBase> GetGroupedViewModels(IEnumerable<ColleagueEntryViewModel> colleaguesViewModels)
