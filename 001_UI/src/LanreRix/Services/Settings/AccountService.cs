@@ -43,9 +43,9 @@ public sealed class AccountService : IAccountService
         SaveAccounts();
     }
 
-    public async Task LogoutAccountAsync(string employeeGuide)
+    public async Task LogoutAccountAsync(string accountGuid)
     {
-        await _Repository.RemoveAccountAsync(employeeGuide);
+        await _Repository.RemoveAccountAsync(accountGuid);
         SaveAccounts();
     }
 

@@ -12,7 +12,7 @@ public interface IAccountService
     IList<IAppAccount> AvailableAccounts { get; }
     string? CreateAccount(string companyName, string onPremiseUrl, string accessToken, string refreshToken);
     Task ChangeSelectedAccountAsync(string accountGuid);
-    Task LogoutAccountAsync(string employeeGuide);
+    Task LogoutAccountAsync(string accountGuid);
     void LogoutAccounts();
     void UpdateSelectedAccountInformation(Action<AccountEntity> updateAction);
 }
