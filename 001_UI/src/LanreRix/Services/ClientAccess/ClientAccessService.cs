@@ -20,12 +20,12 @@ namespace LanreRix.Services.ClientAccess
 
         public ClientAccessService(
             IClientAccessDataService clientAccessDataService,
-            IAppVersionProvider deviceDependency,
+            IAppVersionProvider appVersionProvider,
             IConnectionService connectionService)
             : base()
         {
             _ClientAccessDataService = clientAccessDataService ?? throw new ArgumentNullException(nameof(clientAccessDataService));
-            _AppVersionProvider = deviceDependency ?? throw new ArgumentNullException(nameof(deviceDependency));
+            _AppVersionProvider = appVersionProvider ?? throw new ArgumentNullException(nameof(appVersionProvider));
             _ConnectionService = connectionService ?? throw new ArgumentNullException(nameof(connectionService));
         }
 
