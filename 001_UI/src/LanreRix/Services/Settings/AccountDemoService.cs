@@ -39,8 +39,8 @@ public sealed class AccountDemoService : IDemoAccountService
 
     public async Task SelectDemoAccountAsync()
     {
-        var demoAccount = DemoAccount?.Guid ?? _AccountService.CreateAccount(DemoCompanyName, DemoAddress, DemoAddress, DemoAddress);
-        await _AccountService.ChangeSelectedAccountAsync(demoAccount!);
+        var demoAccountGuid = DemoAccount?.Guid ?? _AccountService.CreateAccount(DemoCompanyName, DemoAddress, DemoAddress, DemoAddress);
+        await _AccountService.ChangeSelectedAccountAsync(demoAccountGuid!);
         _Bus.Publish(new DataOutOfSyncMessage());
     }
 
