@@ -79,9 +79,9 @@ public partial class AppDateTimePeriodPicker : ContentView
     {
         if (!IsEditable) return;
 
-        AppDialogs.DatePrompt(StartDate, selectedTime =>
+        AppDialogs.DatePrompt(StartDate, selectedDate =>
         {
-            StartDate = selectedTime;
+            StartDate = selectedDate;
         });
     }
 
@@ -89,9 +89,9 @@ public partial class AppDateTimePeriodPicker : ContentView
     {
         if (!IsEditable) return;
 
-        AppDialogs.DatePrompt(EndDate, selectedTime =>
+        AppDialogs.DatePrompt(EndDate, selectedDate =>
         {
-            EndDate = selectedTime;
+            EndDate = selectedDate;
         });
     }
 
