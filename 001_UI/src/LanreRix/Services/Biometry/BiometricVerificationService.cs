@@ -71,8 +71,7 @@ namespace LanreRix.Services.Biometry
                 return VerificationResults.ConfigurationUnavailable;
             }
 
-            var verificationResult = await GetFaceRecognitionVerificationResultAsync().ConfigureAwait(false);
-            return verificationResult;
+            return await GetFaceRecognitionVerificationResultAsync().ConfigureAwait(false);
         }
 
         private async Task<VerificationResults> GetFingerprintAuthenticationResultAsync(CancellationToken cancellationToken)

@@ -68,9 +68,7 @@ namespace LanreRix.UI.MainShell.DomainModels
             var workbookAvailability = await _PageAvailability.CheckWorkbookAvailability(CancellationToken.None);
             var defaultValues = await _ConfigService.GetDefaultValuesAsync(CancellationToken.None);
 
-            var isWorkbookAvailable = !string.IsNullOrEmpty(defaultValues?.DepartmentCode) && workbookAvailability;
-
-            return isWorkbookAvailable;
+            return !string.IsNullOrEmpty(defaultValues?.DepartmentCode) && workbookAvailability;
         }
 
         public Task<bool> GetAvailabilityRegistrationAvailability()
