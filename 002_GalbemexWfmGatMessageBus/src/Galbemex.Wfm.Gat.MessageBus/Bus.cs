@@ -101,7 +101,7 @@ namespace Galbemex.Wfm.Gat.MessageBus
                 entries = subscriberEntries.ToArray();
             }
 
-            Array.Sort(entries, (entry, subscriberEntry) => Comparer<int>.Default.Compare(subscriberEntry.NotNull().Priority, entry.NotNull().Priority));
+            Array.Sort(entries, (first, second) => Comparer<int>.Default.Compare(second.NotNull().Priority, first.NotNull().Priority));
 
             List<Exception> capturedExceptions = null;
             DisposableTracker tracker = null;
@@ -232,17 +232,17 @@ namespace Galbemex.Wfm.Gat.MessageBus
             var subscriptionMethod = GetGenericSubscriptionMethod();
             try
             {
-                foreach (var disposableInterface in instance.GetType()
+                foreach (var subscriberInterface in instance.GetType()
                                                             .GetTypeInfo()
                                                             .GetInterfaces())
                 {
-                    if (disposableInterface.GetTypeInfo()
+                    if (subscriberInterface.GetTypeInfo()
                                            .IsGenericType == false)
                         continue;
-                    if (disposableInterface.GetGenericTypeDefinition() != typeof(ISubscriber<>))
+                    if (subscriberInterface.GetGenericTypeDefinition() != typeof(ISubscriber<>))
                         continue;
 
-                    var messageType = disposableInterface.GetTypeInfo()
+                    var messageType = subscriberInterface.GetTypeInfo()
                                                          .GetGenericArguments()[0];
                     var genericSubscribeInstance = subscriptionMethod.MakeGenericMethod(messageType);
                     subscriptions.Add(genericSubscribeInstance.Invoke(this, new[] { instance }) as IDisposable);
