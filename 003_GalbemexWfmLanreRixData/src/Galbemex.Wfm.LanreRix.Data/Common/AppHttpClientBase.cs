@@ -71,8 +71,8 @@ public abstract class AppHttpClientBase : HttpClientBase
 
                     string responseContent = await ReadHttpResponseContentAsync(httpResponseMessage).ConfigureAwait(false);
 
-                    Result<T> v = DeserializeObject<T>(httpResponseMessage.StatusCode, resourceUrl, responseContent);
-                    return v.Match(success => new Result<T>(success), ex => HandleExceptions<T>(resourceUrl, ex));
+                    Result<T> result = DeserializeObject<T>(httpResponseMessage.StatusCode, resourceUrl, responseContent);
+                    return result.Match(success => new Result<T>(success), ex => HandleExceptions<T>(resourceUrl, ex));
                 }
 
                 string accessToken = await GetAccessToken(baseUrl, options.RefreshToken, options.ClientId, options.AccountGuid, options.RoutingId).ConfigureAwait(false);
@@ -116,8 +116,8 @@ public abstract class AppHttpClientBase : HttpClientBase
 
                     string responseContent = await ReadHttpResponseContentAsync(httpResponseMessage).ConfigureAwait(false);
 
-                    Result<T> v = DeserializeObject<T>(httpResponseMessage.StatusCode, resourceUrl, responseContent);
-                    return v.Match(success => new Result<T>(success), ex => HandleExceptions<T>(resourceUrl, ex));
+                    Result<T> result = DeserializeObject<T>(httpResponseMessage.StatusCode, resourceUrl, responseContent);
+                    return result.Match(success => new Result<T>(success), ex => HandleExceptions<T>(resourceUrl, ex));
                 }
 
                 string accessToken = await GetAccessToken(baseUrl, options.RefreshToken, options.ClientId, options.AccountGuid, options.RoutingId).ConfigureAwait(false);
@@ -164,8 +164,8 @@ public abstract class AppHttpClientBase : HttpClientBase
 
                     string responseContent = await ReadHttpResponseContentAsync(httpResponseMessage).ConfigureAwait(false);
 
-                    Result<T> v = DeserializeObject<T>(httpResponseMessage.StatusCode, resourceUrl, responseContent);
-                    return v.Match(success => new Result<T>(success), ex => HandleExceptions<T>(resourceUrl, ex));
+                    Result<T> result = DeserializeObject<T>(httpResponseMessage.StatusCode, resourceUrl, responseContent);
+                    return result.Match(success => new Result<T>(success), ex => HandleExceptions<T>(resourceUrl, ex));
                 }
 
                 string accessToken = await GetAccessToken(baseUrl, options.RefreshToken, options.ClientId, options.AccountGuid, options.RoutingId).ConfigureAwait(false);
@@ -209,8 +209,8 @@ public abstract class AppHttpClientBase : HttpClientBase
 
                     string responseContent = await ReadHttpResponseContentAsync(httpResponseMessage).ConfigureAwait(false);
 
-                    Result<T> v = DeserializeObject<T>(httpResponseMessage.StatusCode, resourceUrl, responseContent);
-                    return v.Match(success => new Result<T>(success), ex => HandleExceptions<T>(resourceUrl, ex));
+                    Result<T> result = DeserializeObject<T>(httpResponseMessage.StatusCode, resourceUrl, responseContent);
+                    return result.Match(success => new Result<T>(success), ex => HandleExceptions<T>(resourceUrl, ex));
                 }
 
                 string accessToken = await GetAccessToken(baseUrl, options.RefreshToken, options.ClientId, options.AccountGuid, options.RoutingId).ConfigureAwait(false);
@@ -246,8 +246,8 @@ public abstract class AppHttpClientBase : HttpClientBase
 
                 string responseContent = await ReadHttpResponseContentAsync(retryValue).ConfigureAwait(false);
 
-                Result<T> v = DeserializeObject<T>(retryValue.StatusCode, resourceUrl, responseContent);
-                return v.Match(success => new Result<T>(success), ex => HandleExceptions<T>(resourceUrl, ex));
+                Result<T> result = DeserializeObject<T>(retryValue.StatusCode, resourceUrl, responseContent);
+                return result.Match(success => new Result<T>(success), ex => HandleExceptions<T>(resourceUrl, ex));
             }, exception => Task.FromResult(HandleExceptions<T>(resourceUrl, exception)));
     }
 
@@ -291,9 +291,9 @@ public abstract class AppHttpClientBase : HttpClientBase
 
     private async Task<string> GetAccessToken(string baseUrl, string refreshToken, string clientId, string accountGuid, string routingId)
     {
-        Result<DeviceCodeToken> retryResult = await _ActivationDataService.GetAccessTokenAsync(baseUrl, refreshToken, clientId, routingId).ConfigureAwait(false);
+        Result<DeviceCodeToken> tokenResult = await _ActivationDataService.GetAccessTokenAsync(baseUrl, refreshToken, clientId, routingId).ConfigureAwait(false);
 
-        DeviceCodeToken? deviceCodeToken = retryResult.Match(
+        DeviceCodeToken? deviceCodeToken = tokenResult.Match(
             value => value,
             exception =>
             {
