@@ -30,7 +30,7 @@ public sealed class AvailabilityDataService  : AppDataServiceBase, IAvailability
 
 	public Task RegisterAvailabilityAsync(IEnumerable<AvailabilityRequestEntity> availabilityRegistrations)
 	{
-		var p = availabilityRegistrations.ToList();
-		return this.PostAsync<List<AvailabilityRequestEntity>>("api/v1/Availability", System.Threading.CancellationToken.None, p);
+		var registrations = availabilityRegistrations.ToList();
+		return this.PostAsync<List<AvailabilityRequestEntity>>("api/v1/Availability", System.Threading.CancellationToken.None, registrations);
 	}
 }

@@ -21,10 +21,10 @@ public sealed class AvailableShiftsDataService : IAvailableShiftsDataService, V3
     public Task<Result<IEnumerable<AvailableShiftEntity>>> GetAvailableShifts(DateTime start, DateTime end, CancellationToken cancellationToken)
     {
         var shiftsEntities = new List<AvailableShiftEntity>();
-        for (var test = start.Date; test < end; test = test.AddDays(1))
+        for (var date = start.Date; date < end; date = date.AddDays(1))
         {
-            var dateDayOfWeek = test.DayOfWeek;
-            shiftsEntities.Add(GetAvailableShiftEntity(dateDayOfWeek, test));
+            var dateDayOfWeek = date.DayOfWeek;
+            shiftsEntities.Add(GetAvailableShiftEntity(dateDayOfWeek, date));
         }
 
         _AvailableShifts.AddRange(shiftsEntities);

@@ -231,7 +231,7 @@ namespace Galbemex.Wfm.LanreRix.Data.Resources.HourList.DataServices.Demo
         public AccountingItemEntity CreateDemoItem(string status, string reason, bool allowSigning, bool exported, string shiftCode, 
             DateTime start, DateTime end, string department, string comment, string empSign, params AccountingData[] accountingItems)
         {
-            var actionEntity = new AccountingItemEntity
+            var accountingItemEntity = new AccountingItemEntity
             {
                 Key = Guid.NewGuid().ToString(),
                 ShiftCode = shiftCode,
@@ -278,9 +278,9 @@ namespace Galbemex.Wfm.LanreRix.Data.Resources.HourList.DataServices.Demo
                 });
             }
 
-            actionEntity.Details = accountings;
+            accountingItemEntity.Details = accountings;
 
-            return actionEntity;
+            return accountingItemEntity;
         }
     }
 }
