@@ -24,8 +24,7 @@ namespace Galbemex.Wfm.LanreRix.Data.Common.Demo.Scenarios
 
         public override IEnumerable<Common.Entities.V2.EventEntity> CreateScenario(DateTime dateTime)
         {
-            var absenceRequestApproval = CreateAbsenceRequest(_Department, _AbsenceCode, _Start, _End, _ShiftKey);
-            yield return absenceRequestApproval;
+            yield return CreateAbsenceRequest(_Department, _AbsenceCode, _Start, _End, _ShiftKey);
         }
     }
 }

@@ -207,7 +207,7 @@ internal abstract class DemoScenarioBase : IDemoScenario
     protected EventEntity CreateFullDayAbsence(Department department, AbsenceCodeEntity absenceCode,
         DateTime from, DateTime to, EventEntity? parent = null)
     {
-        var absent = new EventEntity
+        return new EventEntity
         {
             Key = Guid.NewGuid().ToString(),
             Kind = "calendar#event#absence",
@@ -230,8 +230,6 @@ internal abstract class DemoScenarioBase : IDemoScenario
                 { "absenceCalendarDays", (long)(to.Date - from.Date).Days }
             }
         };
-
-        return absent;
     }
 
     protected EventEntity CreateHoliday(DateTime start, DateTime end)

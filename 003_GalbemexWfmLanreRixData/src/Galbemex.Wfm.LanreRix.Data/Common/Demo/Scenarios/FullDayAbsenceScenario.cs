@@ -19,8 +19,7 @@ internal sealed class FullDayAbsenceScenario : DemoScenarioBase
 
     public override IEnumerable<EventEntity> CreateScenario(DateTime dateTime)
     {
-        var absent = CreateFullDayAbsence(_Department, _AbsenceCode, dateTime,
+        yield return CreateFullDayAbsence(_Department, _AbsenceCode, dateTime,
             dateTime.AddDays(_NumberOfDays - 1));
-        yield return absent;
     }
 }

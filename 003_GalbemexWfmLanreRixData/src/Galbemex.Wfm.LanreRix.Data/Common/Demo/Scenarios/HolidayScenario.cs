@@ -6,7 +6,6 @@ internal sealed class HolidayScenario : DemoScenarioBase
 {
     public override IEnumerable<EventEntity> CreateScenario(DateTime dateTime)
     {
-        var holiday = CreateHoliday(dateTime, dateTime);
-        yield return holiday;
+        yield return CreateHoliday(dateTime, dateTime);
     }
 }

@@ -52,8 +52,7 @@ public abstract class AvailableShiftsDataServiceBase<TEntity>(IAppDataServiceFac
 	public async Task<Result<TEntity>> UpdateYesPlease(string shiftId, string yesPleaseComment, CancellationToken cancellationToken)
     {
         await DeleteYesPlease(shiftId, cancellationToken);
-        var result = await ConfirmYesPlease(shiftId, yesPleaseComment, cancellationToken);
-        return result;
+        return await ConfirmYesPlease(shiftId, yesPleaseComment, cancellationToken);
 
     }
 }

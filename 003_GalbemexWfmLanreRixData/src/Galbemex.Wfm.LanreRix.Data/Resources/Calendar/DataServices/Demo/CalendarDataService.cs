@@ -99,7 +99,7 @@ public sealed class CalendarDataService : ICalendarDataService
 
     EventEntity CreateHalfDayHolliday(DateTime from, DateTime to, string description, bool isRedDay = false)
     {
-        var eventEntity = new EventEntity
+        return new EventEntity
         {
             Key = Guid.NewGuid().ToString(),
             Kind = Constants.CalendarEventKind.Holiday,
@@ -114,13 +114,11 @@ public sealed class CalendarDataService : ICalendarDataService
             Title = description,
             ExtendedProperties = isRedDay ? new Dictionary<string, object> { { "isRedDay", true } } : new Dictionary<string, object>()
         };
-
-        return eventEntity;
     }
 
     EventEntity CreateFullDayHolliday(DateTime date, string description, bool isRedDay = false)
     {
-        var eventEntity = new EventEntity
+        return new EventEntity
         {
             Key = Guid.NewGuid().ToString(),
             Kind = Constants.CalendarEventKind.Holiday,
@@ -135,7 +133,5 @@ public sealed class CalendarDataService : ICalendarDataService
             Title = description,
             ExtendedProperties = isRedDay ? new Dictionary<string, object> { { "isRedDay", true } } : new Dictionary<string, object>()
         };
-
-        return eventEntity;
     }
 }
