@@ -41,9 +41,9 @@ namespace Galbemex.Wfm.LanreRix.Logic.Absence
 
         public async Task<IEnumerable<AbsenceCodeGroupModel>> GetAbsenceCodeGroupsAsync(CancellationToken cancellationToken)
         {
-            IEnumerable<AbsenceCodeGroupModel>? mrs = await _AbsenceCodeGroupsCache.GetCachedItem(GetSelectedAccountGuid(), cancellationToken);
+            IEnumerable<AbsenceCodeGroupModel>? absenceCodeGroups = await _AbsenceCodeGroupsCache.GetCachedItem(GetSelectedAccountGuid(), cancellationToken);
 
-            return mrs ?? Array.Empty<AbsenceCodeGroupModel>();
+            return absenceCodeGroups ?? Array.Empty<AbsenceCodeGroupModel>();
         }
 
         public async Task<IEnumerable<AbsenceCodeModel>> GetAbsenceCodesAsync(string departmentCode, CancellationToken cancellationToken)
