@@ -41,10 +41,10 @@ namespace Galbemex.Wfm.LanreRix.Logic.Callouts.V1
 
         protected override Task<Result<CalloutEntity>> InternalEditCalloutRequest(string selfServiceKey, string departmentCode, string dayDataKey, DateTime fromTime, DateTime toTime, string comment, CancellationToken cancellationToken, string? reasonCodeKey = null, string? shiftCategoryKey = null)
         {
-            var s = Convert.ToInt32(selfServiceKey);
-            var d = Convert.ToInt32(dayDataKey);
+            var selfServiceId = Convert.ToInt32(selfServiceKey);
+            var dayDataId = Convert.ToInt32(dayDataKey);
 
-            return _CalloutsDataService.EditCalloutRequest(s, departmentCode, d, fromTime, toTime, comment, cancellationToken);
+            return _CalloutsDataService.EditCalloutRequest(selfServiceId, departmentCode, dayDataId, fromTime, toTime, comment, cancellationToken);
         }
 
         protected override Task<Result<string>> InternalDeleteCalloutRequest(string selfServiceId, CancellationToken cancellationToken)
