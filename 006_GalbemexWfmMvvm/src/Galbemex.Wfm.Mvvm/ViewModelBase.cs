@@ -573,8 +573,8 @@ namespace Galbemex.Wfm.Mvvm
             // Create a new computed property for the can-execute test, and register
             // it with a custom name:
 
-            var conExecuteTest = Computed(canExecutePredicate.ToComputedResultFunc());
-            RegisterName(conExecuteTest, $"{name}.CanExecute");
+            var canExecuteTest = Computed(canExecutePredicate.ToComputedResultFunc());
+            RegisterName(canExecuteTest, $"{name}.CanExecute");
 
             // Forward to the base method that exposes the command, but create it also
             // with the name.
@@ -583,7 +583,7 @@ namespace Galbemex.Wfm.Mvvm
                 new ComputedCommand(
                     this._OwnerContext.PropertyEventBus,
                     executeAction,
-                    conExecuteTest),
+                    canExecuteTest),
                 name,
                 PropertyOwnership.ViewModelOwnsProperty);
 
