@@ -24,7 +24,7 @@ namespace Galbemex.Wfm.Mvvm
         {
             if (propertyEventBus == null)
             {
-                _PropertyEventBus = Debugger.IsAttached ? (IPropertyEventBus)new NameAwarePropertyEventBus() : new PropertyEventBus();
+                _PropertyEventBus = Debugger.IsAttached ? new NameAwarePropertyEventBus() : new PropertyEventBus();
                 _OwnsPropertyEventBus = true;
             }
             else

@@ -23,7 +23,7 @@ namespace Galbemex.Wfm.Mvvm.PropertyObservation
 				_EventBus = eventBus;
 				_Connector = connector;
 				_ReadSubscription = _EventBus.SubscribeToReads(this);
-				_WriteSubscription = ((IPropertyWriteObservable) _EventBus).SubscribeToWrites(this);
+				_WriteSubscription = _EventBus.SubscribeToWrites(this);
 				_ErrorSubscription = _EventBus.SubscribeToErrors(this);
 			}
 

@@ -17,7 +17,7 @@ namespace Galbemex.Wfm.LanreRix.Logic.Services.Ping.Demo
         /// <inheritdoc />
         public Task<bool> PingWebApiAsync(string baseUrl)
         {
-            return ((IPingDataService) _DataService).PingWebApiAsync(baseUrl);
+            return _DataService.PingWebApiAsync(baseUrl);
         }
     }
 }

@@ -18,7 +18,7 @@ namespace Galbemex.Wfm.LanreRix.Logic.Services.Ping.Factory
 
         public IPingService Create()
         {
-            IPingService result = _AppState.CurrentState == AppState.StartedDeveloperMode ? (IPingService)_Demo : _V1;
+            IPingService result = _AppState.CurrentState == AppState.StartedDeveloperMode ? _Demo : _V1;
             return result;
         }
     }
