@@ -19,17 +19,13 @@ public sealed class AboutService
     public async Task<AboutModel?> GetAboutAsync()
     {
         IAboutService aboutService = await _AboutServiceFactory.Create(CancellationToken.None);
-        AboutModel? aboutModel = await aboutService.GetAboutAsync();
-
-        return aboutModel;
+        return await aboutService.GetAboutAsync();
     }
 
     public async Task<string?> GetCompanyNameAsync(CancellationToken cancellationToken)
     {
         IAboutService aboutService = await _AboutServiceFactory.Create(cancellationToken);
-        string? companyName = await aboutService.GetCompanyNameAsync(cancellationToken);
-
-        return companyName;
+        return await aboutService.GetCompanyNameAsync(cancellationToken);
     }
 
     public async Task<AboutResourceModel?> GetResourceVersionsAsync(string resourceName)

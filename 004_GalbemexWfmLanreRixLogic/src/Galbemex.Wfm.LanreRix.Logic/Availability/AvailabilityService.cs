@@ -37,7 +37,6 @@ public sealed class AvailabilityService : IAvailabilityService
     public async Task<bool> IsAvailabilityAvailableAsync(CancellationToken cancellationToken)
     {
         var service = await _AvailabilityServiceFactory.Create(CancellationToken.None);
-        var serviceAvailable = service is not null && await service.IsAvailabilityAvailableAsync(cancellationToken);
-        return serviceAvailable;
+        return service is not null && await service.IsAvailabilityAvailableAsync(cancellationToken);
     }
 }

@@ -54,9 +54,7 @@ namespace Galbemex.Wfm.LanreRix.Logic.BankList
         private async Task<List<BankModel>?> GetModelsFromApiAsync(CancellationToken cancellationToken)
         {
             var lList = await _BankListService.GetBankListAsync(cancellationToken);
-            var lModels = lList?.ToList();
-
-            return lModels;
+            return lList?.ToList();
         }
 
         #endregion

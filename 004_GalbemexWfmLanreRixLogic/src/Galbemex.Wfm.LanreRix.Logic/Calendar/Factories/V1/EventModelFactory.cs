@@ -21,9 +21,7 @@ public sealed class EventModelFactory : EventModelFactoryBase<EventEntity>, IMod
 
         public IEnumerable<EventModelBase> CreateModels(IEnumerable<EventEntity> entities)
         {
-            var lResult = CreateModels(entities, entity => new UniqueKey(entity.Id, entity.Kind), entity => entity.Parent?.Kind is null ? null : new UniqueKey(entity.Parent.Id, entity.Parent.Kind));
-
-            return lResult;
+            return CreateModels(entities, entity => new UniqueKey(entity.Id, entity.Kind), entity => entity.Parent?.Kind is null ? null : new UniqueKey(entity.Parent.Id, entity.Parent.Kind));
         }
 
         #endregion

@@ -21,9 +21,7 @@ public sealed class EventModelFactory : EventModelFactoryBase<EventEntity>, IMod
 
         public IEnumerable<EventModelBase> CreateModels(IEnumerable<EventEntity> entities)
         {
-            var lResult = CreateModels(entities, entity => new UniqueKey(entity.Key, entity.Kind), entity => entity.Parent is null ? null : new UniqueKey(entity.Parent.Key, entity.Parent.Kind));
-
-            return lResult;
+            return CreateModels(entities, entity => new UniqueKey(entity.Key, entity.Kind), entity => entity.Parent is null ? null : new UniqueKey(entity.Parent.Key, entity.Parent.Kind));
         }
 
         #endregion

@@ -18,8 +18,7 @@ namespace Galbemex.Wfm.LanreRix.Logic.Services.Ping.Factory
 
         public IPingService Create()
         {
-            IPingService result = _AppState.CurrentState == AppState.StartedDeveloperMode ? _Demo : _V1;
-            return result;
+            return _AppState.CurrentState == AppState.StartedDeveloperMode ? _Demo : _V1;
         }
     }
 }
