@@ -42,43 +42,43 @@ public abstract class ExtraServiceBase : RestServiceBase
 	public async Task<IEnumerable<ExtraDepartmentModel>> GetExtraDepartmentsAsync(CancellationToken cancellationToken)
 	{
 		Result<IEnumerable<ExtraDepartmentEntity>> result = await this.InternalGetExtraDepartmentsAsync(cancellationToken);
-		return this.HandleResult(result, (Func<IEnumerable<ExtraDepartmentEntity>, IEnumerable<ExtraDepartmentModel>>)((IEnumerable<ExtraDepartmentEntity> entities) => this._ExtraDepartmentModelFactory.CreateModels(entities ?? Array.Empty<ExtraDepartmentEntity>())), Array.Empty<ExtraDepartmentModel>());
+		return this.HandleResult(result, (IEnumerable<ExtraDepartmentEntity> entities) => this._ExtraDepartmentModelFactory.CreateModels(entities ?? Array.Empty<ExtraDepartmentEntity>()), Array.Empty<ExtraDepartmentModel>());
 	}
 
 	public async Task<IEnumerable<ExtraOvertimeCodeModel>> GetExtraOvertimeCodesAsync(string departmentCode, string overtimeCodeKey, CancellationToken cancellationToken)
 	{
 		Result<IEnumerable<ExtraOvertimeCodeEntity>> result = await this.InternalGetExtraOvertimeCodesAsync(departmentCode, overtimeCodeKey, cancellationToken);
-		return this.HandleResult(result, (Func<IEnumerable<ExtraOvertimeCodeEntity>, IEnumerable<ExtraOvertimeCodeModel>>)((IEnumerable<ExtraOvertimeCodeEntity> entities) => this._ExtraOvertimeCodeModelFactory.CreateModels(entities ?? Array.Empty<ExtraOvertimeCodeEntity>())), Array.Empty<ExtraOvertimeCodeModel>());
+		return this.HandleResult(result, (IEnumerable<ExtraOvertimeCodeEntity> entities) => this._ExtraOvertimeCodeModelFactory.CreateModels(entities ?? Array.Empty<ExtraOvertimeCodeEntity>()), Array.Empty<ExtraOvertimeCodeModel>());
 	}
 
 	public async Task<IEnumerable<ExtraShiftCategoryModel>> GetExtraShiftCategoriesAsync(string departmentCode, string shiftCategoryKey, CancellationToken cancellationToken)
 	{
 		Result<IEnumerable<ExtraShiftCategoryEntity>> result = await this.InternalGetExtraShiftCategoriesAsync(departmentCode, shiftCategoryKey, cancellationToken);
-		return this.HandleResult(result, (Func<IEnumerable<ExtraShiftCategoryEntity>, IEnumerable<ExtraShiftCategoryModel>>)((IEnumerable<ExtraShiftCategoryEntity> entities) => this._ExtraShiftCategoryModelFactory.CreateModels(entities)), Array.Empty<ExtraShiftCategoryModel>());
+		return this.HandleResult(result, (IEnumerable<ExtraShiftCategoryEntity> entities) => this._ExtraShiftCategoryModelFactory.CreateModels(entities), Array.Empty<ExtraShiftCategoryModel>());
 	}
 
 	public async Task<IEnumerable<ExtraShiftCodeModel>> GetExtraShiftCodesAsync(string departmentCode, string shiftCodeKey, CancellationToken cancellationToken)
 	{
 		Result<IEnumerable<ExtraShiftCodeEntity>> result = await this.InternalGetExtraShiftCodesAsync(departmentCode, shiftCodeKey, cancellationToken);
-		return this.HandleResult(result, (Func<IEnumerable<ExtraShiftCodeEntity>, IEnumerable<ExtraShiftCodeModel>>)((IEnumerable<ExtraShiftCodeEntity> e) => this._ExtraShiftCodeModelFactory.CreateModels(e)), Array.Empty<ExtraShiftCodeModel>());
+		return this.HandleResult(result, (IEnumerable<ExtraShiftCodeEntity> e) => this._ExtraShiftCodeModelFactory.CreateModels(e), Array.Empty<ExtraShiftCodeModel>());
 	}
 
 	public async Task<IEnumerable<ExtraOvertimeCodeModel>> GetExtraProjectsAsync(string departmentCode, string overtimeCodeKey, CancellationToken cancellationToken)
 	{
 		Result<IEnumerable<ExtraOvertimeCodeEntity>> result = await this.InternalGetExtraProjectsAsync(departmentCode, overtimeCodeKey, cancellationToken);
-		return this.HandleResult(result, (Func<IEnumerable<ExtraOvertimeCodeEntity>, IEnumerable<ExtraOvertimeCodeModel>>)((IEnumerable<ExtraOvertimeCodeEntity> e) => this._ExtraOvertimeCodeModelFactory.CreateModels(e)), Array.Empty<ExtraOvertimeCodeModel>());
+		return this.HandleResult(result, (IEnumerable<ExtraOvertimeCodeEntity> e) => this._ExtraOvertimeCodeModelFactory.CreateModels(e), Array.Empty<ExtraOvertimeCodeModel>());
 	}
 
 	public async Task<ExtraRequestModel> CreateExtraRequestAsync(string departmentCode, string overtimeCodeKey, DateTime date, string shiftCodeKey, DateTime? fromTime, DateTime? toTime, DateTime? pauseFromTime, double? pauseHours, string shiftCategoryKey, string comment, double compandingHours, string projectKey, CancellationToken cancellationToken)
 	{
 		Result<ExtraRequestEntity> result = await this.InternalCreateExtraRequest(departmentCode, overtimeCodeKey, date, shiftCodeKey, fromTime, toTime, pauseFromTime, pauseHours, shiftCategoryKey, comment, compandingHours, projectKey, cancellationToken);
-		return this.HandleResult(result, (Func<ExtraRequestEntity, ExtraRequestModel>)((ExtraRequestEntity entity) => Enumerable.FirstOrDefault<ExtraRequestModel>(this._ExtraRequestModelFactory.CreateModels((IEnumerable<ExtraRequestEntity>)new ExtraRequestEntity[1] { entity }))), (ExtraRequestModel)null);
+		return this.HandleResult(result, (ExtraRequestEntity entity) => Enumerable.FirstOrDefault<ExtraRequestModel>(this._ExtraRequestModelFactory.CreateModels(new[] { entity })), null);
 	}
 
 	public async Task<ExtraRequestModel> EditExtraRequestAsync(string key, string departmentCode, string overtimeCodeKey, DateTime date, string shiftCodeKey, DateTime? fromTime, DateTime? toTime, DateTime? pauseFromTime, double? pauseHours, string shiftCategoryKey, string comment, double compandingHours, string projectKey, CancellationToken cancellationToken)
 	{
 		Result<ExtraRequestEntity> result = await this.InternalEditExtraRequest(key, departmentCode, overtimeCodeKey, date, shiftCodeKey, fromTime, toTime, pauseFromTime, pauseHours, shiftCategoryKey, comment, compandingHours, projectKey, cancellationToken);
-		return this.HandleResult(result, (Func<ExtraRequestEntity, ExtraRequestModel>)((ExtraRequestEntity entity) => Enumerable.FirstOrDefault<ExtraRequestModel>(this._ExtraRequestModelFactory.CreateModels((IEnumerable<ExtraRequestEntity>)new ExtraRequestEntity[1] { entity }))), (ExtraRequestModel)null);
+		return this.HandleResult(result, (ExtraRequestEntity entity) => Enumerable.FirstOrDefault<ExtraRequestModel>(this._ExtraRequestModelFactory.CreateModels(new[] { entity })), null);
 	}
 
 	public async Task<bool> DeleteExtraRequestAsync(string key, CancellationToken cancellationToken)
@@ -90,7 +90,7 @@ public abstract class ExtraServiceBase : RestServiceBase
 	public async Task<ExtraRequestModel> GetExtraRequestAsync(string key, CancellationToken cancellationToken)
 	{
 		Result<ExtraRequestEntity> result = await this.InternalGetExtraRequestAsync(key, cancellationToken);
-		return this.HandleResult(result, (Func<ExtraRequestEntity, ExtraRequestModel>)((ExtraRequestEntity entity) => Enumerable.FirstOrDefault<ExtraRequestModel>(this._ExtraRequestModelFactory.CreateModels((IEnumerable<ExtraRequestEntity>)new ExtraRequestEntity[1] { entity }))), (ExtraRequestModel)null);
+		return this.HandleResult(result, (ExtraRequestEntity entity) => Enumerable.FirstOrDefault<ExtraRequestModel>(this._ExtraRequestModelFactory.CreateModels(new[] { entity })), null);
 	}
 
 	public Task<bool> IsExtraAvailable(CancellationToken cancellationToken)
