@@ -14,6 +14,7 @@ public class MvvmTests
         private readonly IProperty<string> _LastName;
         private readonly IReadableProperty<string> _FullName;
         private readonly IReadableProperty<bool> _CanSave;
+        private readonly IReadableProperty<string> _MarkedText;
 
         public PersonViewModel() : base(new OwnerContext())
         {
@@ -23,6 +24,8 @@ public class MvvmTests
             _CanSave = Computed("CanSave", () => _LastName.Value.Length > 0);
             Items = List<string>("Items");
             Upper = ComputedList("Upper", () => Items.Select(item => item.ToUpperInvariant()));
+            Marked = ProjectedList("Marked", Items, item => item + "!");
+            _MarkedText = Computed("MarkedText", () => string.Join(",", Marked));
             Save = Command("Save", () => Saved++, _CanSave);
         }
 
@@ -31,6 +34,8 @@ public class MvvmTests
         public string FullName => _FullName.Value;
         public IListProperty<string> Items { get; }
         public IListProperty<string> Upper { get; }
+        public IListProperty<string> Marked { get; }
+        public string MarkedText => _MarkedText.Value;
         public ICommand Save { get; }
         public int Saved { get; private set; }
     }
@@ -58,7 +63,9 @@ public class MvvmTests
 
         vm.Items.AddRange(new[] { "a", "b", "c" });
         app.Until(() => vm.Upper.SequenceEqual(["A", "B", "C"]));
+        Assert.Equal("a!,b!,c!", vm.MarkedText);
         vm.Items[1] = "x";
+        Assert.Equal("a!,x!,c!", vm.MarkedText);
         vm.Items.Add("d");
         vm.Items.RemoveAt(0);
         app.Until(() => vm.Upper.SequenceEqual(["X", "C", "D"]));

@@ -162,7 +162,7 @@ namespace Galbemex.Wfm.Mvvm.Constructs.Lists
 		/// <inheritdoc />
 		protected override void InternalItemReplaced( int newIndex, TSource changedItem, TSource changedToItem )
 		{
-			InternalList[ newIndex ] = MapItem( changedToItem ).Value;
+			this[ newIndex ] = MapItem( changedToItem ).Value;
 			if( IsSourceMapped( changedItem ) )
 			{
 				return;
